@@ -1,0 +1,34 @@
+namespace AssetMobileApplication.Asset_Master
+{
+    public partial class frmCubicalMaster
+    {
+        protected global::System.Web.UI.WebControls.Label Label2;
+        protected global::System.Web.UI.WebControls.DropDownList ddlLocation;
+        protected global::System.Web.UI.WebControls.Label Label5;
+        protected global::System.Web.UI.WebControls.DropDownList ddlBlock;
+        protected global::System.Web.UI.WebControls.Label Label6;
+        protected global::System.Web.UI.WebControls.DropDownList ddlFloor;
+        protected global::System.Web.UI.WebControls.Label Label3;
+        protected global::System.Web.UI.WebControls.DropDownList ddlRoom;
+        protected global::System.Web.UI.WebControls.Label Label4;
+        protected global::System.Web.UI.WebControls.TextBox txtRemarks;
+        protected global::System.Web.UI.WebControls.Label Label1;
+        protected global::System.Web.UI.WebControls.TextBox txtCubicalName;
+        protected global::System.Web.UI.WebControls.LinkButton lnkSave;
+        protected global::System.Web.UI.WebControls.LinkButton lnkClear;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+        protected global::System.Web.UI.WebControls.Panel Panel1;
+        protected global::System.Web.UI.WebControls.TextBox txtSearch;
+        protected global::System.Web.UI.WebControls.LinkButton lnkSearchGrid;
+        protected global::System.Web.UI.WebControls.GridView gvCubical;
+        protected global::AssetMobileApplication.UserControls.PaginationUserControls CubicalMasterPagination;
+        protected global::System.Web.UI.WebControls.HiddenField hdCubicalId;
+        protected global::System.Web.UI.WebControls.Label lblDialog_Confirm;
+        protected global::System.Web.UI.UpdatePanel upDialog_Confirm;
+        protected global::System.Web.UI.WebControls.LinkButton lnkbtnYes;
+        protected global::System.Web.UI.WebControls.LinkButton lnlbtnNo;
+        protected global::System.Web.UI.WebControls.HiddenField hdBrandId;
+        protected global::System.Web.UI.WebControls.LinkButton hidbtnedit;
+        protected global::System.Web.UI.WebControls.Button btnsavenew;
+    }
+}
