@@ -435,7 +435,7 @@ namespace AssetMobileApplication.Asset
                 // Read HTML content
                 StringReader sr = new StringReader(htmlContent);
                 // Parse HTML content into the PDF document using HtmlParser
-                iTextSharp.text.html.simpleparser.HTMLWorker htmlparser = new iTextSharp.text.html.simpleparser.HTMLWorker(doc);
+                iTextSharp.text.html.simpleparser.HtmlWorker htmlparser = new iTextSharp.text.html.simpleparser.HtmlWorker(doc);
                 htmlparser.Parse(sr);
                 // Close the document
                 doc.Close();

@@ -288,7 +288,7 @@ namespace AssetMobileApplication.Asset
                 pdfDoc.Open();
                 var sr = new StringReader(html);
 
-                HTMLWorker htmlworker = new HTMLWorker(pdfDoc);
+                HtmlWorker htmlworker = new HtmlWorker(pdfDoc);
                 htmlworker.Parse(sr);
                 pdfDoc.Close();
                 // hdnCheck is set to "1" only after the PDF is fully written. An exception in the

@@ -52,7 +52,7 @@ namespace BLL.Master
         /// <summary>
         /// The constructor is private, so no other instance can be created outside this class.
         /// </summary>
-        private clsAssetDetails()
+        protected clsAssetDetails()
         { }
         public static clsAssetDetails ErrIns
         {
