@@ -44,4 +44,16 @@ BEGIN
   INSERT INTO tbl_ErrorLog (FormName, MethodName, Error) VALUES (FormName, MethodName, Error);
 END //
 
+-- sp_LoadDataforAsset serves several areas: each mode is its own procedure,
+-- sp_LoadDataforAsset_<Mode>(Data), written in the file of the area that owns the mode
+-- (LoadData: Masters; LoadCategory, LoadSubCategory, LoadAsset: Assets; Task: asset tasks).
+CREATE OR REPLACE PROCEDURE sp_LoadDataforAsset(IN Mode VARCHAR(50), IN Data VARCHAR(500))
+BEGIN
+  SET @sp_LoadDataforAsset_Data = Data;
+  SET @sp_LoadDataforAsset_Sql = CONCAT('CALL sp_LoadDataforAsset_', REGEXP_REPLACE(Mode, '[^A-Za-z0-9_]', ''), '(@sp_LoadDataforAsset_Data)');
+  PREPARE stLoadDataforAsset FROM @sp_LoadDataforAsset_Sql;
+  EXECUTE stLoadDataforAsset;
+  DEALLOCATE PREPARE stLoadDataforAsset;
+END //
+
 DELIMITER ;
