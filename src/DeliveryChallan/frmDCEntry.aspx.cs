@@ -320,7 +320,6 @@ namespace AssetMobileApplication.DeliveryChallan
                             networkCredential.UserName = strFrom;
                             networkCredential.Password = strPwd;
 
-                            smtpClient.UseDefaultCredentials = true;
                             smtpClient.Credentials = networkCredential; // NET CRED ASSIGNED HERE
                             smtpClient.Port = port;
                             smtpClient.Send(mailMessage);
