@@ -77,12 +77,6 @@ if [ -f "$ROOT/stubs/smtp/start.sh" ]; then
   bash "$ROOT/stubs/smtp/start.sh" "$RUN"
 fi
 
-# fastcgi-mono-server4 behind nginx.
-export MONO_IOMAP=all
-cd "$ROOT/src"
-nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 \
-  /logfile="$RUN/fastcgi.log" /printlog=false > "$RUN/fastcgi.out" 2>&1 &
-echo $! > "$RUN/fastcgi.pid"
 cat > "$RUN/nginx.conf" <<NGX
 worker_processes 1;
 pid $RUN/nginx.pid;
@@ -114,10 +108,8 @@ http {
 NGX
 nginx -c "$RUN/nginx.conf"
 
-# The first request compiles the site; wait until the login page answers.
-for i in $(seq 1 120); do
-  code=$(curl -s -o /dev/null -w '%{http_code}' http://127.0.0.1:8080/frmLogin.aspx || true)
-  [ "$code" = "200" ] && break
-  sleep 2
-done
+# fastcgi-mono-server4 behind nginx; it answers once the site has compiled.
+bash "$ROOT/scripts/restart-web.sh"
+
+code=$(curl -s -o /dev/null -w '%{http_code}' http://127.0.0.1:8080/frmLogin.aspx || true)
 echo "site: http://127.0.0.1:8080/frmLogin.aspx (HTTP $code)"
