@@ -223,7 +223,7 @@ namespace AssetMobileApplication.Asset_Master
         {
             try
             {
-                Response.Redirect("~/Asset Master/frmBlockMaster.aspx", false);
+                Response.Redirect("~/Asset_Master/frmBlockMaster.aspx", false);
             }
             catch (Exception ex)
             {

@@ -242,7 +242,7 @@ namespace AssetMobileApplication.Asset_Master
             {
                 // Passing false skips Response.End, so no ThreadAbortException is raised inside
                 // this try. The fresh GET then resets every field to its initial state.
-                Response.Redirect("~/Asset Master/frmCategoryMaster.aspx", false);
+                Response.Redirect("~/Asset_Master/frmCategoryMaster.aspx", false);
             }
             catch (Exception ex)
             {

@@ -232,7 +232,7 @@ namespace AssetMobileApplication.Asset_Master
             {
                 // The false argument avoids the thread abort inside this try. The redirect gives a
                 // blank form.
-                Response.Redirect("~/Asset Master/frmClassMaster.aspx", false);
+                Response.Redirect("~/Asset_Master/frmClassMaster.aspx", false);
             }
             catch (Exception ex)
             {

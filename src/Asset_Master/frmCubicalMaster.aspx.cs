@@ -147,7 +147,7 @@ namespace AssetMobileApplication.Asset_Master
         {
             try
             {
-                Response.Redirect("~/Asset Master/frmCubicalMaster.aspx", false);
+                Response.Redirect("~/Asset_Master/frmCubicalMaster.aspx", false);
             }
             catch (Exception ex)
             {
@@ -422,7 +422,7 @@ namespace AssetMobileApplication.Asset_Master
         protected void btn_save_Click(object sender, EventArgs e)
         {
             // Without the false argument, Response.End ends the request here.
-            Response.Redirect("~/Asset Master/frmCubicalMaster.aspx");
+            Response.Redirect("~/Asset_Master/frmCubicalMaster.aspx");
         }
         /*------------------------DELETE Cublical Master---------------------*/
         protected void lnkDelete_Click(object sender, EventArgs e)

@@ -495,8 +495,7 @@ namespace AssetMobileApplication.Asset_Master
         }
         protected void btn_save_Click(object sender, EventArgs e)
         {
-            // The path contains a space, which differs from the Asset_Master folder of this file.
-            Response.Redirect("~/Asset Master/frmEmployeeMaster.aspx");
+            Response.Redirect("~/Asset_Master/frmEmployeeMaster.aspx");
         }
         protected void lnkDelete_Click(object sender, EventArgs e)
         {
@@ -521,7 +520,7 @@ namespace AssetMobileApplication.Asset_Master
             {
                 // Passing false skips ending the response, so no ThreadAbortException reaches the
                 // catch block.
-                Response.Redirect("~/Asset Master/frmEmployeeMaster.aspx", false);
+                Response.Redirect("~/Asset_Master/frmEmployeeMaster.aspx", false);
             }
             catch (Exception ex)
             {

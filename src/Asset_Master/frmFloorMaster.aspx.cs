@@ -393,7 +393,7 @@ namespace AssetMobileApplication.Asset_Master
 
         protected void btn_save_Click(object sender, EventArgs e)
         {
-            Response.Redirect("~/Asset Master/frmFloorMaster.aspx");
+            Response.Redirect("~/Asset_Master/frmFloorMaster.aspx");
         }
         protected void lnkClear_Click(object sender, EventArgs e)
         {
@@ -401,7 +401,7 @@ namespace AssetMobileApplication.Asset_Master
             {
                 // Passing false lets the request finish without aborting the thread, so no
                 // ThreadAbortException reaches the catch.
-                Response.Redirect("~/Asset Master/frmFloorMaster.aspx", false);
+                Response.Redirect("~/Asset_Master/frmFloorMaster.aspx", false);
             }
             catch (Exception ex)
             {

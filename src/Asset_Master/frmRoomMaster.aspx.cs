@@ -382,7 +382,7 @@ namespace AssetMobileApplication.Asset_Master
         protected void btn_save_Click(object sender, EventArgs e)
         {
             // A full redirect drops all view state, so the form returns to its first-load state.
-            Response.Redirect("~/Asset Master/frmRoomMaster.aspx");
+            Response.Redirect("~/Asset_Master/frmRoomMaster.aspx");
         }
 
         protected void lnkDelete_Click(object sender, EventArgs e)
@@ -412,7 +412,7 @@ namespace AssetMobileApplication.Asset_Master
             {
                 // Passing false stops Response.Redirect from ending the request thread, so no
                 // abort exception reaches this catch.
-                Response.Redirect("~/Asset Master/frmRoomMaster.aspx",false);
+                Response.Redirect("~/Asset_Master/frmRoomMaster.aspx",false);
             }
             catch (Exception ex)
             {

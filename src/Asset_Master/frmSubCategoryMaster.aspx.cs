@@ -131,14 +131,8 @@ namespace AssetMobileApplication.Asset_Master
         /// </summary>
         private void PopulateCategoryDropDown()
         {
-            using (SqlConnection con = new SqlConnection(dbConn))
             {
-                SqlCommand cmd = new SqlCommand("SELECT Name FROM tbl_M_Category", con);
-                con.Open();
-                SqlDataAdapter da = new SqlDataAdapter(cmd);
-                DataTable dt = new DataTable();
-                da.Fill(dt);
-                con.Close();
+                DataTable dt = DataAccess.DAL.clsDAL.GetDataFromDataTable("SELECT Name FROM tbl_M_Category");
 
                 ddlCategoryNames.DataSource = dt;
                 ddlCategoryNames.DataTextField = "Name";
@@ -274,7 +268,7 @@ namespace AssetMobileApplication.Asset_Master
             {
                 // Passing false keeps the redirect from ending the thread, so no abort exception
                 // is logged here.
-                Response.Redirect("~/Asset Master/frmSubCategoryMaster.aspx",false);
+                Response.Redirect("~/Asset_Master/frmSubCategoryMaster.aspx",false);
             }
             catch (Exception ex)
             {

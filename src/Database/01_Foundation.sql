@@ -13,7 +13,7 @@ CREATE OR REPLACE PROCEDURE USP_GetForms(IN UserGroupId VARCHAR(20))
 BEGIN
   SELECT f.FormID, f.FormName, f.Category, f.URL
   FROM tbl_M_Forms f
-  INNER JOIN tbl_T_UserRights r ON r.id = f.FormID
+  INNER JOIN tbl_T_UserGroupRights r ON r.FormID = f.FormID
   WHERE r.UserGroupId = UserGroupId AND r.ViewStatus = 1 AND f.IsActive = 1
   ORDER BY f.Category, f.FormID;
 END //

@@ -53,5 +53,7 @@ INSERT IGNORE INTO tbl_M_Forms (FormID, FormName, Category, URL) VALUES
  (88, 'Asset Status Report', 'Reports', '~/Reports/frmAssetStatusRpt.aspx'),
  (89, 'Asset Tracking Report', 'Reports', '~/Reports/frmAssetTrackingReport.aspx'),
  (90, 'Asset Warranty Report', 'Reports', '~/Reports/frmAssetWarrantyRpt.aspx');
-INSERT IGNORE INTO tbl_T_UserRights (id, FormName, UserGroupId, ViewStatus, CreatedBy)
-  SELECT FormID, FormName, 1, 1, 'admin' FROM tbl_M_Forms;
+INSERT IGNORE INTO tbl_T_UserRights (id, FormName, CreatedBy)
+  SELECT FormID, FormName, 'admin' FROM tbl_M_Forms;
+INSERT IGNORE INTO tbl_T_UserGroupRights (UserGroupId, FormID, ViewStatus, CreatedBy)
+  SELECT 1, FormID, 1, 'admin' FROM tbl_M_Forms;

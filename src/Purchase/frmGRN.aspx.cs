@@ -210,6 +210,7 @@ namespace AssetMobileApplication.Purchase
                     Rate = Convert.ToDecimal(this.txtPrice.Text);
 
                 }
+                bStatus = BLL.Master.clsAssetDetails.fncAddAssetDetailsToGRN(txtGRNNo.Text.Trim(), txtRequestId.Text.Trim(), txtAssetName.Text.Trim(), ddlAssetBrand.SelectedValue.Trim(), ddlVendor.SelectedValue.Trim(), txtQty.Text.Trim(), Rate, txtPurchaseDate.Text.Trim(), sUserId, "", "", "", "", "", "", "", "", "");
 
                 if (bStatus == true)
                 {

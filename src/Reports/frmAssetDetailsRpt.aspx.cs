@@ -128,7 +128,7 @@ namespace AssetMobileApplication.Reports
         {
             try
             {
-                AssetDetailsPagination.CurrentPageIndex = pagenum;
+                AssetDetailsPagination.CurrentPageIndex = pagenum - 1;
                 AssetDetailsPagination.PageSize = pagesize;
                 AssetDetailsPagination.TotalCount = totalCount;
                 AssetDetailsPagination.BindPager();

@@ -124,7 +124,7 @@ namespace AssetMobileApplication.Reports
         protected void lnkCancel_Click(object sender, EventArgs e)
         {
             try
-            { Response.Redirect("~/Reports/frmAssetStatus.aspx", false); }
+            { Response.Redirect("~/Reports/frmAssetStatusRpt.aspx", false); }
             catch (Exception ex)
             {
                 JSAlert.Show(ex.Message);

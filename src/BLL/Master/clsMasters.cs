@@ -488,7 +488,9 @@ namespace BLL.Master
                            new SqlParameter("@Floor",sFloor),
                            new SqlParameter("@Room",sRoom),
                            new SqlParameter("@UserName",sUserName),
-                           new SqlParameter("@Cubical",sCubical)
+                           new SqlParameter("@Cubical",sCubical),
+                           new SqlParameter("@LicenseNo",sLicense),
+                           new SqlParameter("@LicenseImage",LicenseImage)
 
                         };
 

@@ -1,0 +1,54 @@
+<%@ Page Title="Brand Master" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="frmBrandMaster.aspx.cs" Inherits="AssetMobileApplication.Asset_Master.frmBrandMaster" %>
+<%@ Register Src="~/UserControls/PaginationUserControls.ascx" TagPrefix="uc" TagName="Pager" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
+</asp:Content>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <h3>Brand Master</h3>
+    <table>
+        <tr><td><asp:Label ID="Label4" runat="server" Text="Brand Code"></asp:Label></td><td><asp:TextBox ID="txtBrandCode" runat="server"></asp:TextBox></td></tr>
+        <tr><td><asp:Label ID="Label1" runat="server" Text="Brand Name"></asp:Label></td><td><asp:TextBox ID="txtBrandName" runat="server"></asp:TextBox></td></tr>
+    </table>
+    <asp:LinkButton ID="lnkSave" runat="server" OnClick="lnkSave_Click">Save</asp:LinkButton>
+    <asp:LinkButton ID="lnkClear" runat="server" OnClientClick="location.href = location.pathname; return false;">Clear</asp:LinkButton>
+    <asp:Panel ID="Panel1" runat="server" DefaultButton="lnkSearchGrid">
+        <asp:TextBox ID="txtSearch" runat="server"></asp:TextBox>
+        <asp:LinkButton ID="lnkSearchGrid" runat="server" OnClick="lnkSearchGrid_Click">Search</asp:LinkButton>
+    </asp:Panel>
+    <asp:GridView ID="gvBrand" runat="server" AutoGenerateColumns="false" EmptyDataText="No Records Found">
+        <Columns>
+            <asp:TemplateField HeaderText="Action"><ItemTemplate><a href="#" onclick="return fncEditRow(this);">Edit</a> <a href="#" onclick="return fncDeleteRow(this);">Delete</a></ItemTemplate></asp:TemplateField>
+            <asp:BoundField DataField="BrandCode" HeaderText="Brand Code" />
+            <asp:BoundField DataField="BrandName" HeaderText="Brand Name" />
+        </Columns>
+    </asp:GridView>
+    <uc:Pager ID="BrandMasterPagination" runat="server" OnPaginationButtonClick="Brand_PaginationButtonClick" />
+    <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
+        <asp:HiddenField ID="hdBrandCode" runat="server" />
+    </ContentTemplate></asp:UpdatePanel>
+    <asp:UpdatePanel ID="upDialog_Confirm" runat="server">
+        <Triggers><asp:PostBackTrigger ControlID="lnkbtnYes" /></Triggers>
+        <ContentTemplate>
+            <div id="divConfirm" style="display:none">
+                <asp:Label ID="lblDialog_Confirm" runat="server" Text="Do you want to delete this entry?"></asp:Label>
+                <asp:LinkButton ID="lnkbtnYes" runat="server" OnClick="lnkDelete_Click">Yes</asp:LinkButton>
+                <asp:LinkButton ID="lnlbtnNo" runat="server" OnClientClick="document.getElementById('divConfirm').style.display = 'none'; return false;">No</asp:LinkButton>
+            </div>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+    <script type="text/javascript">
+        function fncCell(a, i) { return a.parentNode.parentNode.cells[i].innerText.replace(/\u00a0/g, ' ').trim(); }
+        function fncSet(id, v) { document.getElementById(id).value = v; }
+        function fncSelectText(id, t) { var d = document.getElementById(id); for (var i = 0; i < d.options.length; i++) { if (d.options[i].text == t) { d.selectedIndex = i; } } }
+        function fncDeleteRow(a) {
+            fncSet('<%= hdBrandCode.ClientID %>', fncCell(a, 1));
+            document.getElementById('divConfirm').style.display = 'block';
+            return false;
+        }
+        function fncEditRow(a) {
+            fncSet('<%= txtBrandCode.ClientID %>', fncCell(a, 1));
+            fncSet('<%= txtBrandName.ClientID %>', fncCell(a, 2));
+
+            return false;
+        }
+    </script>
+</asp:Content>
