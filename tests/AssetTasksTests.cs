@@ -21,6 +21,11 @@ namespace AssetMobileApplication.Tests
             return code;
         }
 
+        static string SelectedText(SiteClient c, string id)
+        {
+            return c.Options(id).First(o => o.Value == c.Fields[c.Name(id)]).Text;
+        }
+
         static SiteClient OpenTask(string task, string locationName)
         {
             SiteClient c = SiteClient.SignedIn();
@@ -31,13 +36,15 @@ namespace AssetMobileApplication.Tests
             return c;
         }
 
-        static string SendRequest(SiteClient c, string assetName)
+        static string SendRequest(SiteClient c, string assetName, bool checkName = false)
         {
             string dept = Db.Unique("D");
             Db.Execute("insert into tbl_M_Department (DepartmentCode, DepartmentName) values (@c, @c)", ("@c", dept));
             c.Get("Asset/frmAssetRequest.aspx");
             string id = c.Text("txtRequestId");
-            c.Set("txtAssetName", assetName).Set("txtRequestBy", "Tester").Select("ddlRequestDepartment", dept).Set("txtQty", "2").Set("txtRemarks", "needed");
+            c.Set("txtAssetName", assetName);
+            if (checkName) c.Click("lnkAssetCodeScan");
+            c.Set("txtRequestBy", "Tester").Select("ddlRequestDepartment", dept).Set("txtQty", "2").Set("txtRemarks", "needed");
             c.Click("lnkSendRequest");
             Assert.Contains("Asset Request Send Successfully..!", c.Messages());
             Assert.Equal("Pending", Db.Scalar("select RequestStatus from tblAssetRequest where RequestId=@r and AssetName=@a", ("@r", id), ("@a", assetName)));
@@ -87,14 +94,14 @@ namespace AssetMobileApplication.Tests
             SiteClient c = SiteClient.SignedIn();
             c.Get("Asset/frmAssetTransfer.aspx");
             c.Set("txtAssetCode", asset).Click("lnkAssetCodeScan");
-            Assert.Equal(from.Name, c.Options("ddlLocation")[0].Text);
+            Assert.Equal(from.Name, SelectedText(c, "ddlLocation"));
             c.Select("ddlLocation", to.Name).Set("txtAssignedDate", DateTime.Today.ToString("dd/MM/yyyy")).Set("txtComments", "moved");
             c.Click("lnkTransfer");
             Assert.Contains("Asset Transfered Successfully", c.Messages());
             Assert.Equal(to.Id, Convert.ToInt64(Db.Scalar("select LocationId from tbl_M_Asset where AssetCode=@a", ("@a", asset))));
             Assert.Equal(1, Db.Count("select count(*) from tbl_T_AssetTransfer where AssetCode=@a and FromLocationId=@f and LocationId=@l", ("@a", asset), ("@f", from.Id), ("@l", to.Id)));
             c.Set("txtAssetCode", asset).Click("lnkAssetCodeScan");
-            Assert.Equal(to.Name, c.Options("ddlLocation")[0].Text);
+            Assert.Equal(to.Name, SelectedText(c, "ddlLocation"));
         }
 
         [Fact]
@@ -115,10 +122,8 @@ namespace AssetMobileApplication.Tests
             Db.Execute("insert into tbl_M_Brand (BrandCode, BrandName) values (@b, @b)", ("@b", brand));
             string asset = NewAsset(NewLocation().Id, null, Convert.ToInt64(Db.Scalar("select Id from tbl_M_Brand where BrandCode=@b", ("@b", brand))));
             SiteClient c = SiteClient.SignedIn();
-            c.Get("Asset/frmAssetRequest.aspx");
-            c.Set("txtAssetName", "Name " + asset).Click("lnkAssetCodeScan");
-            Assert.Equal(brand, c.Options("ddlAssetBrand")[0].Text);
-            string id = SendRequest(c, "Name " + asset);
+            string id = SendRequest(c, "Name " + asset, true);
+            Assert.Equal(brand, Db.Scalar("select AssetBrand from tblAssetRequest where RequestId=@r", ("@r", id)));
             c.Get("Asset/AssetRequestApproval.aspx");
             Assert.Contains(id, c.Text("gvRequestDetails"));
             Assert.Contains("\"" + id + "|" + id + "\"", c.PageMethod("Asset/AssetRequestApproval.aspx", "GetRequesId", "{\"prefix\":\"" + id + "\"}"));

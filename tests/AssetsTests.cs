@@ -55,6 +55,7 @@ namespace AssetMobileApplication.Tests
             string code = AddAsset(c, Db.Unique("Printer "), cat, sub);
             Scan(c, code);
             c.Click("lnkDownload1");
+            Assert.True(false, string.Join("|", c.Messages()) + c.Text("txtDocument1") + c.LastResponse.Content.Headers.ToString());
             Assert.Equal("%PDF", Encoding.ASCII.GetString(c.LastBytes, 0, 4));
         }
 
@@ -195,10 +196,10 @@ namespace AssetMobileApplication.Tests
             c.Set("txtAssetCodeScan", code).Click("lnkAssetCodeScan");
         }
 
-        // A browser posts every file box, empty ones too.
+        // A browser posts every file box, empty ones too (filename="").
         static void Empty(SiteClient c)
         {
-            foreach (string id in Uploads.Split(',')) c.Attach(id, "", new byte[0]);
+            foreach (string id in Uploads.Split(',')) c.Attach(id, "\"\"", new byte[0]);
         }
 
         // A one-page PDF with a correct cross-reference table.

@@ -8,6 +8,9 @@ using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using MySqlConnector;
 
+// The tests share one site and one database (counts, the user cap): one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AssetMobileApplication.Tests
 {
     /// <summary>
@@ -162,6 +165,16 @@ namespace AssetMobileApplication.Tests
             MultipartFormDataContent body = new MultipartFormDataContent();
             foreach (KeyValuePair<string, string> kv in post)
                 body.Add(new StringContent(kv.Value ?? "", Encoding.UTF8), kv.Key);
+            // A browser sends every file field, an empty one with an empty file name.
+            foreach (HtmlNode n in Doc.DocumentNode.Descendants("input").Where(x => x.GetAttributeValue("type", "") == "file"))
+            {
+                string name = n.GetAttributeValue("name", "");
+                if (name == "" || Files.ContainsKey(name)) continue;
+                ByteArrayContent empty = new ByteArrayContent(new byte[0]);
+                empty.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/octet-stream");
+                empty.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + name + "\"", FileName = "\"\"" };
+                body.Add(empty);
+            }
             foreach (var kv in Files)
             {
                 ByteArrayContent file = new ByteArrayContent(kv.Value.Content);

@@ -311,11 +311,14 @@ CREATE TABLE IF NOT EXISTS tbl_T_AssetAudit (
 
 -- ===== Purchase =====
 -- Goods receipts (frmGRN, frmGRNNew, frmGRNAssetCreation). A GRN is 'Pending' while its lines are
--- added and 'Completed' once its assets are made (one asset a unit, code GRNNo-nnn).
+-- added and 'Completed' once its assets are made (one asset a unit, code GRNNo-nnn). Source 'Web':
+-- started on the GRN pages (which continue it); 'Api': sent from outside (the mobile side), for
+-- frmGRNAssetCreation.
 CREATE TABLE IF NOT EXISTS tbl_T_GRNHeader (
   Id INT AUTO_INCREMENT PRIMARY KEY,
   GRNNo VARCHAR(50) NOT NULL,
   GRNStatus VARCHAR(20) NOT NULL DEFAULT 'Pending',
+  Source VARCHAR(10) NOT NULL DEFAULT 'Api',
   CreatedBy VARCHAR(100), CreatedDate DATETIME DEFAULT CURRENT_TIMESTAMP,
   CompletedDate DATETIME,
   UNIQUE KEY ux_grn_no (GRNNo)

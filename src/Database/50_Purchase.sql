@@ -1,7 +1,7 @@
 -- Purchase: goods receipts (GRN) of frmGRN, frmGRNNew and frmGRNAssetCreation, for MariaDB.
 -- A GRN is made of lines (tbl_T_GRNDetail) against approved asset requests (tblAssetRequest,
--- RequestStatus 'Accepted'). Lines are added to the open GRN (the newest 'Pending' one, or a new
--- number when none is pending); completing it makes one asset a unit received in tbl_M_Asset
+-- RequestStatus 'Accepted'). The GRN pages add lines to the open GRN (the newest 'Pending' one they
+-- started, Source 'Web', or a new number when there is none); completing it makes one asset a unit received in tbl_M_Asset
 -- (AssetCode GRNNo-nnn) and marks it 'Completed'.
 DELIMITER //
 
@@ -9,10 +9,10 @@ DELIMITER //
 CREATE OR REPLACE FUNCTION fnGRNId(Val VARCHAR(50)) RETURNS INT DETERMINISTIC
 RETURN CAST(NULLIF(NULLIF(TRIM(IFNULL(Val, '')), ''), '0') AS INT) //
 
--- The open GRN number: the newest pending GRN, else the next new number.
+-- The open GRN number: the newest pending GRN the pages started, else the next new number.
 CREATE OR REPLACE FUNCTION fnGRNOpenNo() RETURNS VARCHAR(50) READS SQL DATA
 RETURN COALESCE(
-  (SELECT GRNNo FROM tbl_T_GRNHeader WHERE GRNStatus = 'Pending' ORDER BY Id DESC LIMIT 1),
+  (SELECT GRNNo FROM tbl_T_GRNHeader WHERE GRNStatus = 'Pending' AND Source = 'Web' ORDER BY Id DESC LIMIT 1),
   (SELECT CONCAT('GRN', LPAD(IFNULL(MAX(Id), 0) + 1, 5, '0')) FROM tbl_T_GRNHeader)) //
 
 -- Lines of a GRN as the grids show them.
@@ -90,7 +90,8 @@ CREATE OR REPLACE PROCEDURE USP_SaveGRN(IN GRNno VARCHAR(50), IN RequestId VARCH
   IN Category VARCHAR(50), IN SubCategory VARCHAR(50), IN Status VARCHAR(50), IN Class VARCHAR(50),
   IN Block VARCHAR(50), IN Floor VARCHAR(50), IN Room VARCHAR(50))
 BEGIN
-  INSERT IGNORE INTO tbl_T_GRNHeader (GRNNo, CreatedBy) VALUES (GRNno, User);
+  INSERT INTO tbl_T_GRNHeader (GRNNo, Source, CreatedBy)
+    SELECT GRNno, 'Web', User FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM tbl_T_GRNHeader h WHERE h.GRNNo = GRNno);
   INSERT INTO tbl_T_GRNDetail (GRNNo, RequestId, AssetName, BrandId, VendorId, Qty, Price, PurchaseDate,
     DepartmentId, LocationId, CategoryId, SubCategoryId, StatusId, ClassId, BlockId, FloorId, RoomId, CreatedBy)
   VALUES (GRNno, RequestId, AssetName,
