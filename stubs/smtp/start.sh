@@ -13,6 +13,8 @@ if [ ! -f "$RUN/smtp.crt" ]; then
 fi
 if ! cmp -s "$RUN/smtp.crt" /usr/local/share/ca-certificates/assetmobile-smtp.crt; then
   cp "$RUN/smtp.crt" /usr/local/share/ca-certificates/assetmobile-smtp.crt
+  # Mono keeps one file a subject hash and does not replace it: drop an older certificate's.
+  rm -f "/usr/share/.mono/new-certs/Trust/$(openssl x509 -in "$RUN/smtp.crt" -noout -subject_hash).0"
   update-ca-certificates >/dev/null 2>&1
 fi
 mkdir -p "$RUN/mail"
