@@ -7,6 +7,10 @@ RUN="$ROOT/run"
 pkill -f "fastcgi-mono-server4.*$ROOT/src" 2>/dev/null
 sleep 1
 export MONO_IOMAP=all
+# Mono's OleDbConnection (not implemented there) throws from its finalizer, which would end the
+# server; the legacy policy keeps a finalizer's exception from ending the process.
+sed 's#</configuration>#<runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime></configuration>#' /etc/mono/config > "$RUN/mono-config"
+export MONO_OPTIONS="--config $RUN/mono-config"
 cd "$ROOT/src"
 nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 \
   /logfile="$RUN/fastcgi.log" /printlog=false > "$RUN/fastcgi.out" 2>&1 &

@@ -122,6 +122,7 @@ namespace AssetMobileApplication.Tests
             Db.Execute("insert into tbl_M_Brand (BrandCode, BrandName) values (@b, @b)", ("@b", brand));
             string asset = NewAsset(NewLocation().Id, null, Convert.ToInt64(Db.Scalar("select Id from tbl_M_Brand where BrandCode=@b", ("@b", brand))));
             SiteClient c = SiteClient.SignedIn();
+            string[] mails = MailBox.Names();
             string id = SendRequest(c, "Name " + asset, true);
             Assert.Equal(brand, Db.Scalar("select AssetBrand from tblAssetRequest where RequestId=@r", ("@r", id)));
             c.Get("Asset/AssetRequestApproval.aspx");
@@ -132,7 +133,11 @@ namespace AssetMobileApplication.Tests
             c.Click("lnkAccept");
             Assert.Contains("Asset Request Accepted Successfully..!", c.Messages());
             Assert.Equal("Accepted", Db.Scalar("select RequestStatus from tblAssetRequest where RequestId=@r", ("@r", id)));
-            Assert.Equal("N", Db.Scalar("select ApproveStatus from tblAssetRequest where RequestId=@r", ("@r", id)));
+            // The request mail and then the approval mail reach the To addresses, each listing the
+            // request once: the given SQL marks it mailed.
+            Assert.Single(MailBox.Since(mails), m => m.Contains("Subject: Asset Request(") && m.Contains("To: admin@localhost") && m.Contains("> " + id + " <"));
+            Assert.Single(MailBox.Since(mails), m => m.Contains("Subject: Asset Request Approval(") && m.Contains("> " + id + " <"));
+            Assert.Equal("YY", Db.Scalar("select concat(EmailStatus, ApproveStatus) from tblAssetRequest where RequestId=@r", ("@r", id)));
         }
 
         [Fact]

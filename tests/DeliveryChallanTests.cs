@@ -50,10 +50,17 @@ namespace AssetMobileApplication.Tests
             Assert.Contains(code + "|Name " + code + "||100", c.PageMethod(Entry, "GetAssetCodeForDCEntry", "{\"prefix\":\"" + code + "\"}"));
             Assert.Contains(code, c.PageMethod(Entry, "GetAssetNameForDCEntry", "{\"prefix\":\"Name " + code + "\"}"));
 
+            string[] mails = MailBox.Names();
             var dc = SaveDC(c, "Returnable");
             Assert.Equal("Returnable", Db.Scalar("select DCType from tblDispatchHeader where DispatchNo=@n and Status='N'", ("@n", dc.No)));
             Assert.Equal(350m, Db.Scalar("select sum(Value) from tblDispatchDetails where DispatchNo=@n", ("@n", dc.No)));
-            Assert.Equal(2, Db.Count("select count(*) from tblDCEntryMail where DispatchNo=@n and Mail='N' and Type='DC'", ("@n", dc.No)));
+            // The mail lists both lines, and the given SQL marks them mailed, so no later save sends them again.
+            string mail = Assert.Single(MailBox.Since(mails), m => m.Contains(dc.Assets[0]));
+            Assert.Contains("Subject: Delivery Challan", mail);
+            Assert.Contains(dc.Assets[1], mail);
+            Assert.Equal(2, Db.Count("select count(*) from tblDCEntryMail where DispatchNo=@n and Mail='Y' and Type='DC'", ("@n", dc.No)));
+            SaveDC(c, "Returnable");
+            Assert.Single(MailBox.Since(mails), m => m.Contains(dc.Assets[0]));
         }
 
         [Fact]

@@ -175,6 +175,7 @@ namespace AssetMobileApplication.Asset
                         // again.
                         txtRequestId.Text = "";
                         JSAlert.Show("Asset Request Accepted Successfully..!");
+                        fncSendmail();
                         LoadInitialData();
                     }
                 }

@@ -65,6 +65,7 @@ namespace AssetMobileApplication.Asset
                 if (bStatus)
                 {
                     DataAccess.BAL.JSAlert.Show("Asset Request Send Successfully..!");
+                    fncSendmail();
                     fncClearData();
                     LoadInitialData();
                    

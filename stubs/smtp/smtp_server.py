@@ -7,7 +7,7 @@ Usage: smtp_server.py WEB_CONFIG CERT KEY MAIL_FOLDER
 import os, ssl, sys, threading, time, uuid
 import xml.etree.ElementTree as ET
 from aiosmtpd.controller import Controller
-from aiosmtpd.smtp import AuthResult, LoginPassword
+from aiosmtpd.smtp import SMTP, AuthResult, LoginPassword
 
 web_config, cert, key, folder = sys.argv[1:5]
 settings = {e.get("key"): e.get("value") for e in ET.parse(web_config).getroot().iter("add") if e.get("key")}
@@ -26,6 +26,9 @@ class Handler:
             f.write(envelope.original_content or envelope.content)
         return "250 Message accepted"
 
+
+# Mono's SmtpClient sends an HTML body without folding its lines.
+SMTP.line_length_limit = 1 << 26
 
 tls = ssl.create_default_context(ssl.Purpose.CLIENT_AUTH)
 tls.load_cert_chain(cert, key)
