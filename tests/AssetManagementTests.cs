@@ -137,8 +137,7 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("This Asset is Reverted Successfully.", c.Messages());
             Assert.Equal("Reverted", Db.Scalar("select ApprovalStatus from tbl_T_AssetDisposal where AssetCode = @b", ("@b", b)));
             Assert.Equal(1, Db.Count("select StatusId from tbl_M_Asset where AssetCode = @b", ("@b", b)));
-            Assert.DoesNotContain(a, c.Html);
-            Assert.DoesNotContain(b, c.Html);
+            Assert.DoesNotContain(c.Doc.DocumentNode.Descendants("td"), td => td.InnerText.Trim() == a || td.InnerText.Trim() == b);
         }
 
         [Fact]
@@ -159,6 +158,8 @@ namespace AssetMobileApplication.Tests
             c.Click("btnsave");
             string audit = (string)Db.Scalar("select AssetAuditId from tbl_T_AssetAudit where AssetCode = @a", ("@a", a));
             Assert.Equal(audit + "  Created Successfully", c.Text("txtmsg"));
+            Assert.DoesNotContain("Please Select Any Method", c.Messages());
+            Assert.Contains(a, c.Html);
             Assert.Equal(1, Db.Count("select count(*) from tbl_T_AssetAudit where AssetAuditId = @i and AssetCode = @b and Scan = 'N' and Method = 'Assigned'", ("@i", audit), ("@b", b)));
             Assert.Equal(1, Db.Count("select count(*) from tbl_T_AssetAudit where AssetAuditId = @i and AssetCode = @a and Scan = 'Y'", ("@i", audit), ("@a", a)));
         }
@@ -196,7 +197,7 @@ namespace AssetMobileApplication.Tests
             Dispose(code);
             SiteClient c = Fetch(Disposal, code);
             Assert.Contains("This Asset is Already Disposed....", c.Messages());
-            Assert.Null(c.Doc.GetElementbyId("ContentPlaceHolder1_lnkSave")?.GetAttributeValue("href", null));
+            Assert.Null(c.Doc.DocumentNode.Descendants("a").First(x => x.Id.EndsWith("lnkSave")).GetAttributeValue("href", null));
             Assert.Equal(1, Db.Count("select count(*) from tbl_T_AssetDisposal where AssetCode = @c", ("@c", code)));
         }
 

@@ -55,7 +55,6 @@ namespace AssetMobileApplication.Tests
             string code = AddAsset(c, Db.Unique("Printer "), cat, sub);
             Scan(c, code);
             c.Click("lnkDownload1");
-            Assert.True(false, string.Join("|", c.Messages()) + c.Text("txtDocument1") + c.LastResponse.Content.Headers.ToString());
             Assert.Equal("%PDF", Encoding.ASCII.GetString(c.LastBytes, 0, 4));
         }
 

@@ -434,7 +434,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(filepath);
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Import);
+                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
                         {
                             if (document.PageCount > 0)
@@ -550,7 +550,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(filepath);
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Import);
+                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
                         {
                             if (document.PageCount > 0)
@@ -669,7 +669,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(filepath);
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Import);
+                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
                         {
                             if (document.PageCount > 0)
@@ -787,7 +787,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(filepath);
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Import);
+                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
                         {
                             if (document.PageCount > 0)
@@ -904,7 +904,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(filepath);
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Import);
+                        PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
                         {
                             if (document.PageCount > 0)

@@ -347,7 +347,7 @@ namespace AssetMobileApplication.Asset
                     // logged.
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Import);
+                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
                         using (MemoryStream stream = new MemoryStream())
                         {
@@ -492,7 +492,7 @@ namespace AssetMobileApplication.Asset
 
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Import);
+                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
                         using (MemoryStream stream = new MemoryStream())
                         {
@@ -608,7 +608,7 @@ namespace AssetMobileApplication.Asset
 
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Import);
+                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
                         using (MemoryStream stream = new MemoryStream())
                         {
@@ -727,7 +727,7 @@ namespace AssetMobileApplication.Asset
 
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Import);
+                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
                         using (MemoryStream stream = new MemoryStream())
                         {
@@ -844,7 +844,7 @@ namespace AssetMobileApplication.Asset
 
                     if (fileName.Split('.')[1].ToString() == "pdf")
                     {
-                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Import);
+                        PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
                         using (MemoryStream stream = new MemoryStream())
                         {

@@ -37,9 +37,8 @@ INSERT INTO tbl_M_Template (TemplateCode)
 --   13 cubicals         Id, Name, LocationId, BlockId, FloorId, RoomId
 --   14 assets           Id, AssetCode, Asset        (Asset = 'code - name'; active assets)
 --   15 next asset code  NextAssetCode               (one row: 'AST' + 6 digits, max Id + 1)
---   16 audits           Id, Name                    (the audit codes, AssetAuditId of
---                                                    tbl_T_AssetAudit; empty while that table
---                                                    does not exist)
+--   16 audits           Id, Name                    (the audit codes: AssetAuditId of
+--                                                    tbl_T_AssetAudit, both columns)
 --   17 printers         PrintCode, PrinterName      (tbl_M_Printer)
 --   18 label templates  TemplateCode                (tbl_M_Template)
 --   19 asset codes      AssetCode                   (active assets, by code)
@@ -63,10 +62,7 @@ BEGIN
   SELECT Id, CubicalName AS Name, LocationId, BlockId, FloorId, RoomId FROM tbl_M_Cubical WHERE IsActive = 1 ORDER BY CubicalName;
   SELECT Id, AssetCode, CONCAT(AssetCode, ' - ', IFNULL(AssetName, '')) AS Asset FROM tbl_M_Asset WHERE IsActive = 1 ORDER BY AssetCode;
   SELECT CONCAT('AST', LPAD(IFNULL(MAX(Id), 0) + 1, 6, '0')) AS NextAssetCode FROM tbl_M_Asset;
-  BEGIN
-    DECLARE CONTINUE HANDLER FOR SQLSTATE '42S02' SELECT CAST(NULL AS CHAR(50)) AS Id, CAST(NULL AS CHAR(50)) AS Name FROM DUAL WHERE 1 = 0;
-    SELECT DISTINCT AssetAuditId AS Id, AssetAuditId AS Name FROM tbl_T_AssetAudit ORDER BY AssetAuditId;
-  END;
+  SELECT DISTINCT AssetAuditId AS Id, AssetAuditId AS Name FROM tbl_T_AssetAudit ORDER BY AssetAuditId;
   SELECT PrintCode, PrinterName FROM tbl_M_Printer WHERE IsActive = 1 ORDER BY PrinterName;
   SELECT TemplateCode FROM tbl_M_Template WHERE IsActive = 1 ORDER BY TemplateCode;
   SELECT AssetCode FROM tbl_M_Asset WHERE IsActive = 1 ORDER BY AssetCode;
