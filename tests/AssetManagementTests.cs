@@ -63,6 +63,7 @@ namespace AssetMobileApplication.Tests
         {
             var (emp, _) = Employee();
             string code = Asset();
+            string[] mails = MailBox.Names();
             SiteClient c = Fetch(Assign, code);
             Assert.Equal("Laptop " + code, c.Text("txtAssetName"));
             c.Set("ddlEmployee", emp.ToString());
@@ -74,6 +75,12 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("Asset is Assigned successfully..!", c.Messages());
             Assert.Equal(1, Db.Count("select count(*) from tbl_T_AssetAssigning where AssetCode = @c and Employee = @e and Status = 1 and AssignedDate = '2026-12-01'", ("@c", code), ("@e", emp)));
             Assert.Equal(1, Db.Count("select isAssigned from tbl_M_Asset where AssetCode = @c", ("@c", code)));
+            // The employee gets the assignment mail, and the given SQL marks the assignment mailed.
+            string mail = Assert.Single(MailBox.Since(mails));
+            Assert.Contains("To: e@localhost", mail);
+            Assert.Contains("Subject: Asset Assigned (", mail);
+            Assert.Contains(code, mail);
+            Assert.Equal("Y", Db.Scalar("select EmailStatus from tbl_T_AssetAssigning where AssetCode = @c", ("@c", code)));
 
             c = Fetch(Assign, code);
             Assert.Contains(code + " - Laptop " + code + " Is Already Assigned", c.Text("lblAssetAssignment"));
@@ -121,8 +128,13 @@ namespace AssetMobileApplication.Tests
         public void DisposeApproveOneAndRevertAnother()
         {
             string a = Asset(), b = Asset();
+            string[] mails = MailBox.Names();
             Dispose(a);
             Dispose(b);
+            // Each disposal is mailed once: the given SQL marks it mailed before the next one.
+            Assert.Single(MailBox.Since(mails), m => m.Contains("Subject: Asset Disposal(") && m.Contains(a));
+            Assert.Single(MailBox.Since(mails), m => m.Contains(b));
+            Assert.Equal(0, Db.Count("select count(*) from tbl_T_AssetDisposal where AssetCode in (@a, @b) and EmailStatus <> 'Y'", ("@a", a), ("@b", b)));
             Assert.Equal(2, Db.Count("select count(*) from tbl_T_AssetDisposal where AssetCode in (@a, @b) and ApprovalStatus = 'Pending' and DisposedPrice = 150", ("@a", a), ("@b", b)));
 
             SiteClient c = SiteClient.SignedIn();

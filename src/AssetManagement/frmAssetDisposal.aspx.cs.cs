@@ -188,6 +188,7 @@ namespace AssetMobileApplication.AssetManagement
                 if (bStatus)
                 {
                     JSAlert.Show("Asset Dispossed..!");
+                    fncSendmail();
                     // On success, the form is reloaded and cleared for the next disposal.
                     LoadInitialData();
                 }
