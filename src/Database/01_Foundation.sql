@@ -1,6 +1,21 @@
 -- Procedures of the foundation: sign-in, the menu's forms, the dashboard and the error log.
 DELIMITER //
 
+-- Shared by the areas' procedures: the values the pages send for an id or a date.
+-- A master Id the page sent: '', '0' (the lists' "--Select--") or NULL is none.
+CREATE OR REPLACE FUNCTION fnAssetId(Val VARCHAR(50)) RETURNS INT DETERMINISTIC
+RETURN NULLIF(CAST(NULLIF(TRIM(IFNULL(Val, '')), '') AS INT), 0) //
+
+-- A date typed as dd/MM/yyyy, dd-MM-yyyy or yyyy-MM-dd (time part ignored); NULL when empty.
+CREATE OR REPLACE FUNCTION fnAssetDate(Val VARCHAR(50)) RETURNS DATE DETERMINISTIC
+BEGIN
+  DECLARE s VARCHAR(50) DEFAULT SUBSTRING_INDEX(TRIM(IFNULL(Val, '')), ' ', 1);
+  IF s = '' THEN RETURN NULL; END IF;
+  IF s REGEXP '^[0-9]{4}-' THEN RETURN STR_TO_DATE(s, '%Y-%m-%d'); END IF;
+  RETURN STR_TO_DATE(REPLACE(s, '-', '/'), '%d/%m/%Y');
+END //
+
+
 CREATE OR REPLACE PROCEDURE sp_Login(IN UserName VARCHAR(100), IN Password VARCHAR(100))
 BEGIN
   SELECT u.Id, u.UserName, u.UserGroupId, u.UserImage

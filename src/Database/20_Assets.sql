@@ -5,19 +5,6 @@
 -- parameter, so columns are always written with their table's alias.
 DELIMITER //
 
--- A master Id the page sent: '', '0' (the lists' "--Select--") or NULL is none.
-CREATE OR REPLACE FUNCTION fnAssetId(Val VARCHAR(50)) RETURNS INT DETERMINISTIC
-RETURN NULLIF(CAST(NULLIF(TRIM(IFNULL(Val, '')), '') AS INT), 0) //
-
--- A date typed as dd/MM/yyyy, dd-MM-yyyy or yyyy-MM-dd (time part ignored); NULL when empty.
-CREATE OR REPLACE FUNCTION fnAssetDate(Val VARCHAR(50)) RETURNS DATE DETERMINISTIC
-BEGIN
-  DECLARE s VARCHAR(50) DEFAULT SUBSTRING_INDEX(TRIM(IFNULL(Val, '')), ' ', 1);
-  IF s = '' THEN RETURN NULL; END IF;
-  IF s REGEXP '^[0-9]{4}-' THEN RETURN STR_TO_DATE(s, '%Y-%m-%d'); END IF;
-  RETURN STR_TO_DATE(REPLACE(s, '-', '/'), '%d/%m/%Y');
-END //
-
 -- A yes/no value of the import sheet or the pages: 1, Yes, True, Y (any case) are yes.
 CREATE OR REPLACE FUNCTION fnAssetFlag(Val VARCHAR(50)) RETURNS TINYINT DETERMINISTIC
 RETURN IF(UPPER(TRIM(IFNULL(Val, ''))) IN ('1', 'YES', 'TRUE', 'Y'), 1, 0) //

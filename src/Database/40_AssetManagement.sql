@@ -1,25 +1,12 @@
 -- Asset management: assign (frmAssetAssign), hand over (frmAssetHandOver), dispose
 -- (frmAssetDisposal), approve or revert disposals (frmAssetDisposalAprovalList) and audit
 -- (frmAssetAudit, with its move of an asset to the audited place). MariaDB.
--- The pages send ids as text, '0' or '' for "none"; fnAM_Id turns those into NULL. Dates come as
--- yyyy-MM-dd (through clsCommon.fncGetDateFormat) or as typed (dd/MM/yyyy); fnAM_Date reads both.
+-- The pages send ids as text, '0' or '' for "none"; fnAssetId turns those into NULL. Dates come as
+-- yyyy-MM-dd (through clsCommon.fncGetDateFormat) or as typed (dd/MM/yyyy); fnAssetDate reads both.
 -- An asset's state: tbl_M_Asset.isAssigned (1 while it has a current assignment, Status 1 in
 -- tbl_T_AssetAssigning), StatusId 4 (Disposed) from its disposal's save until a revert.
 
 DELIMITER //
-
-CREATE OR REPLACE FUNCTION fnAM_Id(v VARCHAR(50)) RETURNS INT DETERMINISTIC
-BEGIN
-  RETURN IF(TRIM(IFNULL(v, '')) IN ('', '0') OR TRIM(v) NOT REGEXP '^[0-9]+$', NULL, CAST(TRIM(v) AS UNSIGNED));
-END //
-
-CREATE OR REPLACE FUNCTION fnAM_Date(v VARCHAR(50)) RETURNS DATE DETERMINISTIC
-BEGIN
-  SET v = TRIM(IFNULL(v, ''));
-  IF v REGEXP '^[0-9]{4}-[0-9]{1,2}-[0-9]{1,2}' THEN RETURN STR_TO_DATE(LEFT(v, 10), '%Y-%m-%d'); END IF;
-  IF v REGEXP '^[0-9]{1,2}[-/][0-9]{1,2}[-/][0-9]{4}' THEN RETURN STR_TO_DATE(REPLACE(v, '-', '/'), '%d/%m/%Y'); END IF;
-  RETURN NULL;
-END //
 
 -- ---------- Assign ----------
 -- Modes: SearchAssetCode (AssetCode = typed prefix) -> AssetCode;
@@ -107,7 +94,7 @@ BEGIN
     LEFT JOIN tbl_M_Floor f ON f.Id = e.FloorId
     LEFT JOIN tbl_M_Room r ON r.Id = e.RoomId
     LEFT JOIN tbl_M_Cubical c ON c.Id = e.CubicalId
-   WHERE e.Id = fnAM_Id(EmployeeId);
+   WHERE e.Id = fnAssetId(EmployeeId);
 END //
 
 -- Mode I: a new current assignment (an asset that already had one is moved: the old one is
@@ -126,12 +113,12 @@ BEGIN
   END IF;
   IF Mode = 'U' AND vOld IS NOT NULL THEN
     UPDATE tbl_T_AssetAssigning s
-       SET s.Department = IFNULL(fnAM_Id(Department), s.Department), s.Employee = IFNULL(fnAM_Id(Employee), s.Employee),
-           s.Location = IFNULL(fnAM_Id(Location), s.Location), s.Block = IFNULL(fnAM_Id(Block), s.Block),
-           s.Floor = IFNULL(fnAM_Id(Floor), s.Floor), s.Room = IFNULL(fnAM_Id(Room), s.Room),
-           s.Cubical = IFNULL(fnAM_Id(Cubical), s.Cubical),
-           s.AssignedDate = IFNULL(fnAM_Date(AssignedDate), s.AssignedDate), s.AssignedBy = fnAM_Id(AssignedBy),
-           s.AssignedDueDate = fnAM_Date(AssignedDueDate), s.Comments = Comments, s.SerialNo = SerialNo,
+       SET s.Department = IFNULL(fnAssetId(Department), s.Department), s.Employee = IFNULL(fnAssetId(Employee), s.Employee),
+           s.Location = IFNULL(fnAssetId(Location), s.Location), s.Block = IFNULL(fnAssetId(Block), s.Block),
+           s.Floor = IFNULL(fnAssetId(Floor), s.Floor), s.Room = IFNULL(fnAssetId(Room), s.Room),
+           s.Cubical = IFNULL(fnAssetId(Cubical), s.Cubical),
+           s.AssignedDate = IFNULL(fnAssetDate(AssignedDate), s.AssignedDate), s.AssignedBy = fnAssetId(AssignedBy),
+           s.AssignedDueDate = fnAssetDate(AssignedDueDate), s.Comments = Comments, s.SerialNo = SerialNo,
            s.ModifiedBy = User, s.ModifiedDate = NOW()
      WHERE s.Id = vOld;
     SET vNew = vOld;
@@ -140,13 +127,13 @@ BEGIN
      WHERE s.AssetCode = vCode AND s.Status = 1;
     INSERT INTO tbl_T_AssetAssigning (AssetCode, Department, Employee, Location, Block, Floor, Room, Cubical,
                                       AssignedDate, AssignedBy, AssignedDueDate, Comments, SerialNo, CreatedBy)
-    VALUES (vCode, fnAM_Id(Department), fnAM_Id(Employee), fnAM_Id(Location), fnAM_Id(Block), fnAM_Id(Floor), fnAM_Id(Room),
-            fnAM_Id(Cubical), IFNULL(fnAM_Date(AssignedDate), CURDATE()), fnAM_Id(AssignedBy), fnAM_Date(AssignedDueDate),
+    VALUES (vCode, fnAssetId(Department), fnAssetId(Employee), fnAssetId(Location), fnAssetId(Block), fnAssetId(Floor), fnAssetId(Room),
+            fnAssetId(Cubical), IFNULL(fnAssetDate(AssignedDate), CURDATE()), fnAssetId(AssignedBy), fnAssetDate(AssignedDueDate),
             Comments, SerialNo, User);
     SET vNew = LAST_INSERT_ID();
     IF vOld IS NOT NULL THEN
       INSERT INTO tbl_T_AssetMovement (AssetCode, AssignId, FromAssignId, FromLocation, ToLocation, MovedBy)
-      SELECT vCode, vNew, vOld, o.Location, fnAM_Id(Location), User FROM tbl_T_AssetAssigning o WHERE o.Id = vOld;
+      SELECT vCode, vNew, vOld, o.Location, fnAssetId(Location), User FROM tbl_T_AssetAssigning o WHERE o.Id = vOld;
     END IF;
   END IF;
   UPDATE tbl_M_Asset a
@@ -187,11 +174,11 @@ BEGIN
       FROM tbl_M_Employee e
       LEFT JOIN tbl_M_Department d ON d.Id = e.DepartmentId
       LEFT JOIN tbl_M_Location l ON l.Id = e.LocationId
-     WHERE e.Id = fnAM_Id(Empcode);
+     WHERE e.Id = fnAssetId(Empcode);
     SELECT s.AssetCode, a.AssetName, DATE_FORMAT(s.AssignedDate, '%d/%m/%Y') AS AssignedDate
       FROM tbl_T_AssetAssigning s
       INNER JOIN tbl_M_Asset a ON a.AssetCode = s.AssetCode
-     WHERE s.Employee = fnAM_Id(Empcode) AND s.Status = 1
+     WHERE s.Employee = fnAssetId(Empcode) AND s.Status = 1
      ORDER BY s.AssetCode;
   END IF;
 END //
@@ -215,9 +202,9 @@ BEGIN
   WHILE i <= n DO
     IF ExtractValue(AssetDetails, CONCAT('/NewDataSet/Table[', i, ']/isReturned')) = '1' THEN
       SET vCode = TRIM(ExtractValue(AssetDetails, CONCAT('/NewDataSet/Table[', i, ']/AssetCode')));
-      SET vStatus = fnAM_Id(ExtractValue(AssetDetails, CONCAT('/NewDataSet/Table[', i, ']/Status')));
+      SET vStatus = fnAssetId(ExtractValue(AssetDetails, CONCAT('/NewDataSet/Table[', i, ']/Status')));
       INSERT INTO tbl_T_AssetHandOver (Employee, ApprovedBy, AssetCode, isReturned, Status, HandOverDate, Remarks, FileContent, CreatedBy)
-      VALUES (fnAM_Id(Employee), fnAM_Id(ApprovedBy), vCode, 1, IFNULL(vStatus, 0), IFNULL(fnAM_Date(HandOverDate), CURDATE()),
+      VALUES (fnAssetId(Employee), fnAssetId(ApprovedBy), vCode, 1, IFNULL(vStatus, 0), IFNULL(fnAssetDate(HandOverDate), CURDATE()),
               Remarks, FileContent, User);
       UPDATE tbl_T_AssetAssigning s SET s.Status = 0, s.ModifiedBy = User, s.ModifiedDate = NOW() WHERE s.AssetCode = vCode AND s.Status = 1;
       UPDATE tbl_M_Asset a SET a.isAssigned = 0, a.EmployeeId = NULL, a.StatusId = IFNULL(vStatus, a.StatusId),
@@ -262,7 +249,7 @@ BEGIN
     SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'This Asset is Already Disposed....';
   END IF;
   INSERT INTO tbl_T_AssetDisposal (AssetCode, Name, DisposedBy, DisposedDate, DisposedPrice, Description, FileContent, PrevStatusId, CreatedBy)
-  SELECT vCode, a.AssetName, fnAM_Id(DisposedBy), IFNULL(fnAM_Date(DisposedDate), CURDATE()),
+  SELECT vCode, a.AssetName, fnAssetId(DisposedBy), IFNULL(fnAssetDate(DisposedDate), CURDATE()),
          IF(TRIM(IFNULL(DisposedPrice, '')) REGEXP '^[0-9]+(\\.[0-9]+)?$', TRIM(DisposedPrice), 0), Remarks, FileContent, a.StatusId, User
     FROM tbl_M_Asset a WHERE a.AssetCode = vCode;
   UPDATE tbl_M_Asset a SET a.StatusId = 4, a.ModifiedBy = User, a.ModifiedDate = NOW() WHERE a.AssetCode = vCode;
@@ -318,13 +305,13 @@ BEGIN
       LEFT JOIN tbl_M_Department d ON d.Id = s.Department
       LEFT JOIN tbl_M_Employee e ON e.Id = s.Employee
      WHERE s.Status = 1
-       AND (fnAM_Id(Department) IS NULL OR s.Department = fnAM_Id(Department))
-       AND (fnAM_Id(Location) IS NULL OR s.Location = fnAM_Id(Location))
-       AND (fnAM_Id(Block) IS NULL OR s.Block = fnAM_Id(Block))
-       AND (fnAM_Id(Floor) IS NULL OR s.Floor = fnAM_Id(Floor))
-       AND (fnAM_Id(Room) IS NULL OR s.Room = fnAM_Id(Room))
-       AND (fnAM_Id(Cubical) IS NULL OR s.Cubical = fnAM_Id(Cubical))
-       AND (fnAM_Id(Employee) IS NULL OR s.Employee = fnAM_Id(Employee))
+       AND (fnAssetId(Department) IS NULL OR s.Department = fnAssetId(Department))
+       AND (fnAssetId(Location) IS NULL OR s.Location = fnAssetId(Location))
+       AND (fnAssetId(Block) IS NULL OR s.Block = fnAssetId(Block))
+       AND (fnAssetId(Floor) IS NULL OR s.Floor = fnAssetId(Floor))
+       AND (fnAssetId(Room) IS NULL OR s.Room = fnAssetId(Room))
+       AND (fnAssetId(Cubical) IS NULL OR s.Cubical = fnAssetId(Cubical))
+       AND (fnAssetId(Employee) IS NULL OR s.Employee = fnAssetId(Employee))
      ORDER BY s.AssetCode;
   ELSEIF Mode = 'SearchUnAssigned' THEN
     SELECT a.AssetCode, a.AssetName, IFNULL(l.LocationName, '') AS Location, IFNULL(d.DepartmentName, '') AS Department,
@@ -334,13 +321,13 @@ BEGIN
       LEFT JOIN tbl_M_Department d ON d.Id = a.DepartmentId
       LEFT JOIN tbl_M_Employee e ON e.Id = a.EmployeeId
      WHERE a.IsActive = 1 AND a.isAssigned = 0 AND IFNULL(a.StatusId, 0) <> 4
-       AND (fnAM_Id(Department) IS NULL OR a.DepartmentId = fnAM_Id(Department))
-       AND (fnAM_Id(Location) IS NULL OR a.LocationId = fnAM_Id(Location))
-       AND (fnAM_Id(Block) IS NULL OR a.BlockId = fnAM_Id(Block))
-       AND (fnAM_Id(Floor) IS NULL OR a.FloorId = fnAM_Id(Floor))
-       AND (fnAM_Id(Room) IS NULL OR a.RoomId = fnAM_Id(Room))
-       AND (fnAM_Id(Cubical) IS NULL OR a.CubicalId = fnAM_Id(Cubical))
-       AND (fnAM_Id(Employee) IS NULL OR a.EmployeeId = fnAM_Id(Employee))
+       AND (fnAssetId(Department) IS NULL OR a.DepartmentId = fnAssetId(Department))
+       AND (fnAssetId(Location) IS NULL OR a.LocationId = fnAssetId(Location))
+       AND (fnAssetId(Block) IS NULL OR a.BlockId = fnAssetId(Block))
+       AND (fnAssetId(Floor) IS NULL OR a.FloorId = fnAssetId(Floor))
+       AND (fnAssetId(Room) IS NULL OR a.RoomId = fnAssetId(Room))
+       AND (fnAssetId(Cubical) IS NULL OR a.CubicalId = fnAssetId(Cubical))
+       AND (fnAssetId(Employee) IS NULL OR a.EmployeeId = fnAssetId(Employee))
      ORDER BY a.AssetCode;
   ELSEIF Mode = 'SearchAssetCode' THEN
     SELECT a.AssetCode FROM tbl_M_Asset a

@@ -5,10 +5,6 @@
 -- (AssetCode GRNNo-nnn) and marks it 'Completed'.
 DELIMITER //
 
--- A master Id the page sent: '' or '0' (the lists' "--Select--") is none.
-CREATE OR REPLACE FUNCTION fnGRNId(Val VARCHAR(50)) RETURNS INT DETERMINISTIC
-RETURN CAST(NULLIF(NULLIF(TRIM(IFNULL(Val, '')), ''), '0') AS INT) //
-
 -- The open GRN number: the newest pending GRN the pages started, else the next new number.
 CREATE OR REPLACE FUNCTION fnGRNOpenNo() RETURNS VARCHAR(50) READS SQL DATA
 RETURN COALESCE(
@@ -95,11 +91,11 @@ BEGIN
   INSERT INTO tbl_T_GRNDetail (GRNNo, RequestId, AssetName, BrandId, VendorId, Qty, Price, PurchaseDate,
     DepartmentId, LocationId, CategoryId, SubCategoryId, StatusId, ClassId, BlockId, FloorId, RoomId, CreatedBy)
   VALUES (GRNno, RequestId, AssetName,
-    COALESCE(fnGRNId(BrandName), (SELECT b.Id FROM tbl_M_Brand b INNER JOIN tblAssetRequest r ON r.AssetBrand = b.BrandName
+    COALESCE(fnAssetId(BrandName), (SELECT b.Id FROM tbl_M_Brand b INNER JOIN tblAssetRequest r ON r.AssetBrand = b.BrandName
                                    WHERE r.RequestId = RequestId AND b.IsActive = 1 LIMIT 1)),
-    fnGRNId(Vendor), IFNULL(CAST(NULLIF(TRIM(Qty), '') AS INT), 0), IFNULL(Price, 0), DeliveryNote,
-    fnGRNId(Department), fnGRNId(Location), fnGRNId(Category), fnGRNId(SubCategory), fnGRNId(Status),
-    fnGRNId(Class), fnGRNId(Block), fnGRNId(Floor), fnGRNId(Room), User);
+    fnAssetId(Vendor), IFNULL(CAST(NULLIF(TRIM(Qty), '') AS INT), 0), IFNULL(Price, 0), DeliveryNote,
+    fnAssetId(Department), fnAssetId(Location), fnAssetId(Category), fnAssetId(SubCategory), fnAssetId(Status),
+    fnAssetId(Class), fnAssetId(Block), fnAssetId(Floor), fnAssetId(Room), User);
 END //
 
 -- Completes a pending GRN: one asset a unit of each line, then the GRN is 'Completed'.
