@@ -8,7 +8,7 @@ RUN="$ROOT/run"
 mkdir -p "$RUN"
 
 need=()
-for p in mono-complete mono-fastcgi-server4 nginx-light mariadb-server python3-aiosmtpd ca-certificates-mono openssl; do
+for p in mono-complete mono-fastcgi-server4 nginx-light mariadb-server python3-aiosmtpd ca-certificates-mono openssl curl; do
   dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
 done
 if [ ${#need[@]} -gt 0 ]; then
