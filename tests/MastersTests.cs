@@ -245,6 +245,50 @@ namespace AssetMobileApplication.Tests
         }
 
         [Fact]
+        public void NewVendorSavedAfterADeleteGetsANewCode()
+        {
+            string code = Db.Unique("V"), name = Db.Unique("Vendor "), added = Db.Unique("Vendor ");
+            Db.Execute("insert into tbl_M_Vendor (VendorCode, VendorName) values (@c, @n)", ("@c", code), ("@n", name));
+            SiteClient c = Open("frmVendorMaster").Set("hdVendorCode", code);
+            c.Click("lnkbtnYes");
+            Assert.Contains("Vendor Details Deleted Successfully", c.Messages());
+            c.Set("txtVendorName", added).Click("lnkSave");
+            Assert.Equal(name + "|0", Db.Scalar("select concat(VendorName, '|', IsActive) from tbl_M_Vendor where VendorCode = @c", ("@c", code)));
+            Assert.Equal(1L, Db.Count("select count(*) from tbl_M_Vendor where IsActive = 1 and VendorName = @n and VendorCode <> @c", ("@n", added), ("@c", code)));
+        }
+
+        [Fact]
+        public void EmployeeInTheSecondBlockKeepsHisPlaceThroughAnEdit()
+        {
+            string u = Db.Unique(""), code = Db.Unique("E"), parent = "Loc " + u;
+            Db.Execute("insert into tbl_M_Location (LocationCode, LocationName) values (@c, @n)", ("@c", "L" + u), ("@n", parent));
+            Db.Execute("insert into tbl_M_Department (DepartmentCode, DepartmentName) values (@c, @n)", ("@c", "D" + u), ("@n", "Dep " + u));
+            // Two of each level under the second of the level above; the employee sits in each second one.
+            foreach (var (table, name, parentId, parentTable, parentName) in new[] { ("tbl_M_Block", "BlockName", "LocationId", "tbl_M_Location", "LocationName"),
+                ("tbl_M_Floor", "FloorName", "BlockId", "tbl_M_Block", "BlockName"), ("tbl_M_Room", "RoomName", "FloorId", "tbl_M_Floor", "FloorName"),
+                ("tbl_M_Cubical", "CubicalName", "RoomId", "tbl_M_Room", "RoomName") })
+            {
+                foreach (string x in new[] { "A", "B" })
+                    Db.Execute("insert into " + table + " (" + name + ", " + parentId + ") select @n, Id from " + parentTable + " where " + parentName + " = @p", ("@n", name + x + u), ("@p", parent));
+                parent = name + "B" + u;
+            }
+            const string place = "select concat_ws('|', b.BlockName, f.FloorName, r.RoomName, c.CubicalName) from tbl_M_Employee e join tbl_M_Block b on b.Id = e.BlockId " +
+                "join tbl_M_Floor f on f.Id = e.FloorId join tbl_M_Room r on r.Id = e.RoomId join tbl_M_Cubical c on c.Id = e.CubicalId where e.EmployeeCode = @e";
+            Db.Execute("insert into tbl_M_Employee (EmployeeCode, FirstName, LastName, ContactNumber, DepartmentId, LocationId, BlockId, FloorId, RoomId, CubicalId) " +
+                "select @e, 'Ravi', @e, '11', d.Id, b.LocationId, b.Id, f.Id, r.Id, c.Id from tbl_M_Department d, tbl_M_Block b, tbl_M_Floor f, tbl_M_Room r, tbl_M_Cubical c " +
+                "where d.DepartmentCode = @d and b.BlockName = @b and f.FloorName = @f and r.RoomName = @r and c.CubicalName = @c",
+                ("@e", code), ("@d", "D" + u), ("@b", "BlockNameB" + u), ("@f", "FloorNameB" + u), ("@r", "RoomNameB" + u), ("@c", "CubicalNameB" + u));
+            string before = (string)Db.Scalar(place, ("@e", code));
+            Assert.Equal("BlockNameB" + u + "|FloorNameB" + u + "|RoomNameB" + u + "|CubicalNameB" + u, before);
+            SiteClient c = Open("frmEmployeeMaster");
+            c.Set("hdBrandId", code).Click("hidbtnedit");
+            c.Set("txtContactNo", "22").Click("lnkSave");
+            Assert.Contains("Employee Details Saved Successfully", c.Messages());
+            Assert.Equal("22", Db.Scalar("select ContactNumber from tbl_M_Employee where EmployeeCode = @e", ("@e", code)));
+            Assert.Equal(before, Db.Scalar(place, ("@e", code)));
+        }
+
+        [Fact]
         public void LocationChosenOnRoomPageFillsItsBlocks()
         {
             var p = Place();

@@ -112,6 +112,30 @@ namespace AssetMobileApplication.Tests
         }
 
         [Fact]
+        public void NewGroupSavedAfterAnEditIsANewGroup()
+        {
+            string group = Db.Unique("UAE"), added = Db.Unique("UAN");
+            try
+            {
+                Db.Execute("insert into tbl_M_UserGroup (UserGroupName) values (@g)", ("@g", group));
+                long gid = Db.Count("select Id from tbl_M_UserGroup where UserGroupName=@g", ("@g", group));
+                SiteClient c = SiteClient.SignedIn();
+                c.Get("UserAccess/frmUserGroupMaster.aspx");
+                c.Set("hdUserGroupId", gid.ToString()).Set("txtUserGroupName", group).Set("txtRemarks", "edited").Click("lnkSave");
+                Assert.Contains("User Group Updated Successfully", c.Messages());
+                c.Set("txtUserGroupName", added).Click("lnkSave");
+                Assert.Contains("User Group Saved Successfully", c.Messages());
+                Assert.Equal(group, Db.Scalar("select UserGroupName from tbl_M_UserGroup where Id=@i", ("@i", gid)));
+                Assert.Equal(1, Db.Count("select count(*) from tbl_M_UserGroup where UserGroupName=@g", ("@g", added)));
+            }
+            finally
+            {
+                Cleanup(null, group);
+                Cleanup(null, added);
+            }
+        }
+
+        [Fact]
         public void DeleteWithNoUserOrGroupChosenIsRefused()
         {
             long users = Db.Count("select count(*) from tbl_M_User"), groups = Db.Count("select count(*) from tbl_M_UserGroup");

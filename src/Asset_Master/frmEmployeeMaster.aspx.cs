@@ -298,7 +298,7 @@ namespace AssetMobileApplication.Asset_Master
         }
         /// <summary>
         /// These parameterless loaders serve the edit path. They add no leading "Select" item, so
-        /// the first real entry becomes the selected item that gridebind then writes into.
+        /// the first real entry is selected until gridebind selects the record's own.
         /// </summary>
         public void LoadfloorInRoom()
         {
@@ -428,21 +428,19 @@ namespace AssetMobileApplication.Asset_Master
                     txtEmployeeCode.ReadOnly = true;
                     txtFirstName.Text = ds.Tables[0].Rows[0]["FirstName"].ToString().Trim();
                     txtLastName.Text = ds.Tables[0].Rows[0]["LastName"].ToString().Trim();
-                    // This sets the text of the item already selected rather than selecting a
-                    // matching item, so SelectedValue stays whatever that item held.
-                    ddlDepartment.SelectedItem.Text = ds.Tables[0].Rows[0]["Department"].ToString().Trim();
+                    ddlDepartment.SelectedIndex = ddlDepartment.Items.IndexOf(ddlDepartment.Items.FindByText(ds.Tables[0].Rows[0]["Department"].ToString().Trim()));
                     txtDesignation.Text = ds.Tables[0].Rows[0]["Designation"].ToString().Trim();
                     txtMailId.Text = ds.Tables[0].Rows[0]["Email"].ToString().Trim();
                     txtContactNo.Text = ds.Tables[0].Rows[0]["ContactNumber"].ToString().Trim();
-                    ddlLocation.SelectedItem.Text = ds.Tables[0].Rows[0]["Location"].ToString().Trim();
+                    ddlLocation.SelectedIndex = ddlLocation.Items.IndexOf(ddlLocation.Items.FindByText(ds.Tables[0].Rows[0]["Location"].ToString().Trim()));
                     this.LoadLocationInBlockbind();
-                    ddlBlock.SelectedItem.Text = ds.Tables[0].Rows[0]["BlockName"].ToString().Trim();
+                    ddlBlock.SelectedIndex = ddlBlock.Items.IndexOf(ddlBlock.Items.FindByText(ds.Tables[0].Rows[0]["BlockName"].ToString().Trim()));
                     this.LoadBlockInfloor();
-                    ddlFloor.SelectedItem.Text = ds.Tables[0].Rows[0]["FloorName"].ToString().Trim();
+                    ddlFloor.SelectedIndex = ddlFloor.Items.IndexOf(ddlFloor.Items.FindByText(ds.Tables[0].Rows[0]["FloorName"].ToString().Trim()));
                     this.LoadfloorInRoom();
-                    ddlRoom.SelectedItem.Text = ds.Tables[0].Rows[0]["RoomNo"].ToString().Trim();
+                    ddlRoom.SelectedIndex = ddlRoom.Items.IndexOf(ddlRoom.Items.FindByText(ds.Tables[0].Rows[0]["RoomNo"].ToString().Trim()));
                     this.LoadRoomInCubical();
-                    ddlCubical.SelectedItem.Text = ds.Tables[0].Rows[0]["CubicalNo"].ToString().Trim();
+                    ddlCubical.SelectedIndex = ddlCubical.Items.IndexOf(ddlCubical.Items.FindByText(ds.Tables[0].Rows[0]["CubicalNo"].ToString().Trim()));
                 }
             }
             catch (Exception ex)

@@ -165,6 +165,7 @@ namespace AssetMobileApplication.Asset_Master
                     Session["UserName"].ToString()))
                 {
                     LoadInitialData();
+                    hdVendorCode.Value = "";
                     ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "fncPopupMessageBox('Vendor Details Saved Successfully');", true);
 
                 }
@@ -189,6 +190,7 @@ namespace AssetMobileApplication.Asset_Master
                 if (BLL.Master.clsMasters.fncDeleteVendorMaster(strMode, hdVendorCode.Value))
                 {
                     LoadInitialData();
+                    hdVendorCode.Value = "";
                     ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "fncPopupMessageBox('Vendor Details Deleted Successfully');", true);
 
                 }

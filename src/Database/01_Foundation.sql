@@ -51,7 +51,8 @@ BEGIN
   FROM tbl_M_SubCategory s
   LEFT JOIN tbl_M_Asset a ON a.SubCategoryId = s.Id AND a.IsActive = 1
   WHERE s.IsActive = 1
-  GROUP BY s.Id, s.SubCategoryName;
+  GROUP BY s.Id, s.SubCategoryName
+  ORDER BY SNO;
 END //
 
 CREATE OR REPLACE PROCEDURE sp_WriteErrorLog(IN FormName VARCHAR(200), IN Error TEXT, IN MethodName VARCHAR(200))

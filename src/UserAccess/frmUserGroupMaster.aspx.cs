@@ -94,6 +94,8 @@ namespace AssetMobileApplication.UserAccess
                     JSAlert.Show(msg);
                     txtUserGroupName.Text = "";
                     txtRemarks.Text = "";
+                    hdUserGroupId.Value = "";
+                    hdUserGroup.Value = "";
 
                     LoadInitialData();
                 }
@@ -117,6 +119,8 @@ namespace AssetMobileApplication.UserAccess
                     if (bStatus)
                     {
                         JSAlert.Show("User Group Deleted Successfully");
+                        hdUserGroupId.Value = "";
+                        hdUserGroup.Value = "";
                         LoadInitialData();
                     }
                 }

@@ -144,6 +144,7 @@ namespace AssetMobileApplication.UserAccess
                     if (bStatus == true)
                     {
                         JSAlert.Show("User Deleted Successfully");
+                        hdUserId.Value = "";
                         LoadInitialData();
                     }
                 }
