@@ -48,6 +48,25 @@ namespace AssetMobileApplication.Tests
         }
 
         [Fact]
+        public void EditKeepsTheEmployeePlaceAndAmcVendorItDoesNotShow()
+        {
+            string[] columns = { "EmployeeId", "BlockId", "FloorId", "RoomId", "CubicalId", "AMCVendorId" };
+            string[] masters = { "tbl_M_Employee (EmployeeCode", "tbl_M_Block (BlockName", "tbl_M_Floor (FloorName", "tbl_M_Room (RoomName", "tbl_M_Cubical (CubicalName", "tbl_M_Vendor (VendorName" };
+            string ids = string.Join("|", masters.Select(m => Db.Scalar("insert into " + m + ") values (@n); select last_insert_id()", ("@n", Db.Unique("K"))).ToString()));
+            string code = InsertAsset(Db.Unique("Scanner "));
+            Db.Execute("update tbl_M_Asset set AMC=1, " + string.Join(", ", columns.Select((col, i) => col + "=" + ids.Split('|')[i])) + " where AssetCode=@c", ("@c", code));
+            SiteClient c = SiteClient.SignedIn();
+            c.Get("Asset/frmEditAsset.aspx");
+            c.Set("ddlAssetCode", code).Click("ddlAssetCode");
+            string changed = Db.Unique("Flatbed scanner ");
+            c.Set("txtAssetName", changed);
+            Empty(c);
+            c.Click("lnkSave");
+            Assert.Contains("Asset Updated Successfully", c.Messages());
+            Assert.Equal(changed + "|" + ids, Db.Scalar("select concat_ws('|', AssetName, " + string.Join(", ", columns) + ") from tbl_M_Asset where AssetCode=@c", ("@c", code)));
+        }
+
+        [Fact]
         public void DocumentDownloadsBackFromMainPage()
         {
             var (cat, sub) = Category();

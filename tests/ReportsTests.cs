@@ -181,6 +181,19 @@ namespace AssetMobileApplication.Tests
         }
 
         [Fact]
+        public void AuditReportAskedByLocationListsOnlyThatLocationsAssets()
+        {
+            int loc = Master("tbl_M_Location", "LocationName", Db.Unique("RLOC")), otherLoc = Master("tbl_M_Location", "LocationName", Db.Unique("RLOC"));
+            string audit = Db.Unique("AUD"), here = Asset("LocationId=" + loc), there = Asset("LocationId=" + otherLoc);
+            foreach (string code in new[] { here, there })
+                Db.Execute("insert into tbl_T_AssetAudit (AssetAuditId, Method, AssetCode, Scan) values (@i, 'Assigned', @a, 'Y')", ("@i", audit), ("@a", code));
+            SiteClient c = Page("Reports/frmAssetAuditReport.aspx");
+            c.Set("ddlLocation", loc.ToString()).Click("lnkLoad");
+            Assert.Contains(here, Grid(c));
+            Assert.DoesNotContain(there, Grid(c));
+        }
+
+        [Fact]
         public void GrnReportListsTheGrnLines()
         {
             string grn = Db.Unique("GRN"), item = Db.Unique("Item");

@@ -48,7 +48,8 @@ BEGIN
 END //
 
 -- Saves an asset (frmAddAssets) or changes it (frmEditAsset): one procedure for both, keyed by
--- AssetCode. A new image replaces the old one; no image keeps it. typeSaveAsset is the JSON list
+-- AssetCode. A new image replaces the old one; no image keeps it, and so does a master id sent as
+-- none on a change. typeSaveAsset is the JSON list
 -- of documents (AssetCode, DocumentName, FileContent): when it has rows, they become the asset's
 -- documents (rows without a name are left out).
 CREATE OR REPLACE PROCEDURE sp_SaveAssetDetails(
@@ -70,15 +71,15 @@ BEGIN
   END IF;
   IF EXISTS (SELECT 1 FROM tbl_M_Asset a WHERE a.AssetCode = AssetCode) THEN
     UPDATE tbl_M_Asset a SET
-      a.AssetName = AssetName, a.ClassId = fnAssetId(Class), a.CategoryId = vCategory,
-      a.SubCategoryId = vSubCategory, a.DepartmentId = fnAssetId(Department), a.EmployeeId = fnAssetId(Employee),
-      a.LocationId = fnAssetId(Location), a.BlockId = fnAssetId(Block), a.FloorId = fnAssetId(Floor),
-      a.RoomId = fnAssetId(Room), a.CubicalId = fnAssetId(Cubical), a.BrandId = fnAssetId(Brand),
-      a.VendorId = fnAssetId(Vendor), a.StatusId = fnAssetId(Status), a.Model = Model, a.SerialNo = SerialNo,
+      a.AssetName = AssetName, a.ClassId = IFNULL(fnAssetId(Class), a.ClassId), a.CategoryId = IFNULL(vCategory, a.CategoryId),
+      a.SubCategoryId = IFNULL(vSubCategory, a.SubCategoryId), a.DepartmentId = IFNULL(fnAssetId(Department), a.DepartmentId), a.EmployeeId = IFNULL(fnAssetId(Employee), a.EmployeeId),
+      a.LocationId = IFNULL(fnAssetId(Location), a.LocationId), a.BlockId = IFNULL(fnAssetId(Block), a.BlockId), a.FloorId = IFNULL(fnAssetId(Floor), a.FloorId),
+      a.RoomId = IFNULL(fnAssetId(Room), a.RoomId), a.CubicalId = IFNULL(fnAssetId(Cubical), a.CubicalId), a.BrandId = IFNULL(fnAssetId(Brand), a.BrandId),
+      a.VendorId = IFNULL(fnAssetId(Vendor), a.VendorId), a.StatusId = IFNULL(fnAssetId(Status), a.StatusId), a.Model = Model, a.SerialNo = SerialNo,
       a.DateAcquired = fnAssetDate(DateAcquired), a.Unit = Unit, a.UnitPrice = IFNULL(UnitPrice, 0),
       a.PurchasePrice = IFNULL(PurchasePrice, 0), a.Warranty = fnAssetFlag(Warranty),
       a.WarrantyStartDate = fnAssetDate(WarrantyStartDate), a.WarrantyEndDate = fnAssetDate(WarrantyEndDate),
-      a.WarrantyCaution = fnAssetFlag(WarrantyCaution), a.AMC = fnAssetFlag(AMC), a.AMCVendorId = fnAssetId(AMCVendor),
+      a.WarrantyCaution = fnAssetFlag(WarrantyCaution), a.AMC = fnAssetFlag(AMC), a.AMCVendorId = IFNULL(fnAssetId(AMCVendor), a.AMCVendorId),
       a.AMCStartDate = fnAssetDate(AMCStartDate), a.AMCEndDate = fnAssetDate(AMCEndDate),
       a.AMCAmount = IFNULL(AMCAmount, 0), a.ComprehensiveAMC = fnAssetFlag(ComprehensiveAMC),
       a.DepreciationMethod = DepreciationMethod, a.TotalCost = IFNULL(TotalCost, 0),

@@ -40,6 +40,48 @@ namespace AssetMobileApplication.Reports
                     ddlAuditCode.DataTextField = "Name";
                     ddlAuditCode.DataBind();
                     ddlAuditCode.Items.Insert(0, new ListItem(sSelect, "0")); 
+
+                    ddlLocation.DataSource = dsResult.Tables[2];
+                    ddlLocation.DataValueField = "Id";
+                    ddlLocation.DataTextField = "Name";
+                    ddlLocation.DataBind();
+                    ddlLocation.Items.Insert(0, new ListItem(sSelect, "0"));
+
+                    ddlDepartment.DataSource = dsResult.Tables[0];
+                    ddlDepartment.DataValueField = "Id";
+                    ddlDepartment.DataTextField = "Name";
+                    ddlDepartment.DataBind();
+                    ddlDepartment.Items.Insert(0, new ListItem(sSelect, "0"));
+
+                    ddlEmployee.DataSource = dsResult.Tables[5];
+                    ddlEmployee.DataValueField = "Id";
+                    ddlEmployee.DataTextField = "EmpName";
+                    ddlEmployee.DataBind();
+                    ddlEmployee.Items.Insert(0, new ListItem(sSelect, "0"));
+
+                    ddlBlockName.DataSource = dsResult.Tables[10];
+                    ddlBlockName.DataValueField = "Id";
+                    ddlBlockName.DataTextField = "Name";
+                    ddlBlockName.DataBind();
+                    ddlBlockName.Items.Insert(0, new ListItem(sSelect, "0"));
+
+                    ddlFloorName.DataSource = dsResult.Tables[11];
+                    ddlFloorName.DataValueField = "Id";
+                    ddlFloorName.DataTextField = "Name";
+                    ddlFloorName.DataBind();
+                    ddlFloorName.Items.Insert(0, new ListItem(sSelect, "0"));
+
+                    ddlRoom.DataSource = dsResult.Tables[12];
+                    ddlRoom.DataValueField = "Id";
+                    ddlRoom.DataTextField = "Name";
+                    ddlRoom.DataBind();
+                    ddlRoom.Items.Insert(0, new ListItem(sSelect, "0"));
+
+                    ddlCubical.DataSource = dsResult.Tables[13];
+                    ddlCubical.DataValueField = "Id";
+                    ddlCubical.DataTextField = "Name";
+                    ddlCubical.DataBind();
+                    ddlCubical.Items.Insert(0, new ListItem(sSelect, "0"));
                 }
 
             }
