@@ -33,15 +33,8 @@ namespace AssetMobileApplication.Tests
         [Fact]
         public void EditChangesTheDescription()
         {
-            string code = InsertAsset(Db.Unique("Desk "));
-            SiteClient c = SiteClient.SignedIn();
-            c.Get("Asset/frmEditAsset.aspx");
-            c.Set("ddlAssetCode", code).Click("ddlAssetCode");
-            string changed = Db.Unique("Standing desk ");
-            c.Set("txtAssetName", changed);
-            Empty(c);
-            c.Click("lnkSave");
-            Assert.Contains("Asset Updated Successfully", c.Messages());
+            string code = InsertAsset(Db.Unique("Desk ")), changed = Db.Unique("Standing desk ");
+            SiteClient c = EditName(code, changed);
             Assert.Equal(changed, Db.Scalar("select AssetName from tbl_M_Asset where AssetCode=@c", ("@c", code)));
             Scan(c, code);
             Assert.Equal(changed, c.Text("lblAssetName"));
@@ -52,18 +45,11 @@ namespace AssetMobileApplication.Tests
         {
             string[] columns = { "EmployeeId", "BlockId", "FloorId", "RoomId", "CubicalId", "AMCVendorId" };
             string[] masters = { "tbl_M_Employee (EmployeeCode", "tbl_M_Block (BlockName", "tbl_M_Floor (FloorName", "tbl_M_Room (RoomName", "tbl_M_Cubical (CubicalName", "tbl_M_Vendor (VendorName" };
-            string ids = string.Join("|", masters.Select(m => Db.Scalar("insert into " + m + ") values (@n); select last_insert_id()", ("@n", Db.Unique("K"))).ToString()));
-            string code = InsertAsset(Db.Unique("Scanner "));
-            Db.Execute("update tbl_M_Asset set AMC=1, " + string.Join(", ", columns.Select((col, i) => col + "=" + ids.Split('|')[i])) + " where AssetCode=@c", ("@c", code));
-            SiteClient c = SiteClient.SignedIn();
-            c.Get("Asset/frmEditAsset.aspx");
-            c.Set("ddlAssetCode", code).Click("ddlAssetCode");
-            string changed = Db.Unique("Flatbed scanner ");
-            c.Set("txtAssetName", changed);
-            Empty(c);
-            c.Click("lnkSave");
-            Assert.Contains("Asset Updated Successfully", c.Messages());
-            Assert.Equal(changed + "|" + ids, Db.Scalar("select concat_ws('|', AssetName, " + string.Join(", ", columns) + ") from tbl_M_Asset where AssetCode=@c", ("@c", code)));
+            string[] ids = masters.Select(m => Db.Scalar("insert into " + m + ") values (@n); select last_insert_id()", ("@n", Db.Unique("K"))).ToString()).ToArray();
+            string code = InsertAsset(Db.Unique("Scanner ")), changed = Db.Unique("Flatbed scanner ");
+            Db.Execute("update tbl_M_Asset set AMC=1, " + string.Join(", ", columns.Select((col, i) => col + "=" + ids[i])) + " where AssetCode=@c", ("@c", code));
+            EditName(code, changed);
+            Assert.Equal(changed + "|" + string.Join("|", ids), Db.Scalar("select concat_ws('|', AssetName, " + string.Join(", ", columns) + ") from tbl_M_Asset where AssetCode=@c", ("@c", code)));
         }
 
         [Fact]
@@ -206,6 +192,19 @@ namespace AssetMobileApplication.Tests
             c.Set("txtDocument1", "Invoice").Attach("FileUpload1", "invoice.pdf", Pdf());
             c.Click("lnkSave");
             return code;
+        }
+
+        // Chooses the asset on frmEditAsset, gives it a new name and saves; returns the client.
+        static SiteClient EditName(string code, string name)
+        {
+            SiteClient c = SiteClient.SignedIn();
+            c.Get("Asset/frmEditAsset.aspx");
+            c.Set("ddlAssetCode", code).Click("ddlAssetCode");
+            c.Set("txtAssetName", name);
+            Empty(c);
+            c.Click("lnkSave");
+            Assert.Contains("Asset Updated Successfully", c.Messages());
+            return c;
         }
 
         static void Scan(SiteClient c, string code)
