@@ -228,8 +228,7 @@ BEGIN
    ORDER BY s.AssignedDate DESC, s.Id DESC;
 END //
 
--- frmAssetHandOver (report): the hand-overs. AssetCode is the text of the page's asset list
--- ('code - name'); its first entry 'Select AssetCode' is no filter.
+-- frmAssetHandOver (report): the hand-overs. AssetCode is the asset's Id (the page's list value).
 CREATE OR REPLACE PROCEDURE USP_GetDataforAssetHandOverReport(IN Mode VARCHAR(20), IN AssetCode VARCHAR(600), IN EmployeeId VARCHAR(50),
   IN FromDate VARCHAR(20), IN ToDate VARCHAR(20))
 BEGIN
@@ -241,8 +240,7 @@ BEGIN
     LEFT JOIN tbl_M_Employee e ON e.Id = o.Employee
     LEFT JOIN tbl_M_User u ON u.Id = o.ApprovedBy
     LEFT JOIN tbl_M_AssetStatus st ON st.Id = o.Status
-   WHERE (IFNULL(AssetCode, '') IN ('', '0', 'Select AssetCode') OR o.AssetCode = AssetCode
-          OR CONCAT(o.AssetCode, ' - ', IFNULL(a.AssetName, '')) = AssetCode)
+   WHERE (IFNULL(AssetCode, '') IN ('', '0') OR a.Id = AssetCode)
      AND (IFNULL(EmployeeId, '') IN ('', '0') OR o.Employee = EmployeeId)
      AND (IFNULL(FromDate, '') = '' OR o.HandOverDate >= FromDate)
      AND (IFNULL(ToDate, '') = '' OR o.HandOverDate <= ToDate)

@@ -160,9 +160,9 @@ namespace AssetMobileApplication.Reports
             this.ViewState["rptData"] = objTable;
 
 
-            // The asset filter uses the display text, not the Id value; the placeholder sends
-            // "Select AssetCode", not an empty string.
-            string assetCode = ddlAssetCode.SelectedItem != null ? ddlAssetCode.SelectedItem.Text.Trim() : string.Empty;
+            // The asset filter is the asset's Id; the placeholder has value "", so no asset
+            // selected is sent as an empty string.
+            string assetCode = ddlAssetCode.SelectedValue != null ? ddlAssetCode.SelectedValue.Trim() : string.Empty;
             // The placeholder has value "", so no employee selected is sent as an empty string.
             string employee = ddlEmployee.SelectedValue != null ? ddlEmployee.SelectedValue.Trim() : string.Empty;
             string fromDate = !string.IsNullOrEmpty(txtFromDate.Text) ? txtFromDate.Text.Trim() : string.Empty;
