@@ -140,6 +140,22 @@ namespace AssetMobileApplication.Tests
         }
 
         [Fact]
+        public void AssignmentReportsWhoseQueryFailsSaySoAndDropTheOldRows()
+        {
+            int emp = Master("tbl_M_Employee", "EmployeeName", Db.Unique("REMP"));
+            string a = Asset();
+            Assign(a, emp, "2025-03-05");
+            SiteClient[] pages = { Page("Reports/AssetAssingReport.aspx").Set("ddlAssetCode", a), Page("Reports/Assethistory.aspx").Set("ddlAssetCode", a),
+                Page("Reports/frmAssetTrackingReport.aspx").Set("ddlEmployee", emp.ToString()) };
+            foreach (SiteClient c in pages) { c.Click("lnkLoad"); Assert.Contains(a, Grid(c)); }
+            // With the assignments table away, each report's query fails.
+            Db.Execute("rename table tbl_T_AssetAssigning to tbl_T_AssetAssigningAway");
+            try { foreach (SiteClient c in pages) c.Click("lnkLoad"); }
+            finally { Db.Execute("rename table tbl_T_AssetAssigningAway to tbl_T_AssetAssigning"); }
+            foreach (SiteClient c in pages) { Assert.NotEmpty(c.Messages()); Assert.DoesNotContain(a, Grid(c)); }
+        }
+
+        [Fact]
         public void HandOverReportListsHandOversOfTheChosenEmployeeAndAsset()
         {
             int emp = Master("tbl_M_Employee", "EmployeeName", Db.Unique("REMP"));

@@ -15,7 +15,7 @@ namespace AssetMobileApplication.Reports
 {
     public partial class AssetAssingReport : System.Web.UI.Page
     {
-        private string sFormName = "Assethistory";
+        private string sFormName = "AssetAssingReport";
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -300,6 +300,10 @@ namespace AssetMobileApplication.Reports
             }
             catch (Exception ex)
             {
+                gvAssetDetails.DataSource = null;
+                gvAssetDetails.DataBind();
+                JSAlert.Show(ex.Message);
+                clsErrorLog.ErrIns.WriteLog(sFormName, MethodInfo.GetCurrentMethod().Name, ex);
             }
         }
         protected void lnkCancel_Click(object sender, EventArgs e)

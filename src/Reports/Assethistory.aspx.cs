@@ -154,8 +154,13 @@ namespace AssetMobileApplication.Reports
                    
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                gvAssetDetails.DataSource = null;
+                gvAssetDetails.DataBind();
+                ViewState["rptData"] = null;
+                JSAlert.Show(ex.Message);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         protected void lnkCancel_Click(object sender, EventArgs e)

@@ -55,6 +55,9 @@ namespace AssetMobileApplication.Reports
             }
             catch (Exception ex)
             {
+                gvAssetDetails.DataSource = null;
+                gvAssetDetails.DataBind();
+                JSAlert.Show(ex.Message);
                 DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
         }

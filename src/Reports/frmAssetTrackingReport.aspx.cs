@@ -107,6 +107,9 @@ namespace AssetMobileApplication.Reports
             }
             catch (Exception ex)
             {
+                gvAssetDetails.DataSource = null;
+                gvAssetDetails.DataBind();
+                JSAlert.Show(ex.Message);
                 clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
