@@ -149,6 +149,10 @@ namespace AssetMobileApplication.Reports
                     }
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End ends the request this way once the workbook is sent.
+            }
             catch (Exception ex)
             {
                 JSAlert.Show(ex.Message);

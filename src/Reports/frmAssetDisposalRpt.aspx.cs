@@ -219,10 +219,14 @@ namespace AssetMobileApplication.Reports
                         ms.WriteTo(Response.OutputStream);
                         Response.Flush();
                         // Response.End ends the request by throwing ThreadAbortException, which
-                        // this catch block also receives and passes to the alert and the log.
+                        // the first catch block lets pass without an alert or a log entry.
                         Response.End();
                     }
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End ends the request this way once the workbook is sent.
             }
             catch (Exception ex)
             {

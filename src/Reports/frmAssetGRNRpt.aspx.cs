@@ -94,11 +94,15 @@ namespace AssetMobileApplication.Reports
                         wb.SaveAs(ms);
                         ms.WriteTo(Response.OutputStream);
                         Response.Flush();
-                        // This Response.End also throws ThreadAbortException, which the catch
-                        // block below takes.
+                        // This Response.End also throws ThreadAbortException, which the first
+                        // catch block below lets pass.
                         Response.End();
                     }
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End ends the request this way once the workbook is sent.
             }
             catch (Exception ex)
             {

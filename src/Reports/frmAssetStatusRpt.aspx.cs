@@ -174,11 +174,14 @@ namespace AssetMobileApplication.Reports
                         Response.Flush();
                         Response.Close();
                         // Response.End ends the request by throwing ThreadAbortException; the
-                        // catch below therefore also runs JSAlert and WriteLog for it after the
-                        // file has been written.
+                        // first catch below lets it pass without JSAlert or WriteLog.
                         Response.End();
                     }
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End ends the request this way once the workbook is sent.
             }
             catch (Exception ex)
             {

@@ -170,11 +170,15 @@ namespace AssetMobileApplication.Reports
                         wb.SaveAs(MyMemoryStream);
                         MyMemoryStream.WriteTo(Response.OutputStream);
                        Response.Flush();
-                      // Response.End raises ThreadAbortException, which the catch below also logs
-                      // and alerts after the download has been sent.
+                      // Response.End raises ThreadAbortException, which the first catch below
+                      // lets pass without an alert or a log entry.
                       Response.End();
                     }
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End ends the request this way once the workbook is sent.
             }
             catch (Exception ex)
             {

@@ -174,11 +174,15 @@ namespace AssetMobileApplication.Reports
                         wb.SaveAs(MyMemoryStream);
                         MyMemoryStream.WriteTo(Response.OutputStream);
                         Response.Flush();
-                        // Response.End aborts the thread; the resulting ThreadAbortException also
-                        // reaches the catch below, which alerts and logs it.
+                        // Response.End aborts the thread; the first catch below lets the resulting
+                        // ThreadAbortException pass without an alert or a log entry.
                         Response.End();
                     }
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End ends the request this way once the workbook is sent.
             }
             catch (Exception ex)
             {
