@@ -13,7 +13,7 @@ namespace AssetMobileApplication.Reports
     public partial class frmAssetAuditReport : System.Web.UI.Page
     {
         private string sSelect = "--Select--";
-        private string sFormName = "frmAssetAudit";
+        private string sFormName = "frmAssetAuditReport";
         private bool bStatus;
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -143,13 +143,14 @@ namespace AssetMobileApplication.Reports
         #region Link Button Method
         /// <summary>
         /// Rebinding the lists replaces their items, which resets every filter to the "--Select--"
-        /// entry and empties the grid.
+        /// entry and empties the grid; the pager is hidden with it.
         /// </summary>
         protected void lnkClear_Click(object sender, EventArgs e)
         {
             try
             {
                 LoadInitialData();
+                AssetDetailsPagination.Visible = false;
             }
             catch (Exception ex)
             {

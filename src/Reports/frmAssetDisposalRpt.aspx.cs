@@ -23,7 +23,7 @@ namespace AssetMobileApplication.Reports
         /// <summary>
         /// The error log entries for this page are written under this name.
         /// </summary>
-        private string sFormName = "frmAssetAudit";
+        private string sFormName = "frmAssetDisposalRpt";
         private bool bStatus = false;
 
         protected void Page_Load(object sender, EventArgs e)
