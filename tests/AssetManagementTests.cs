@@ -89,6 +89,29 @@ namespace AssetMobileApplication.Tests
             Assert.Equal("31/12/2026", c.Text("txtDueDate"));
         }
 
+        // The button and the placement ids of one fetch must not carry over to the next asset.
+        [Fact]
+        public void AssignAfterDisposedThenUpdateKeepsEachAssetsState()
+        {
+            var (x, _) = Employee();
+            var (y, loc) = Employee();
+            string disposed = Asset(), free = Asset(), held = Asset(), next = Asset();
+            Db.Execute("update tbl_M_Asset set StatusId = 4 where AssetCode = @c", ("@c", disposed));
+            Assigned(held, y, loc);
+            SiteClient c = Fetch(Assign, disposed);
+            Assert.Contains("This Asset is Disposed...!", c.Messages());
+            c.Set("txtAssetCode", free).Click("btnFetchAssetDetails");
+            c.Set("ddlEmployee", x.ToString()).Click("ddlEmployee");
+            c.Click("lnkAssign");
+            Assert.Contains("Asset is Assigned successfully..!", c.Messages());
+            c.Set("txtAssetCode", held).Click("btnFetchAssetDetails");
+            c.Click("lnkAssign");
+            Assert.Contains("Asset Assign is Updated Successfully..!", c.Messages());
+            Assert.Equal(loc, Db.Count("select Location from tbl_T_AssetAssigning where AssetCode = @c and Status = 1 and Employee = @e", ("@c", held), ("@e", y)));
+            c.Set("txtAssetCode", next).Click("btnFetchAssetDetails");
+            Assert.Equal("Assign", c.Text("lnkAssign"));
+        }
+
         [Fact]
         public void HandOverTwoAssets()
         {

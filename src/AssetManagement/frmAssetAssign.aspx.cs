@@ -134,6 +134,7 @@ namespace AssetMobileApplication.AssetManagement
                     // Re-enables assigning after an earlier fetch may have hidden or disabled the
                     // button.
                     lnkAssign.Enabled = true;
+                    lnkAssign.Visible = true;
                 
                     ddlEmployee.SelectedIndex = 0;
                     ddlAssignedBy.SelectedIndex = 0;
@@ -192,12 +193,18 @@ namespace AssetMobileApplication.AssetManagement
                             ddlAssignedBy.Text = dt.Rows[0]["AssignedBy"].ToString().Trim();
                             txtComments.Text = dt.Rows[0]["Comments"].ToString().Trim();
                             txtDueDate.Text = dt.Rows[0]["AssignedDueDate"].ToString().Trim();                              
-                            // These are display names only. The ids that the save needs are filled
-                            // into the hidden fields by ddlEmployee_SelectedIndexChanged.
+                            // The names go into the boxes and the ids into the hidden fields, so an
+                            // update that keeps the employee saves the assignment's own places.
                             dt1 = clsAssetDetails.AssetAssigndetailsValues(sAssetCode);
 
                             if (dt1.Rows.Count > 0)
                             {                             
+                                hiddepartmentIds.Value = dt1.Rows[0]["DepartmentId"].ToString().Trim();
+                                hidlocationId.Value = dt1.Rows[0]["LocationId"].ToString().Trim();
+                                hidblockId.Value = dt1.Rows[0]["BlockId"].ToString().Trim();
+                                hidfloorId.Value = dt1.Rows[0]["FloorId"].ToString().Trim();
+                                hidroomId.Value = dt1.Rows[0]["RoomId"].ToString().Trim();
+                                hidcubicalId.Value = dt1.Rows[0]["CubicalId"].ToString().Trim();
                                 ddlLocation.Text = dt1.Rows[0]["LocationName"].ToString().Trim();
                                 ddlDepartment.Text = dt1.Rows[0]["DepartmentName"].ToString().Trim();
                                 ddlBlockName.Text = dt1.Rows[0]["BlockName"].ToString().Trim();
@@ -219,6 +226,7 @@ namespace AssetMobileApplication.AssetManagement
                     else
                     {                       
                         divlblAssetAssignment.Visible = false; 
+                        lnkAssign.Text = "Assign";
                     }
 
                 }

@@ -62,12 +62,14 @@ BEGIN
    WHERE m.AssetCode = TRIM(AssetCode) ORDER BY m.Id DESC;
 END //
 
--- Names of the places of the asset's latest assignment (frmAssetAssign's update view).
+-- Names and ids of the places of the asset's latest assignment (frmAssetAssign's update view).
 CREATE OR REPLACE PROCEDURE spGetAssetAssignmentInfo(IN AssetCode VARCHAR(50))
 BEGIN
   SELECT IFNULL(l.LocationName, '') AS LocationName, IFNULL(d.DepartmentName, '') AS DepartmentName,
          IFNULL(b.BlockName, '') AS BlockName, IFNULL(f.FloorName, '') AS FloorName,
-         IFNULL(r.RoomName, '') AS RoomName, IFNULL(c.CubicalName, '') AS CubicalName
+         IFNULL(r.RoomName, '') AS RoomName, IFNULL(c.CubicalName, '') AS CubicalName,
+         IFNULL(s.Location, 0) AS LocationId, IFNULL(s.Department, 0) AS DepartmentId, IFNULL(s.Block, 0) AS BlockId,
+         IFNULL(s.Floor, 0) AS FloorId, IFNULL(s.Room, 0) AS RoomId, IFNULL(s.Cubical, 0) AS CubicalId
     FROM tbl_T_AssetAssigning s
     LEFT JOIN tbl_M_Location l ON l.Id = s.Location
     LEFT JOIN tbl_M_Department d ON d.Id = s.Department
