@@ -148,6 +148,25 @@ namespace AssetMobileApplication.Tests
         }
 
         [Fact]
+        public void HandOverAndDisposalTakeOnlyPdfOrXlsx()
+        {
+            var (emp, loc) = Employee();
+            string a = Asset();
+            Assigned(a, emp, loc);
+            SiteClient c = SiteClient.SignedIn();
+            c.Get(HandOver);
+            c.Set("ddlEmployee", emp.ToString()).Click("ddlEmployee");
+            c.Fields[NameInRow(c, a, "IsReturned")] = "on";
+            c.Attach("FileUpload1", "notes.txt", new byte[] { 65 }).Click("lnkSave");
+            Assert.Contains("Xlsx,pdf Only Accepted!", c.Messages());
+            Assert.Equal(1, Db.Count("select isAssigned from tbl_M_Asset where AssetCode = @a", ("@a", a)));
+            c = Fetch(Disposal, a);
+            c.Attach("FileUpload1", "notes.txt", new byte[] { 65 }).Click("lnkSave");
+            Assert.Contains("Xlsx,pdf Only Accepted!", c.Messages());
+            Assert.Equal(0, Db.Count("select count(*) from tbl_T_AssetDisposal where AssetCode = @a", ("@a", a)));
+        }
+
+        [Fact]
         public void DisposeApproveOneAndRevertAnother()
         {
             string a = Asset(), b = Asset();

@@ -157,16 +157,21 @@ namespace AssetMobileApplication.AssetManagement
             try
             {
                 
-                // The file name and extension are read even when no file is posted. PostedFile is
-                // null then, and the resulting exception ends the save in the catch.
-                String filename = System.IO.Path.GetFileName(FileUpload1.PostedFile.FileName);
+                // The file name and extension are read even when no file is posted; FileName is
+                // empty then.
+                String filename = System.IO.Path.GetFileName(FileUpload1.FileName);
                 
-                string sfileext = System.IO.Path.GetExtension(FileUpload1.PostedFile.FileName);
+                string sfileext = System.IO.Path.GetExtension(FileUpload1.FileName).ToLowerInvariant();
                 
                 String locationPath = System.Configuration.ConfigurationManager.AppSettings["DisposalPath"];
                 
                 if (fileup.HasFile)
                 {
+                    if (sfileext != ".pdf" && sfileext != ".xlsx")
+                    {
+                        JSAlert.Show("Xlsx,pdf Only Accepted!");
+                        return;
+                    }
                     // The stored path is the configured folder followed directly by the asset code
                     // and the file name. For example, "D:\\Disp\\" + "A100" + "x.pdf" gives
                     // "D:\\Disp\\A100x.pdf", so the folder setting needs its trailing separator.

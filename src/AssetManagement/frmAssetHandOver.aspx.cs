@@ -146,9 +146,14 @@ namespace AssetMobileApplication.AssetManagement
                 xmlDocument = "<NewDataSet>";
                 List<string> assetCodeList = new List<string>();
 
-                string fileName = Path.GetFileName(FileUpload1.PostedFile.FileName);
-                Path.GetExtension(FileUpload1.PostedFile.FileName);
+                string fileName = Path.GetFileName(FileUpload1.FileName);
+                string fileExt = Path.GetExtension(fileName).ToLowerInvariant();
                 string filePath = ConfigurationManager.AppSettings["Handoverpath"];
+                if (FileUpload1.HasFile && fileExt != ".pdf" && fileExt != ".xlsx")
+                {
+                    DataAccess.BAL.JSAlert.Show("Xlsx,pdf Only Accepted!");
+                    return;
+                }
 
                 foreach (GridViewRow row in gvAssetDetails.Rows)
                 {
@@ -176,11 +181,6 @@ namespace AssetMobileApplication.AssetManagement
                     sFilePath = filePath + fileName;
                     FileUpload1.SaveAs(sFilePath);
                 }
-                foreach (string assetCode in assetCodeList)
-                {
-                    assetCodeTransfer(assetCode);
-                }
-
                 xmlDocument += "</NewDataSet>";
 
                 if (rowCount > 0)
@@ -188,6 +188,11 @@ namespace AssetMobileApplication.AssetManagement
                     bStatus = BAL.clsAssetManagement.fncSaveAssetHandOver(ddlEmployee.SelectedValue.Trim(), ddlCheckedBy.SelectedValue.Trim(), xmlDocument, txtRemarks.Text.Trim(), txtHandOverDate.Text.Trim(), Session["UserName"].ToString(),sFilePath);
                     if(bStatus)
                     {
+                        // The assignments end only once the hand-over is recorded.
+                        foreach (string assetCode in assetCodeList)
+                        {
+                            assetCodeTransfer(assetCode);
+                        }
                         DataAccess.BAL.JSAlert.Show("Asset HandOver Successfully");
                         fncClearTextBox();
                         LoadInitialData();
