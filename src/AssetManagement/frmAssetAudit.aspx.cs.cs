@@ -336,12 +336,13 @@ namespace AssetMobileApplication.AssetManagement
             DataSet theDataSet = new DataSet();
             System.Xml.XmlReaderSettings theSettings = new System.Xml.XmlReaderSettings();
             // DTDs are rejected and external resolution is turned off, so the posted XML cannot
-            // pull in entities or outside resources.
+            // pull in entities or outside resources. An inline schema is ignored: the columns are
+            // inferred from the data, as text.
             theSettings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
             theSettings.XmlResolver = null;
             using (System.Xml.XmlReader theXmlReader = System.Xml.XmlReader.Create(theReader, theSettings))
             {
-                theDataSet.ReadXml(theXmlReader);
+                theDataSet.ReadXml(theXmlReader, XmlReadMode.InferSchema);
             }
             return theDataSet.Tables[0];
             

@@ -73,12 +73,13 @@ namespace AssetMobileApplication.AssetManagement
                         iCount = iCount + 1;
                         iBayDispose = 1;
                         // The values come from the rendered cell text, which is HTML-encoded, so
-                        // an '&' arrives as "&amp;". Cells 0 to 2 must stay asset code, asset name
-                        // and disposed by, in that order.
+                        // an '&' arrives as "&amp;"; an empty cell holds "&nbsp;", which XML does
+                        // not define, so it is dropped. Cells 0 to 2 must stay asset code, asset
+                        // name and disposed by, in that order.
                         xmlstrg = xmlstrg + "<Table>" +
-                            "<AssetCode>" + row.Cells[0].Text.Trim() + "</AssetCode>" +
-                            "<AssetName>" + row.Cells[1].Text.Trim() + "</AssetName>" +
-                            "<DisposedBy>" + row.Cells[2].Text.Trim() + "</DisposedBy>" +
+                            "<AssetCode>" + row.Cells[0].Text.Replace("&nbsp;", "").Trim() + "</AssetCode>" +
+                            "<AssetName>" + row.Cells[1].Text.Replace("&nbsp;", "").Trim() + "</AssetName>" +
+                            "<DisposedBy>" + row.Cells[2].Text.Replace("&nbsp;", "").Trim() + "</DisposedBy>" +
                             "<Dispose>" + iBayDispose.ToString() + "</Dispose>" +
                             "</Table>";
                     }
