@@ -166,6 +166,19 @@ namespace AssetMobileApplication.Tests
             Assert.Equal(0, Db.Count("select count(*) from tbl_T_AssetDisposal where AssetCode = @a", ("@a", a)));
         }
 
+        // A disposal whose mail did not go out is listed in the next disposal's mail, in one table.
+        [Fact]
+        public void UnmailedDisposalGoesInTheNextMailsOneTable()
+        {
+            string a = Asset(), b = Asset();
+            Db.Execute("insert into tbl_T_AssetDisposal (AssetCode, Name, DisposedBy, DisposedDate, EmailStatus) select @a, AssetName, (select Id from tbl_M_User where UserName = 'admin'), curdate(), 'N' from tbl_M_Asset where AssetCode = @a", ("@a", a));
+            string[] mails = MailBox.Names();
+            Dispose(b);
+            string mail = Assert.Single(MailBox.Since(mails));
+            Assert.Contains(a, mail);
+            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(mail, "<table").Count);
+        }
+
         [Fact]
         public void DisposeApproveOneAndRevertAnother()
         {

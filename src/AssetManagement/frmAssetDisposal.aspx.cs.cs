@@ -273,8 +273,9 @@ namespace AssetMobileApplication.AssetManagement
                             }
                             strTable = strTable + Row + "</tr> <br><tr>";
                         }
-                        Body += strTable;
                     }
+                    // The table already lists every row, so it goes into the body once.
+                    Body += strTable;
                     using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
                     {
                         ms.ToArray();
