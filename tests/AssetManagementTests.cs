@@ -176,7 +176,7 @@ namespace AssetMobileApplication.Tests
             Dispose(b);
             string mail = Assert.Single(MailBox.Since(mails));
             Assert.Contains(a, mail);
-            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(mail, "<table").Count);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(mail, "<table"));
         }
 
         [Fact]
