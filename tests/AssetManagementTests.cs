@@ -89,6 +89,29 @@ namespace AssetMobileApplication.Tests
             Assert.Equal("31/12/2026", c.Text("txtDueDate"));
         }
 
+        // The button and the placement ids of one fetch must not carry over to the next asset.
+        [Fact]
+        public void AssignAfterDisposedThenUpdateKeepsEachAssetsState()
+        {
+            var (x, _) = Employee();
+            var (y, loc) = Employee();
+            string disposed = Asset(), free = Asset(), held = Asset(), next = Asset();
+            Db.Execute("update tbl_M_Asset set StatusId = 4 where AssetCode = @c", ("@c", disposed));
+            Assigned(held, y, loc);
+            SiteClient c = Fetch(Assign, disposed);
+            Assert.Contains("This Asset is Disposed...!", c.Messages());
+            c.Set("txtAssetCode", free).Click("btnFetchAssetDetails");
+            c.Set("ddlEmployee", x.ToString()).Click("ddlEmployee");
+            c.Click("lnkAssign");
+            Assert.Contains("Asset is Assigned successfully..!", c.Messages());
+            c.Set("txtAssetCode", held).Click("btnFetchAssetDetails");
+            c.Click("lnkAssign");
+            Assert.Contains("Asset Assign is Updated Successfully..!", c.Messages());
+            Assert.Equal(loc, Db.Count("select Location from tbl_T_AssetAssigning where AssetCode = @c and Status = 1 and Employee = @e", ("@c", held), ("@e", y)));
+            c.Set("txtAssetCode", next).Click("btnFetchAssetDetails");
+            Assert.Equal("Assign", c.Text("lnkAssign"));
+        }
+
         [Fact]
         public void HandOverTwoAssets()
         {
@@ -122,6 +145,38 @@ namespace AssetMobileApplication.Tests
             c.Attach("FileUpload1", "note.pdf", new byte[] { 37, 80, 68, 70 });
             c.Click("lnkSave");
             Assert.Contains("Asset Dispossed..!", c.Messages());
+        }
+
+        [Fact]
+        public void HandOverAndDisposalTakeOnlyPdfOrXlsx()
+        {
+            var (emp, loc) = Employee();
+            string a = Asset();
+            Assigned(a, emp, loc);
+            SiteClient c = SiteClient.SignedIn();
+            c.Get(HandOver);
+            c.Set("ddlEmployee", emp.ToString()).Click("ddlEmployee");
+            c.Fields[NameInRow(c, a, "IsReturned")] = "on";
+            c.Attach("FileUpload1", "notes.txt", new byte[] { 65 }).Click("lnkSave");
+            Assert.Contains("Xlsx,pdf Only Accepted!", c.Messages());
+            Assert.Equal(1, Db.Count("select isAssigned from tbl_M_Asset where AssetCode = @a", ("@a", a)));
+            c = Fetch(Disposal, a);
+            c.Attach("FileUpload1", "notes.txt", new byte[] { 65 }).Click("lnkSave");
+            Assert.Contains("Xlsx,pdf Only Accepted!", c.Messages());
+            Assert.Equal(0, Db.Count("select count(*) from tbl_T_AssetDisposal where AssetCode = @a", ("@a", a)));
+        }
+
+        // A disposal whose mail did not go out is listed in the next disposal's mail, in one table.
+        [Fact]
+        public void UnmailedDisposalGoesInTheNextMailsOneTable()
+        {
+            string a = Asset(), b = Asset();
+            Db.Execute("insert into tbl_T_AssetDisposal (AssetCode, Name, DisposedBy, DisposedDate, EmailStatus) select @a, AssetName, (select Id from tbl_M_User where UserName = 'admin'), curdate(), 'N' from tbl_M_Asset where AssetCode = @a", ("@a", a));
+            string[] mails = MailBox.Names();
+            Dispose(b);
+            string mail = Assert.Single(MailBox.Since(mails));
+            Assert.Contains(a, mail);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(mail, "<table"));
         }
 
         [Fact]
