@@ -250,7 +250,7 @@ namespace AssetMobileApplication.Asset
 
         /// <summary>
         /// Builds an HTML table of requests whose ApproveStatus is 'N', mails it using the SMTP
-        /// settings in appSettings, and then sets ApproveStatus to 'Y'.
+        /// settings in appSettings, and then sets the ApproveStatus of those requests to 'Y'.
         /// </summary>
         private void fncSendmail()
         {
@@ -305,9 +305,9 @@ namespace AssetMobileApplication.Asset
                             sData = sData + Row + "</tr>" + " <br>" + "<tr>";
 
                         }
-                        sCellsBody = sCellsBody + sData;
 
                     }
+                    sCellsBody = sCellsBody + sData;
 
                     using (MemoryStream Ms = new MemoryStream())
                     {
@@ -338,8 +338,10 @@ namespace AssetMobileApplication.Asset
                             smtp.Send(mm);
                             mm.DeliveryNotificationOptions = DeliveryNotificationOptions.OnSuccess;
                             // This runs only after Send returns. A failed send throws first,
-                            // leaving ApproveStatus unchanged.
-                            dt = DataAccess.DAL.clsDAL.GetDataFromDataTable("update tblAssetRequest set ApproveStatus='Y'");
+                            // leaving ApproveStatus unchanged. The mail lists every row of dt,
+                            // so just those are marked and no second mail is sent.
+                            DataAccess.DAL.clsDAL.GetDataFromDataTableWithSqlAdapter(new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@Mode", "Approve"), new System.Data.SqlClient.SqlParameter("@Requests", dt) }, "USP_SetAssetRequestMailed");
+                            break;
                         }
                     }
                 }

@@ -147,8 +147,8 @@ namespace AssetMobileApplication.Asset
                             sTableRow = sTableRow + sRowData + "</tr> <br><tr>";
                         }
                         sTableRow += "</tr></table> <br> <br> Please check the availability of this asset and take appropriate action.";
-                        sAllRecords += sTableRow;
                     }
+                    sAllRecords += sTableRow;
 
                     using (MemoryStream stream = new MemoryStream())
                     {
@@ -174,7 +174,10 @@ namespace AssetMobileApplication.Asset
                             Client.Credentials = ntwd;
                             Client.Send(mail);
                             mail.DeliveryNotificationOptions = DeliveryNotificationOptions.OnSuccess;
-                            dt = DataAccess.DAL.clsDAL.GetDataFromDataTable("update tblAssetRequest set EmailStatus='Y'");
+                            // The mail lists every row of dt, so just those are marked mailed
+                            // and no second mail is sent.
+                            DataAccess.DAL.clsDAL.GetDataFromDataTableWithSqlAdapter(new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@Mode", "Email"), new System.Data.SqlClient.SqlParameter("@Requests", dt) }, "USP_SetAssetRequestMailed");
+                            break;
                         }
                     }
                 }
@@ -202,7 +205,7 @@ namespace AssetMobileApplication.Asset
                     }
                     else
                     {
-                        ddlAssetBrand.SelectedItem.Text = dsData.Tables[0].Rows[0]["Name"].ToString();
+                        ddlAssetBrand.SelectedIndex = ddlAssetBrand.Items.IndexOf(ddlAssetBrand.Items.FindByText(dsData.Tables[0].Rows[0]["Name"].ToString()));
                     }
                 }
                 else
@@ -216,6 +219,7 @@ namespace AssetMobileApplication.Asset
             catch (Exception ex)
             {
                 DataAccess.BAL.JSAlert.Show(ex.Message);
+                bStatus = false;
                 return bStatus;
             }
         }

@@ -120,4 +120,15 @@ BEGIN
   END IF;
 END //
 
+-- The requests a sent mail listed (Requests: its rows as JSON, by RequestId) are marked mailed:
+-- Mode Email (frmAssetRequest) sets EmailStatus, Mode Approve (AssetRequestApproval) sets the
+-- ApproveStatus of the accepted ones ('N'), to 'Y'.
+CREATE OR REPLACE PROCEDURE USP_SetAssetRequestMailed(IN Mode VARCHAR(20), IN Requests LONGTEXT)
+BEGIN
+  UPDATE tblAssetRequest r
+  SET r.EmailStatus = IF(Mode = 'Email', 'Y', r.EmailStatus),
+      r.ApproveStatus = IF(Mode = 'Approve' AND r.ApproveStatus = 'N', 'Y', r.ApproveStatus)
+  WHERE r.RequestId IN (SELECT j.RequestId FROM JSON_TABLE(Requests, '$[*]' COLUMNS (RequestId VARCHAR(50) PATH '$.RequestId')) j);
+END //
+
 DELIMITER ;
