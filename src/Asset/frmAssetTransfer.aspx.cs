@@ -74,14 +74,14 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkAssetCodeScan_Click(object sender, EventArgs e)
         {
-            fncAssetTransferValidation();
+            fncAssetTransferValidation(true);
         }
         protected void lnkTransfer_Click(object sender, EventArgs e)
         {
             string LocationId = "0";
             try
             {
-                if (fncAssetTransferValidation())
+                if (fncAssetTransferValidation(false))
                 {
                     if (clsAssetDetails.fncAssetTransfer(txtAssetCode.Text.Trim(), ddlDepartment.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(), ddlBlockName.SelectedValue.Trim(), ddlFloorName.SelectedValue.Trim(), ddlRoomNo.SelectedValue.Trim(), LocationId, txtAssignedDate.Text.Trim(), ddlAssignedBy.SelectedValue.Trim(), txtComments.Text.Trim(), Session["UserName"].ToString()))
                     {
@@ -97,7 +97,9 @@ namespace AssetMobileApplication.Asset
                 clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
         }
-        protected bool fncAssetTransferValidation()
+        // bShowPlace (the scan) selects the asset's present place in the lists; the transfer keeps
+        // the user's choice.
+        protected bool fncAssetTransferValidation(bool bShowPlace)
         {
             bool ReturnValue = true;
             DataSet ds = new DataSet();
@@ -113,15 +115,15 @@ namespace AssetMobileApplication.Asset
                         txtAssetCode.Focus();
                         JSAlert.Show("This Asset is Already Transfered..!");
                     }
-                    else
+                    else if (bShowPlace)
                     {
-                        ddlLocation.SelectedItem.Text = ds.Tables[0].Rows[0]["Location"].ToString();
-                        ddlDepartment.SelectedItem.Text = ds.Tables[0].Rows[0]["Department"].ToString();
-                        ddlBlockName.SelectedItem.Text = ds.Tables[0].Rows[0]["Block"].ToString();
-                        ddlFloorName.SelectedItem.Text = ds.Tables[0].Rows[0]["floor"].ToString();
-                        ddlRoomNo.SelectedItem.Text = ds.Tables[0].Rows[0]["Room"].ToString();
-                        ddlEmployee.SelectedItem.Text = ds.Tables[0].Rows[0]["Employee"].ToString();
-                        ddlAssignedBy.SelectedItem.Text = ds.Tables[0].Rows[0]["UserName"].ToString();
+                        ddlLocation.SelectedIndex = ddlLocation.Items.IndexOf(ddlLocation.Items.FindByText(ds.Tables[0].Rows[0]["Location"].ToString()));
+                        ddlDepartment.SelectedIndex = ddlDepartment.Items.IndexOf(ddlDepartment.Items.FindByText(ds.Tables[0].Rows[0]["Department"].ToString()));
+                        ddlBlockName.SelectedIndex = ddlBlockName.Items.IndexOf(ddlBlockName.Items.FindByText(ds.Tables[0].Rows[0]["Block"].ToString()));
+                        ddlFloorName.SelectedIndex = ddlFloorName.Items.IndexOf(ddlFloorName.Items.FindByText(ds.Tables[0].Rows[0]["floor"].ToString()));
+                        ddlRoomNo.SelectedIndex = ddlRoomNo.Items.IndexOf(ddlRoomNo.Items.FindByText(ds.Tables[0].Rows[0]["Room"].ToString()));
+                        ddlEmployee.SelectedIndex = ddlEmployee.Items.IndexOf(ddlEmployee.Items.FindByText(ds.Tables[0].Rows[0]["Employee"].ToString()));
+                        ddlAssignedBy.SelectedIndex = ddlAssignedBy.Items.IndexOf(ddlAssignedBy.Items.FindByText(ds.Tables[0].Rows[0]["UserName"].ToString()));
                     }
                 }
                 else
@@ -135,6 +137,7 @@ namespace AssetMobileApplication.Asset
             }
             catch (Exception ex)
             {
+                ReturnValue = false;
                 JSAlert.Show(ex.Message);
             }
             return ReturnValue;

@@ -16,12 +16,13 @@ namespace AssetMobileApplication.Asset
 {
     public partial class frmAssetVerification : System.Web.UI.Page
     {
-        public static string sLocationName; public static string sTask; public static int iLocationId; public string sFormName = "frmAssetVerification";
+        public string sLocationName; public string sTask; public int iLocationId; public string sFormName = "frmAssetVerification";
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Request.QueryString["LocationId"] != null)
             {
                 iLocationId = int.Parse(clsCommon.Decrypt(HttpUtility.UrlDecode(Request.QueryString["LocationId"])));
+                Session["VerificationLocationId"] = iLocationId;
             }
             if (Request.QueryString["LocationName"] != null)
             {
@@ -30,6 +31,7 @@ namespace AssetMobileApplication.Asset
             if (Request.QueryString["Task"] != null)
             {
                 sTask = clsCommon.Decrypt(HttpUtility.UrlDecode(Request.QueryString["Task"]));
+                Session["VerificationTask"] = sTask;
             }
             if (!Page.IsPostBack)
             {
@@ -226,14 +228,15 @@ namespace AssetMobileApplication.Asset
                 clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, EX);
             }
         }
-        [System.Web.Services.WebMethod]
+        // The asset codes of the task and location this user opened last.
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static string[] GetAssetCode(string prefix)
         {
             DataTable dtAssetCode = new DataTable();
             List<string> AssetCodes = new List<string>();
             try
             {
-                dtAssetCode = clsMasters.fncGetAssetCode(prefix, iLocationId,sTask);
+                dtAssetCode = clsMasters.fncGetAssetCode(prefix, Convert.ToInt32(HttpContext.Current.Session["VerificationLocationId"]), Convert.ToString(HttpContext.Current.Session["VerificationTask"]));
                 for (int i = 0; i <= dtAssetCode.Rows.Count - 1; i++)
                 {
                     AssetCodes.Add(string.Format("{0}", dtAssetCode.Rows[i]["AssetCode"].ToString()));
