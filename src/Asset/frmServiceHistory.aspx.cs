@@ -95,7 +95,7 @@ namespace AssetMobileApplication.Asset
                 User = Session["UserName"].ToString().Trim();
                 string SourceCon = "";
                 string Remarks = txtremarks.Text.ToString().Trim();
-                switch (Extension)
+                switch (Extension.ToLower())
                 {
                     case ".xls": //Excel 97-03
                         SourceCon = ConfigurationManager.ConnectionStrings["Excel03ConString"].ConnectionString;
@@ -131,11 +131,12 @@ namespace AssetMobileApplication.Asset
                         DataTable dtServicehistory = new DataTable("SERVICEHISTORY");
                         adap.Fill(dtServicehistory);
                         dssheet.Tables.Add(dtServicehistory);
+                        countOK = countOK + 1;
                     }
 
                 }
                 Econ.Close();
-                if (countOK == 0)
+                if (countOK > 0)
                 {
                     bool save = false;
                     for (int intUpload = 0; intUpload < dssheet.Tables["SERVICEHISTORY"].Rows.Count; intUpload++)
