@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace AssetMobileApplication.Tests
@@ -43,7 +44,7 @@ namespace AssetMobileApplication.Tests
             c.Get("Asset/frmAssetRequest.aspx");
             string id = c.Text("txtRequestId");
             c.Set("txtAssetName", assetName);
-            if (checkName) c.Click("lnkAssetCodeScan");
+            if (checkName) { c.Click("lnkAssetCodeScan"); Assert.NotEqual("0", c.Fields[c.Name("ddlAssetBrand")]); }
             c.Set("txtRequestBy", "Tester").Select("ddlRequestDepartment", dept).Set("txtQty", "2").Set("txtRemarks", "needed");
             c.Click("lnkSendRequest");
             Assert.Contains("Asset Request Send Successfully..!", c.Messages());
@@ -67,6 +68,19 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("Task Completed Successfully", c.Messages());
             Assert.Equal(2, Db.Count("select count(*) from tbl_M_Asset where Task=@t and AssetVerification='Y'", ("@t", task)));
             Assert.Equal(2, Db.Count("select count(*) from tbl_T_AssetVerification where Task=@t and LocationId=@l", ("@t", task), ("@l", loc.Id)));
+        }
+
+        [Fact]
+        public void VerificationCodesFollowEachUsersTask()
+        {
+            var loc = NewLocation();
+            var loc2 = NewLocation();
+            string task = Db.Unique("T"), task2 = Db.Unique("T");
+            string a1 = NewAsset(loc.Id, task);
+            NewAsset(loc2.Id, task2);
+            SiteClient c = OpenTask(task, loc.Name);
+            OpenTask(task2, loc2.Name);
+            Assert.Contains("\"" + a1 + "\"", c.PageMethod("Asset/frmAssetVerification.aspx", "GetAssetCode", "{\"prefix\":\"" + a1 + "\"}"));
         }
 
         [Fact]
@@ -95,6 +109,7 @@ namespace AssetMobileApplication.Tests
             c.Get("Asset/frmAssetTransfer.aspx");
             c.Set("txtAssetCode", asset).Click("lnkAssetCodeScan");
             Assert.Equal(from.Name, SelectedText(c, "ddlLocation"));
+            Assert.Equal(from.Id.ToString(), c.Fields[c.Name("ddlLocation")]);
             c.Select("ddlLocation", to.Name).Set("txtAssignedDate", DateTime.Today.ToString("dd/MM/yyyy")).Set("txtComments", "moved");
             c.Click("lnkTransfer");
             Assert.Contains("Asset Transfered Successfully", c.Messages());
@@ -134,10 +149,26 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("Asset Request Accepted Successfully..!", c.Messages());
             Assert.Equal("Accepted", Db.Scalar("select RequestStatus from tblAssetRequest where RequestId=@r", ("@r", id)));
             // The request mail and then the approval mail reach the To addresses, each listing the
-            // request once: the given SQL marks it mailed.
+            // request once: then it is marked mailed.
             Assert.Single(MailBox.Since(mails), m => m.Contains("Subject: Asset Request(") && m.Contains("To: admin@localhost") && m.Contains("> " + id + " <"));
             Assert.Single(MailBox.Since(mails), m => m.Contains("Subject: Asset Request Approval(") && m.Contains("> " + id + " <"));
             Assert.Equal("YY", Db.Scalar("select concat(EmailStatus, ApproveStatus) from tblAssetRequest where RequestId=@r", ("@r", id)));
+        }
+
+        [Fact]
+        public void MailsListEachRequestOnce()
+        {
+            string old = Db.Unique("Q"), rejected = Db.Unique("Q");
+            Db.Execute("insert into tblAssetRequest (RequestId, RequestStatus, ApproveStatus, EmailStatus) values (@o, 'Accepted', 'N', 'N'), (@r, 'Rejected', null, 'Y')", ("@o", old), ("@r", rejected));
+            SiteClient c = SiteClient.SignedIn();
+            string[] mails = MailBox.Names();
+            string id = SendRequest(c, Db.Unique("Desk "));
+            c.Get("Asset/AssetRequestApproval.aspx");
+            c.Set("txtRequestId", id).Click("lnkAccept");
+            // The request mail and the approval mail each list the two requests once; the
+            // rejected request is not marked approved.
+            Assert.Equal(2, Regex.Matches(string.Concat(MailBox.Since(mails)), "> " + id + " <").Count);
+            Assert.Null(Db.Scalar("select ApproveStatus from tblAssetRequest where RequestId=@r", ("@r", rejected)));
         }
 
         [Fact]
