@@ -59,6 +59,11 @@ namespace AssetMobileApplication.DeliveryChallan
 
                 if (fileUploadControl.HasFile)
                 {
+                    if (fileExtension.ToLowerInvariant() != ".xlsx" && fileExtension.ToLowerInvariant() != ".pdf")
+                    {
+                        JSAlert.Show("Xlsx,pdf Only Accepted!");
+                        return;
+                    }
                     string storedName = txtAssetCode.Text + fileName;
                     if (storedName != Path.GetFileName(storedName))
                     {
@@ -233,8 +238,8 @@ namespace AssetMobileApplication.DeliveryChallan
             txtElectronicReference.Text = s;
             txtDCRemarks.Text = s;
          
-            ddlDepartment.SelectedValue = s;
-            ddlDCType.SelectedValue = s;
+            ddlDepartment.ClearSelection();
+            ddlDCType.ClearSelection();
             ddlDepartment.DataSource = "";
             ddlDepartment.DataBind();
         }
@@ -279,7 +284,6 @@ namespace AssetMobileApplication.DeliveryChallan
                     string strHead = "<B>" + strInfo + "</B> <br>" ;
                     string strBody = "";
 
-                    for (int i1 = 0; i1 < dtSend.Rows.Count; i1++)
                     {
                         strBody = "<table style='background-color :#ebfaeb' border ='1'><col width='100'><col width='200'><col width='100'><tr style='background-color :#5cd65c'>";
                         for (int j = 0; j < dtSend.Columns.Count; j++)
