@@ -108,14 +108,11 @@ namespace AssetMobileApplication.DeliveryChallan
 
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    // PostedFile is read before HasFile is checked, so the extension test also
-                    // runs when no file was chosen. An empty extension fails the test and stops
-                    // the save.
                     string AttachmentFileName = Path.GetFileName(FileUpload1.PostedFile.FileName);
-                    string AttachmentFileExtn = Path.GetExtension(FileUpload1.PostedFile.FileName).TrimStart('.');
+                    string AttachmentFileExtn = Path.GetExtension(FileUpload1.PostedFile.FileName).TrimStart('.').ToLowerInvariant();
                     string strPath = ConfigurationManager.AppSettings["DCEntryPath"];
-                    // Comparison is case-sensitive: "PDF" or "XLSX" is rejected.
-                    if (AttachmentFileExtn != "xlsx" && AttachmentFileExtn != "pdf")
+                    // Only a chosen file is checked; "PDF" or "XLSX" is accepted as well.
+                    if (FileName.HasFile && AttachmentFileExtn != "xlsx" && AttachmentFileExtn != "pdf")
                     {
                         JSAlert.Show("Xlsx,pdf Only Accepted!");
                         return;
