@@ -58,9 +58,21 @@ namespace AssetMobileApplication.Tests
             string mail = Assert.Single(MailBox.Since(mails), m => m.Contains(dc.Assets[0]));
             Assert.Contains("Subject: Delivery Challan", mail);
             Assert.Contains(dc.Assets[1], mail);
+            Assert.Equal(mail.IndexOf("<table"), mail.LastIndexOf("<table"));
             Assert.Equal(2, Db.Count("select count(*) from tblDCEntryMail where DispatchNo=@n and Mail='Y' and Type='DC'", ("@n", dc.No)));
             SaveDC(c, "Returnable");
             Assert.Single(MailBox.Since(mails), m => m.Contains(dc.Assets[0]));
+        }
+
+        [Fact]
+        public void EntryRefusesAnotherAttachmentType()
+        {
+            SiteClient c = SiteClient.SignedIn();
+            string name = Db.Unique("dc") + ".txt";
+            c.Get(Entry);
+            c.Attach("FileUpload1", name, Pdf).Click("lnkSave");
+            Assert.Contains("Xlsx,pdf Only Accepted!", c.Messages());
+            Assert.False(File.Exists("/srv/assetmobile/Files/DCEntry/" + name));
         }
 
         [Fact]
@@ -131,11 +143,21 @@ namespace AssetMobileApplication.Tests
         {
             SiteClient c = SiteClient.SignedIn();
             var dc = FetchReturn(c, "2");
-            c.Attach("FileUpload1", "back.xlsx", Pdf).Click("lnkSave");
+            c.Attach("FileUpload1", "back.XLSX", Pdf).Click("lnkSave");
             Assert.Contains("Asset Returned Successfully..!", c.Messages());
             var row = c.Doc.DocumentNode.SelectNodes("//table[contains(@id,'gvDCReturnDetails')]//tr").First(r => r.InnerText.Contains(dc.Assets[0]));
             Assert.Equal(new[] { "3.00", "2.00", "1.00" }, row.SelectNodes("td").Skip(3).Take(3).Select(td => td.InnerText.Trim()));
-            Assert.EndsWith(dc.Assets[0] + "back.xlsx", (string)Db.Scalar("select FileContent from tblDispatchReturn where DispatchNo=@n", ("@n", dc.No)));
+            Assert.EndsWith(dc.Assets[0] + "back.XLSX", (string)Db.Scalar("select FileContent from tblDispatchReturn where DispatchNo=@n", ("@n", dc.No)));
+        }
+
+        [Fact]
+        public void ReturnSavesWithoutAnAttachment()
+        {
+            SiteClient c = SiteClient.SignedIn();
+            var dc = FetchReturn(c, "1");
+            c.Click("lnkSave");
+            Assert.Contains("Asset Returned Successfully..!", c.Messages());
+            Assert.Equal(1, Returns(dc.No));
         }
 
         [Fact]
