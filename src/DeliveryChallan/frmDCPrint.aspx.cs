@@ -55,10 +55,8 @@ namespace AssetMobileApplication.DeliveryChallan
             try
             {
                 bStatus = AssetMobileApplication.BAL.clsDeliveryChallan.fncSaveDCPrint("DCPrint", txtDispatchNo.Text.Trim());
-                if (bStatus == true)
+                if (bStatus == true && PrintReport())
                 {
-                    PrintReport();
-                  
                     fncClearAllTextBox();
                     JSAlert.Show("DC Printed Successfully..!");
                     Page_Load(null, null);
@@ -140,7 +138,7 @@ namespace AssetMobileApplication.DeliveryChallan
 
         }
 
-        private void PrintReport()
+        private bool PrintReport()
         {
             string[] confi = null;
             string[] setValue = null;
@@ -153,7 +151,7 @@ namespace AssetMobileApplication.DeliveryChallan
             string sFilePath = "";
 
             sDispatchNo = txtDispatchNo.Text.Trim();
-           
+            ReportDocument report = new ReportDocument();
 
             try
             {
@@ -171,7 +169,6 @@ namespace AssetMobileApplication.DeliveryChallan
 
                 sReportPath = "~/Reports/rptDispatchPrint.rpt";
 
-                ReportDocument report = new ReportDocument();
                 report.Load(Server.MapPath(sReportPath));
                 report.Refresh();
 
@@ -199,15 +196,19 @@ namespace AssetMobileApplication.DeliveryChallan
                 export.FormatOptions = pdfrtfwordformatoption;
 
                 report.Export();
-
-                
-
+                return true;
             }
             catch (Exception ex)
             {
                 JSAlert.Show(ex.Message);
                 DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
+            finally
+            {
+                report.Close();
+                report.Dispose();
+            }
+            return false;
         }
 
         public static bool subReportConInfo(ReportDocument rptDoc)
@@ -227,7 +228,7 @@ namespace AssetMobileApplication.DeliveryChallan
 
                 // initialize sqlConnection object with out required connection string
                 SqlConnection objConn = new SqlConnection(ConnString);
-                concon.ServerName = objConn.Database;
+                concon.ServerName = objConn.DataSource;
                 concon.DatabaseName = objConn.Database;
                 concon.UserID = ConnBld.UserID;
                 concon.Password = ConnBld.Password;

@@ -63,6 +63,8 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public void Load(string filename) { sFileName = filename; }
         public void Refresh() { }
+        public void Close() { }
+        public void Dispose() { }
 
         public void Export()
         {
