@@ -101,7 +101,7 @@ namespace AssetMobileApplication.DeliveryChallan
                     Response.Clear();
                     Response.Buffer = true;
                     Response.Charset = "";
-                    Response.ContentType = "text/csv";
+                    Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
 
                     // The header uses a fixed file name, so the dated name built above is not what
                     // the browser receives.
