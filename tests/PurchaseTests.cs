@@ -52,6 +52,9 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("GRN Completed Successfully", c.Messages());
             Assert.Equal("Completed", Db.Scalar("SELECT GRNStatus FROM tbl_T_GRNHeader WHERE GRNNo=@g", ("@g", grn)));
             Assert.NotEqual(grn, c.Text("txtGRNNo"));
+            // The new GRN has no lines yet, so it cannot be completed.
+            c.Click("lnkSaveGRN");
+            Assert.Contains("Please Add GRN Details", c.Messages());
         }
 
         [Fact]
@@ -73,6 +76,7 @@ namespace AssetMobileApplication.Tests
                 c.Click("btnFetchRequestDetails");
                 Assert.Equal(name, c.Text("txtAssetName"));
                 Assert.Equal("1", c.Text("txtQty"));
+                Assert.Equal(brandId.ToString(), c.Fields[c.Name("ddlAssetBrand")]);
                 c.Set("ddlAssetBrand", brandId.ToString()).Set("ddlLocation", locationId.ToString()).Set("ddlCategory", categoryId.ToString());
                 c.Set("ddlVendor", vendorId.ToString()).Set("txtPrice", price).Set("txtPurchaseDate", "05/03/2026");
                 c.Click("lnkAddAssetDetails");
@@ -99,7 +103,7 @@ namespace AssetMobileApplication.Tests
             AddLine(c, requestId, vendorId, "999");
             TwoLinesOneDeletedCompleted(c, grn, requestId, vendorId);
 
-            // The brand left at the relabelled "--Select--" is the request's brand.
+            // The brand the fetch selects is the request's brand.
             Assert.Equal(1L, Db.Count("SELECT COUNT(*) FROM tbl_M_Asset WHERE AssetName=@n AND AssetCode LIKE CONCAT(@g, '-%') AND BrandId=@b AND VendorId=@v",
                 ("@n", name), ("@g", grn), ("@b", brandId), ("@v", vendorId)));
         }

@@ -78,8 +78,8 @@ BEGIN
 END //
 
 -- One line added to the GRN GRNno (its header made on the first line). BrandName, Vendor and the
--- place and class lists are master Ids; a brand left at "--Select--" (which the page relabels
--- with the request's brand) is the request's brand. DeliveryNote is the purchase date text.
+-- place and class lists are master Ids; a brand left at "--Select--" (the request's brand is
+-- selected on fetch when the list has it) is the request's brand. DeliveryNote is the purchase date text.
 CREATE OR REPLACE PROCEDURE USP_SaveGRN(IN GRNno VARCHAR(50), IN RequestId VARCHAR(50), IN AssetName VARCHAR(500),
   IN BrandName VARCHAR(50), IN Vendor VARCHAR(50), IN Qty VARCHAR(20), IN Price DECIMAL(18,2),
   IN DeliveryNote VARCHAR(50), IN User VARCHAR(100), IN Department VARCHAR(50), IN Location VARCHAR(50),

@@ -44,7 +44,7 @@ namespace AssetMobileApplication.Purchase
                 gvGRNDetails.DataBind();
                 ViewState["RequestDetails"] = dt;
 
-                ViewState["RequestDetails"] = dt;
+                ViewState["GRNDetails"] = dt;
 
 
                 txtRequestId.Attributes.Remove("readonly");
@@ -75,8 +75,9 @@ namespace AssetMobileApplication.Purchase
                     ddlAssetBrand.Items.Insert(0, new ListItem(sSelect, "0"));
 
                     dt = ds.Tables[3];
-                    // GRNDetails in ViewState is set only when lines exist. lnkSaveGRN_Click
-                    // relies on this snapshot to refuse completing an empty GRN.
+                    // GRNDetails in ViewState holds lines only when they exist (it is emptied
+                    // above). lnkSaveGRN_Click relies on this snapshot to refuse completing an
+                    // empty GRN.
                     if (dt != null && dt.Rows.Count > 0)
                     {
                         gvGRNDetails.DataSource = dt;
@@ -115,9 +116,10 @@ namespace AssetMobileApplication.Purchase
 
                     this.txtRequestId.Text = dt.Rows[0]["RequestId"].ToString().Trim();
                     this.txtAssetName.Text = dt.Rows[0]["AssetName"].ToString().Trim();
-                    // This replaces the text of the currently selected brand item with the
-                    // request's brand. It does not change which item is selected.
-                    this.ddlAssetBrand.SelectedItem.Text = dt.Rows[0]["AssetBrand"].ToString().Trim();
+                    // Selects the request's brand, when the list has it.
+                    this.ddlAssetBrand.ClearSelection();
+                    ListItem brand = this.ddlAssetBrand.Items.FindByText(dt.Rows[0]["AssetBrand"].ToString().Trim());
+                    if (brand != null) brand.Selected = true;
                     this.txtQty.Text = dt.Rows[0]["RequestQty"].ToString().Trim();
 
 

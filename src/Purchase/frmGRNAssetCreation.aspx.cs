@@ -226,6 +226,7 @@ namespace AssetMobileApplication.Purchase
                 if (bStatus)
                 {
                     fncCreatebtn();
+                    JSAlert.Show("Deleted Successfully");
                 }
             }
             catch (Exception ex)
@@ -233,7 +234,6 @@ namespace AssetMobileApplication.Purchase
                 JSAlert.Show(ex.Message);
                 clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
-            JSAlert.Show("Deleted Successfully");
         }
 
 
@@ -370,6 +370,7 @@ namespace AssetMobileApplication.Purchase
                 if (bStatus)
                 {
                     fncCreatebtn();
+                    JSAlert.Show("Deleted Successfully");
                 }
             }
             catch (Exception ex)
@@ -377,7 +378,6 @@ namespace AssetMobileApplication.Purchase
                 JSAlert.Show(ex.Message);
                 clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
-            JSAlert.Show("Deleted Successfully");
         }
 
 

@@ -91,7 +91,7 @@ namespace AssetMobileApplication.Purchase
                 gvGRNDetails.DataBind();
 
                 this.ViewState["RequestDetails"] = dt;
-                this.ViewState["RequestDetails"] = dt;
+                this.ViewState["GRNDetails"] = dt;
                 txtRequestId.Attributes.Remove("readonly");
 
                 txtAssetName.Attributes.Remove("readonly");
@@ -207,7 +207,9 @@ namespace AssetMobileApplication.Purchase
                     this.ViewState["RequestDetails"] = dt;
                     txtRequestId.Text = dt.Rows[0]["RequestId"].ToString().Trim();
                     txtAssetName.Text = dt.Rows[0]["AssetName"].ToString().Trim();
-                    ddlAssetBrand.SelectedItem.Text = dt.Rows[0]["AssetBrand"].ToString().Trim();
+                    ddlAssetBrand.ClearSelection();
+                    ListItem brand = ddlAssetBrand.Items.FindByText(dt.Rows[0]["AssetBrand"].ToString().Trim());
+                    if (brand != null) brand.Selected = true;
                     txtQty.Text = dt.Rows[0]["RequestQty"].ToString().Trim();
                     txtRequestId.Attributes.Add("readonly", "readonly");
                     txtAssetName.Attributes.Add("readonly", "readonly");
@@ -375,6 +377,7 @@ namespace AssetMobileApplication.Purchase
                 if (bStatus)
                 {
                     LoadInitialData();
+                    JSAlert.Show("Deleted Successfully");
                 }
             }
             catch (Exception ex)
@@ -382,7 +385,6 @@ namespace AssetMobileApplication.Purchase
                 JSAlert.Show(ex.Message);
                 clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
-            JSAlert.Show("Deleted Successfully");
         }
 
 
