@@ -234,6 +234,37 @@ namespace AssetMobileApplication.Tests
             Assert.Equal(p.Floor + " new|" + p.Block, Db.Scalar("select concat(f.FloorName, '|', b.BlockName) from tbl_M_Floor f join tbl_M_Block b on b.Id = f.BlockId where f.FloorCode = @k", ("@k", code)));
         }
 
+        [Theory]
+        [InlineData("frmFloorMaster", "ddlBlockName")]
+        [InlineData("frmRoomMaster", "ddlBlockName ddlFloorName")]
+        [InlineData("frmCubicalMaster", "ddlBlock ddlFloor ddlRoom")]
+        public void PlaceOpenedForEditSelectsItsStoredLists(string page, string lists)
+        {
+            // Two blocks, floors and rooms, each pair under the second of the level above.
+            string u = Db.Unique(""), parent = "Loc " + u;
+            Db.Execute("insert into tbl_M_Location (LocationCode, LocationName) values (@c, @p)", ("@c", "L" + u), ("@p", parent));
+            string[] levels = { "Block", "Floor", "Room" }, ids = new string[3], inserts = {
+                "insert into tbl_M_Block (BlockCode, BlockName, LocationId) select @c, @n, Id from tbl_M_Location where LocationName = @p",
+                "insert into tbl_M_Floor (FloorCode, FloorName, LocationId, BlockId) select @c, @n, LocationId, Id from tbl_M_Block where BlockName = @p",
+                "insert into tbl_M_Room (RoomCode, RoomName, LocationId, BlockId, FloorId) select @c, @n, LocationId, BlockId, Id from tbl_M_Floor where FloorName = @p" };
+            for (int i = 0; i < 3; i++)
+            {
+                foreach (string x in new[] { "A", "B" })
+                    Db.Execute(inserts[i], ("@c", levels[i][0] + x + u), ("@n", levels[i] + x + u), ("@p", parent));
+                parent = levels[i] + "B" + u;
+                ids[i] = Db.Scalar("select Id from tbl_M_" + levels[i] + " where " + levels[i] + "Name = @n", ("@n", parent)).ToString();
+            }
+            Db.Execute("insert into tbl_M_Cubical (CubicalName, LocationId, BlockId, FloorId, RoomId) select @n, LocationId, BlockId, FloorId, Id from tbl_M_Room where RoomName = @p",
+                ("@n", "Cub" + u), ("@p", parent));
+            string[] names = lists.Split(' ');
+            string key = names.Length == 1 ? "FB" + u : names.Length == 2 ? "RB" + u : Db.Scalar("select Id from tbl_M_Cubical where CubicalName = @n", ("@n", "Cub" + u)).ToString();
+            SiteClient c = Open(page);
+            c.Set("hdBrandId", key).Click("hidbtnedit");
+            Assert.Equal("L" + u, c.Fields[c.Name("ddlLocation")]);
+            for (int i = 0; i < names.Length; i++)
+                Assert.Equal(ids[i], c.Fields[c.Name(names[i])]);
+        }
+
         [Fact]
         public void VendorEditedKeepsItsCode()
         {
@@ -274,8 +305,8 @@ namespace AssetMobileApplication.Tests
             }
             const string place = "select concat_ws('|', b.BlockName, f.FloorName, r.RoomName, c.CubicalName) from tbl_M_Employee e join tbl_M_Block b on b.Id = e.BlockId " +
                 "join tbl_M_Floor f on f.Id = e.FloorId join tbl_M_Room r on r.Id = e.RoomId join tbl_M_Cubical c on c.Id = e.CubicalId where e.EmployeeCode = @e";
-            Db.Execute("insert into tbl_M_Employee (EmployeeCode, FirstName, LastName, ContactNumber, DepartmentId, LocationId, BlockId, FloorId, RoomId, CubicalId) " +
-                "select @e, 'Ravi', @e, '11', d.Id, b.LocationId, b.Id, f.Id, r.Id, c.Id from tbl_M_Department d, tbl_M_Block b, tbl_M_Floor f, tbl_M_Room r, tbl_M_Cubical c " +
+            Db.Execute("insert into tbl_M_Employee (EmployeeCode, FirstName, LastName, ContactNumber, DepartmentId, LocationId, BlockId, FloorId, RoomId, CubicalId, LicenseNo) " +
+                "select @e, 'Ravi', @e, '11', d.Id, b.LocationId, b.Id, f.Id, r.Id, c.Id, 'LIC-7' from tbl_M_Department d, tbl_M_Block b, tbl_M_Floor f, tbl_M_Room r, tbl_M_Cubical c " +
                 "where d.DepartmentCode = @d and b.BlockName = @b and f.FloorName = @f and r.RoomName = @r and c.CubicalName = @c",
                 ("@e", code), ("@d", "D" + u), ("@b", "BlockNameB" + u), ("@f", "FloorNameB" + u), ("@r", "RoomNameB" + u), ("@c", "CubicalNameB" + u));
             string before = (string)Db.Scalar(place, ("@e", code));
@@ -284,7 +315,7 @@ namespace AssetMobileApplication.Tests
             c.Set("hdBrandId", code).Click("hidbtnedit");
             c.Set("txtContactNo", "22").Click("lnkSave");
             Assert.Contains("Employee Details Saved Successfully", c.Messages());
-            Assert.Equal("22", Db.Scalar("select ContactNumber from tbl_M_Employee where EmployeeCode = @e", ("@e", code)));
+            Assert.Equal("22|LIC-7", Db.Scalar("select concat(ContactNumber, '|', LicenseNo) from tbl_M_Employee where EmployeeCode = @e", ("@e", code)));
             Assert.Equal(before, Db.Scalar(place, ("@e", code)));
         }
 

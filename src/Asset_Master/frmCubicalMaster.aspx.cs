@@ -46,7 +46,7 @@ namespace AssetMobileApplication.Asset_Master
         }
         /// <summary>
         /// Table 0 is the cubical grid page, with "totcount" on each row, and table 1 is the
-        /// location list. Unlike the other pages, errors here are shown and logged.
+        /// location list. Errors here are shown and logged.
         /// </summary>
         public void LoadInitialData()
         {
@@ -265,7 +265,7 @@ namespace AssetMobileApplication.Asset_Master
         }
         /// <summary>
         /// This is the edit-time form of the floor load. With no placeholder, the first floor
-        /// becomes the selected item until the caller overwrites its text.
+        /// becomes the selected item until the caller selects the record's own.
         /// </summary>
         public void LoadBlockInfloor()
         {
@@ -343,13 +343,13 @@ namespace AssetMobileApplication.Asset_Master
                     {
                         txtCubicalName.Text = ds.Tables[0].Rows[0]["CubicalName"].ToString().Trim();
                         txtRemarks.Text = ds.Tables[0].Rows[0]["CubicalCode"].ToString().Trim();
-                        ddlLocation.SelectedItem.Text = ds.Tables[0].Rows[0]["LocationName"].ToString().Trim();
+                        ddlLocation.SelectedIndex = ddlLocation.Items.IndexOf(ddlLocation.Items.FindByText(ds.Tables[0].Rows[0]["LocationName"].ToString().Trim()));
                         LoadLocationInBlockbind();
-                        ddlBlock.SelectedItem.Text = ds.Tables[0].Rows[0]["BlockName"].ToString().Trim();
+                        ddlBlock.SelectedIndex = ddlBlock.Items.IndexOf(ddlBlock.Items.FindByText(ds.Tables[0].Rows[0]["BlockName"].ToString().Trim()));
                         LoadBlockInfloor();
-                        ddlFloor.SelectedItem.Text = ds.Tables[0].Rows[0]["FloorName"].ToString().Trim();
+                        ddlFloor.SelectedIndex = ddlFloor.Items.IndexOf(ddlFloor.Items.FindByText(ds.Tables[0].Rows[0]["FloorName"].ToString().Trim()));
                         LoadFloorInRoom();
-                        ddlRoom.SelectedItem.Text = ds.Tables[0].Rows[0]["RoomName"].ToString().Trim();
+                        ddlRoom.SelectedIndex = ddlRoom.Items.IndexOf(ddlRoom.Items.FindByText(ds.Tables[0].Rows[0]["RoomName"].ToString().Trim()));
                         
                     }
                 }

@@ -432,6 +432,7 @@ namespace AssetMobileApplication.Asset_Master
                     txtDesignation.Text = ds.Tables[0].Rows[0]["Designation"].ToString().Trim();
                     txtMailId.Text = ds.Tables[0].Rows[0]["Email"].ToString().Trim();
                     txtContactNo.Text = ds.Tables[0].Rows[0]["ContactNumber"].ToString().Trim();
+                    txtLicenseNo.Text = ds.Tables[0].Rows[0]["LicenseNo"].ToString().Trim();
                     ddlLocation.SelectedIndex = ddlLocation.Items.IndexOf(ddlLocation.Items.FindByText(ds.Tables[0].Rows[0]["Location"].ToString().Trim()));
                     this.LoadLocationInBlockbind();
                     ddlBlock.SelectedIndex = ddlBlock.Items.IndexOf(ddlBlock.Items.FindByText(ds.Tables[0].Rows[0]["BlockName"].ToString().Trim()));

@@ -160,13 +160,12 @@ namespace AssetMobileApplication.Asset_Master
                     txtFloorCode.Text = dsBrand.Tables[0].Rows[0]["FloorCode"].ToString().Trim();
                     txtFloorCode.ReadOnly = true;
                     txtFloorName.Text = dsBrand.Tables[0].Rows[0]["FloorName"].ToString().Trim();
-                    // This overwrites the text of whichever item is currently selected rather than
-                    // selecting a different item, so the value behind it is unchanged.
-                    ddlLocation.SelectedItem.Text = dsBrand.Tables[0].Rows[0]["LocationName"].ToString().Trim();
-                    // The block list must be reloaded for the location before the block text is
-                    // set on its selected item.
+                    // The record's location is selected by its name.
+                    ddlLocation.SelectedIndex = ddlLocation.Items.IndexOf(ddlLocation.Items.FindByText(dsBrand.Tables[0].Rows[0]["LocationName"].ToString().Trim()));
+                    // The block list must be reloaded for the location before the record's block
+                    // is selected in it.
                     LoadLocationInBlockbind();
-                    ddlBlockName.SelectedItem.Text = dsBrand.Tables[0].Rows[0]["BlockName"].ToString().Trim();
+                    ddlBlockName.SelectedIndex = ddlBlockName.Items.IndexOf(ddlBlockName.Items.FindByText(dsBrand.Tables[0].Rows[0]["BlockName"].ToString().Trim()));
                 }
 
             }

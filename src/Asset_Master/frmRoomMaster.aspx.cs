@@ -177,7 +177,7 @@ namespace AssetMobileApplication.Asset_Master
         }
         /// <summary>
         /// This overload adds no "Select Floor" entry, so after binding the first floor is the
-        /// selected item. gridebind then writes into that item.
+        /// selected item until gridebind selects the record's own.
         /// </summary>
         public void LoadBlockInfloor()
         {
@@ -205,7 +205,7 @@ namespace AssetMobileApplication.Asset_Master
 
         /// <summary>
         /// Like the floor overload, this adds no "Select Blocks" entry, leaving the first block
-        /// selected for gridebind to write into.
+        /// selected until gridebind selects the record's own.
         /// </summary>
         public void LoadLocationInBlockbind()
         {
@@ -278,14 +278,14 @@ namespace AssetMobileApplication.Asset_Master
                     txtRoomCode.ReadOnly = true;
                     txtRoomName.Text = ds.Tables[0].Rows[0]["RoomName"].ToString().Trim();
                    
-                    ddlLocation.SelectedItem.Text= ds.Tables[0].Rows[0]["LocationName"].ToString().Trim();
-                    // The order matters. Each dependent list is reloaded from the text just placed
+                    ddlLocation.SelectedIndex = ddlLocation.Items.IndexOf(ddlLocation.Items.FindByText(ds.Tables[0].Rows[0]["LocationName"].ToString().Trim()));
+                    // The order matters. Each dependent list is reloaded from the item just selected
                     // on its parent, so location, blocks, block, floors and floor must stay in
                     // this sequence.
                     LoadLocationInBlockbind();
-                    ddlBlockName.SelectedItem.Text=ds.Tables[0].Rows[0]["BlockName"].ToString().Trim();
+                    ddlBlockName.SelectedIndex = ddlBlockName.Items.IndexOf(ddlBlockName.Items.FindByText(ds.Tables[0].Rows[0]["BlockName"].ToString().Trim()));
                     LoadBlockInfloor();
-                    ddlFloorName.SelectedItem.Text= ds.Tables[0].Rows[0]["FloorName"].ToString().Trim();
+                    ddlFloorName.SelectedIndex = ddlFloorName.Items.IndexOf(ddlFloorName.Items.FindByText(ds.Tables[0].Rows[0]["FloorName"].ToString().Trim()));
 
                 }
             }

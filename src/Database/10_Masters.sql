@@ -373,7 +373,7 @@ BEGIN
   END IF;
 END //
 
--- The page's lists give a location code (or '' on its edit path) with the location's name,
+-- The page's lists give a location code with the location's name,
 -- and a block code or Id with the block's name: the location is found by code, else name; the
 -- block by name within that location, else by code or Id.
 CREATE OR REPLACE PROCEDURE sp_SaveFloor(IN FloorCode VARCHAR(50), IN FloorName VARCHAR(200), IN LocationCode VARCHAR(50), IN BlockCode VARCHAR(50),
@@ -421,7 +421,7 @@ BEGIN
 END //
 
 -- BlockCode and FloorCode carry the lists' Ids; each level is found by name under its parent,
--- else by Id (the edit path renames the selected item, see sp_SaveFloor).
+-- else by Id, as in sp_SaveFloor.
 CREATE OR REPLACE PROCEDURE sp_SaveRoom(IN RoomCode VARCHAR(50), IN RoomName VARCHAR(200), IN LocationCode VARCHAR(50), IN BlockCode VARCHAR(50),
   IN FloorCode VARCHAR(50), IN UserName VARCHAR(100), IN LocationName VARCHAR(200), IN BlockName VARCHAR(200), IN FloorName VARCHAR(200))
 BEGIN

@@ -459,7 +459,7 @@ namespace BLL.Master
         }
 
         /// <summary>
-        /// Thirteen values are sent to sp_SaveEmployee. Location, block, floor, room and cubical
+        /// Fifteen values are sent to sp_SaveEmployee. Location, block, floor, room and cubical
         /// are passed as the text given and are not checked against the site tables here.
         /// </summary>
         public static bool fncSaveEmployeeMaster(string sEmployeeCode, string sFirstName, string sLastName, string sDepartment, string sDesignation
