@@ -26,7 +26,7 @@ namespace AssetMobileApplication
             }
             else
             {
-                Response.Redirect("~/frmLogin.aspx",false);
+                Response.Redirect("~/frmLogin.aspx");
             }
             if (Session["Forms"] != null)
             {
@@ -34,7 +34,7 @@ namespace AssetMobileApplication
             }
             else
             {
-                Response.Redirect("~/frmLogin.aspx",false);
+                Response.Redirect("~/frmLogin.aspx");
             }
         }
 

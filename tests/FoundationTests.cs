@@ -1,3 +1,4 @@
+using System.Net.Http;
 using Xunit;
 
 namespace AssetMobileApplication.Tests
@@ -23,6 +24,17 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("Incorrect UserName/Password...", c.Messages());
             c.Get("DashBord/frmDashBord.aspx");
             Assert.EndsWith("/frmLogin.aspx", c.Url);
+        }
+
+        [Fact]
+        public void PageAskedWithoutSignInIsOnlyRedirected()
+        {
+            using (HttpClient http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
+            {
+                HttpResponseMessage r = http.GetAsync(SiteClient.BaseUrl + "Asset_Master/frmLocationMaster.aspx").Result;
+                Assert.EndsWith("/frmLogin.aspx", r.Headers.Location.ToString());
+                Assert.DoesNotContain("gvLocation", r.Content.ReadAsStringAsync().Result);
+            }
         }
 
         [Fact]
