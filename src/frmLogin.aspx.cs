@@ -100,7 +100,7 @@ namespace AssetMobileApplication
                     string htmlString1 = "";
 
 
-                    for (int i = 0; i < dtUser.Rows.Count; i++)
+                    if (dtUser.Rows.Count > 0)
                     {
                         htmlString1 = "<table style='background-color :#ebfaeb' border ='1'>" +
                         "<col width='100'>" +
