@@ -76,8 +76,10 @@ namespace AssetMobileApplication.Asset_Master
                     BrandMasterPagination.Visible = bfalse;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DataAccess.BAL.JSAlert.Show(ex.Message);
+                clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
             finally
             {

@@ -103,7 +103,8 @@ namespace AssetMobileApplication.Asset_Master
             }
             catch (Exception ex)
             {
-
+                JSAlert.Show(ex.Message);
+                clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
             finally
             {

@@ -18,7 +18,7 @@ namespace AssetMobileApplication.Asset_Master
 {
     public partial class frmClassMaster : System.Web.UI.Page
     {
-        string sFormName = "frmLocationMaster";
+        string sFormName = "frmClassMaster";
         string sSearch = "";
         string sSelect = "--Select--";
         int pagenum;
@@ -93,6 +93,8 @@ namespace AssetMobileApplication.Asset_Master
             }
             catch (Exception ex)
             {
+                JSAlert.Show(ex.Message);
+                clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
             finally
             {

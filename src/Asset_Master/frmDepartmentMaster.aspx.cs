@@ -78,7 +78,8 @@ namespace AssetMobileApplication.Asset_Master
             }
             catch (Exception localException)
             {
-
+                JSAlert.Show(localException.Message);
+                clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, localException);
             }
 
             finally

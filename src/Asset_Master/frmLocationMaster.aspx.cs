@@ -72,10 +72,11 @@ namespace AssetMobileApplication.Asset_Master
                     LocationMasterPagination.Visible = bfalse;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure here is swallowed without logging or alert; the finally block still
-                // disposes the data.
+                // The failure is shown and logged; the finally block still disposes the data.
+                JSAlert.Show(ex.Message);
+                clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 return;
             }
             finally

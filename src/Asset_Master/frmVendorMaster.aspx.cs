@@ -67,9 +67,10 @@ namespace AssetMobileApplication.Asset_Master
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                DataAccess.BAL.JSAlert.Show(ex.Message);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
             finally
             {
