@@ -156,9 +156,9 @@ namespace AssetMobileApplication.Asset
                     else
                         lblAMCType.Text = "Nan-Comprehensive AMC";
 
-                    // When the field is DBNull, ToString gives an empty string, so the image is
-                    // skipped. The ToString null test never holds. A non-empty field that is not a
-                    // byte array makes the cast throw, and the error is only logged.
+                    // When the field is DBNull, ToString gives an empty string, so the preview of
+                    // an earlier asset is cleared. The ToString null test never holds. A non-empty
+                    // field that is not a byte array makes the cast throw, and the error is only logged.
                     if (dtAssetDetails.Rows[0]["AssetImage"].ToString() != "" && dtAssetDetails.Rows[0]["AssetImage"].ToString() != null)
                     {
                         byte[] imageData = (Byte[])dtAssetDetails.Rows[0]["AssetImage"];
@@ -166,11 +166,15 @@ namespace AssetMobileApplication.Asset
                         // format the bytes are in.
                         imgpreview.ImageUrl = "data:image/png;base64," + Convert.ToBase64String(imageData, 0, imageData.Length);
                     }
+                    else
+                        imgpreview.ImageUrl = "";
                 }
                 else
                 {
-                    // An unknown code leaves the details of any earlier asset still on screen,
-                    // because divAssetDetails and the labels are not reset.
+                    // An unknown code hides the details of any earlier asset, as the markup
+                    // does. The attribute is set whole: on a postback Mono's Style still holds
+                    // the markup's display:none, so Style.Add of that value writes nothing.
+                    divAssetDetails.Attributes["style"] = "display:none";
                     ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "fncPopupMessageBox('Invalid Asset Code..!');", true);
                     return;
                 }
@@ -335,17 +339,15 @@ namespace AssetMobileApplication.Asset
             {
                 // Row 0 of the asset query holds the path of document 1. The button number maps to
                 // the row index: button n reads row n-1, the same row that filled txtDocument n
-                // during the scan.
-                string filePath = dtAssetDetails.Rows[0]["FileContent"].ToString().Trim();
+                // during the scan. A missing row throws inside the try and is logged.
                 try
                 {
+                    string filePath = dtAssetDetails.Rows[0]["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filePath);
 
-                    // The type test takes the text after the first dot and compares it to
-                    // lower-case "pdf". A name like "a.b.pdf" or "x.PDF" goes to the spreadsheet
-                    // branch, and a name with no dot throws IndexOutOfRange, which is caught and
-                    // logged.
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    // A file whose extension is .pdf, in any case, is sent as a PDF; any other
+                    // goes to the spreadsheet branch.
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
@@ -360,19 +362,18 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            // ContentType is set to the file name, not to a MIME type. The browser
-                            // gets the name as the content type.
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             // Without "attachment", the header lets the browser choose between
                             // showing the PDF and saving it. The ?? applies to the whole joined
                             // string, which is never null, so it has no effect.
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             // The script is registered on a response whose body has already been
-                            // replaced by the PDF bytes. JavaScriptStringEncode escapes the name
-                            // so it stays inside the quoted string.
+                            // replaced by the PDF bytes, and Response.End keeps the page from being
+                            // rendered after them, so the script is never sent.
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -485,12 +486,12 @@ namespace AssetMobileApplication.Asset
             dtAssetDetails = clsAssetDetails.fncGetAssetDetails("GetData", txtAssetCodeScan.Text.Trim());
             if (txtDocument2.Text.Trim() != "")
             {
-                string filePath = dtAssetDetails.Rows[1]["FileContent"].ToString().Trim();
                 try
                 {
+                    string filePath = dtAssetDetails.Rows[1]["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filePath);
 
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
@@ -503,11 +504,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -601,12 +603,12 @@ namespace AssetMobileApplication.Asset
             dtAssetDetails = clsAssetDetails.fncGetAssetDetails("GetData", txtAssetCodeScan.Text.Trim());
             if (txtDocument3.Text.Trim() != "")
             {
-                string filePath = dtAssetDetails.Rows[2]["FileContent"].ToString().Trim();
                 try
                 {
+                    string filePath = dtAssetDetails.Rows[2]["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filePath);
 
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
@@ -619,11 +621,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -720,12 +723,12 @@ namespace AssetMobileApplication.Asset
             dtAssetDetails = clsAssetDetails.fncGetAssetDetails("GetData", txtAssetCodeScan.Text.Trim());
             if (txtDocument4.Text.Trim() != "")
             {
-                string filePath = dtAssetDetails.Rows[3]["FileContent"].ToString().Trim();
                 try
                 {
+                    string filePath = dtAssetDetails.Rows[3]["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filePath);
 
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
@@ -738,11 +741,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -837,12 +841,12 @@ namespace AssetMobileApplication.Asset
             dtAssetDetails = clsAssetDetails.fncGetAssetDetails("GetData", txtAssetCodeScan.Text.Trim());
             if (txtDocument5.Text.Trim() != "")
             {
-                string filePath = dtAssetDetails.Rows[4]["FileContent"].ToString().Trim();
                 try
                 {
+                    string filePath = dtAssetDetails.Rows[4]["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filePath);
 
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfSharp.Pdf.PdfDocument pdfDocument = PdfSharp.Pdf.IO.PdfReader.Open(filePath, PdfDocumentOpenMode.Modify);
 
@@ -855,11 +859,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
