@@ -146,7 +146,8 @@ namespace AssetMobileApplication.Asset
             }
             catch (Exception ex)
             {
-
+                JSAlert.Show(ex.Message);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         protected void ddlSubCategory_SelectedIndexChanged(object sender, EventArgs e)
@@ -161,12 +162,14 @@ namespace AssetMobileApplication.Asset
                     ddlCategory.DataValueField = "Code"; 
                     ddlCategory.DataTextField = "Name";
                     ddlCategory.DataBind();
-                    ddlCategory.Items.Insert(0, new ListItem(ddlCategory.SelectedItem.Text.Trim(), ""));
+                    ddlCategory.Items.Insert(0, new ListItem(sSelect, "0"));
+                    ddlCategory.SelectedIndex = 1;
                 }
             }
             catch(Exception EditFlot)
             {
-
+                JSAlert.Show(EditFlot.Message);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, EditFlot);
             }
         }
         private static bool IsDocumentFile(string fileName)
@@ -432,7 +435,7 @@ namespace AssetMobileApplication.Asset
                 try
                 {
                     string fileName = Path.GetFileName(filepath);
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
@@ -444,11 +447,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -544,11 +548,13 @@ namespace AssetMobileApplication.Asset
             dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument2.Text.Trim() != "")
             {
-                string filepath = dt2.Rows[1]["FileContent"].ToString().Trim();
                 try
                 {
+                    // The row is found by the name in the box: after a document is deleted the
+                    // rows no longer follow the boxes.
+                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument2.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
@@ -560,11 +566,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -663,11 +670,11 @@ namespace AssetMobileApplication.Asset
             dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim()); 
             if (txtDocument3.Text.Trim() != "")
             {
-                string filepath = dt2.Rows[2]["FileContent"].ToString().Trim();
                 try
                 {
+                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument3.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
@@ -679,11 +686,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -781,11 +789,11 @@ namespace AssetMobileApplication.Asset
             dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument4.Text.Trim() != "")
             {
-                string filepath = dt2.Rows[3]["FileContent"].ToString().Trim();
                 try
                 {
+                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument4.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
@@ -797,11 +805,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -898,11 +907,11 @@ namespace AssetMobileApplication.Asset
             dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument5.Text.Trim() != "")
             {
-                string filepath = dt2.Rows[4]["FileContent"].ToString().Trim();
                 try
                 {
+                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument5.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
-                    if (fileName.Split('.')[1].ToString() == "pdf")
+                    if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
                         PdfDocument document = PdfReader.Open(filepath, PdfDocumentOpenMode.Modify);
                         using (MemoryStream stream = new MemoryStream())
@@ -914,11 +923,12 @@ namespace AssetMobileApplication.Asset
                             Response.Clear();
                             Response.Buffer = true;
                             Response.Charset = "";
-                            Response.ContentType = fileName;
+                            Response.ContentType = "application/pdf";
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
+                            Response.End();
                         }
                     }
                     else
@@ -1227,7 +1237,7 @@ namespace AssetMobileApplication.Asset
                     {
                         ddlSelectAMClevel.SelectedValue = "Non-AMC";
                     }
-                    ddlAMCvendor.SelectedItem.Text = dt.Rows[0]["AMCVendor"].ToString().Trim();
+                    ddlAMCvendor.SelectedIndex = ddlAMCvendor.Items.IndexOf(ddlAMCvendor.Items.FindByValue(dt.Rows[0]["AMCVendor"].ToString().Trim()));
                     txtAMCamount.Text = dt.Rows[0]["AMCAmount"].ToString().Trim();
                     if (dt.Rows[0]["ComprehensiveAMC"].ToString().Trim() == "True")
                     {

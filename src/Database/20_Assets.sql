@@ -132,11 +132,10 @@ BEGIN
       DATE_FORMAT(a.WarrantyEndDate, '%d/%m/%Y') AS WarrantyEndDate,
       DATE_FORMAT(a.AMCStartDate, '%d/%m/%Y') AS AMCStartDate,
       DATE_FORMAT(a.AMCEndDate, '%d/%m/%Y') AS AMCEndDate,
-      a.WarrantyCaution, a.AMC, IFNULL(av.VendorName, '') AS AMCVendor, CAST(a.AMCAmount AS INT) AS AMCAmount,
+      a.WarrantyCaution, a.AMC, IFNULL(a.AMCVendorId, 0) AS AMCVendor, CAST(a.AMCAmount AS INT) AS AMCAmount,
       a.ComprehensiveAMC, a.DepreciationMethod, CAST(a.TotalCost AS INT) AS TotalCost, a.UsefulLife,
       CAST(a.SalvageValue AS INT) AS SalvageValue, a.AssetImage
     FROM tbl_M_Asset a
-    LEFT JOIN tbl_M_Vendor av ON av.Id = a.AMCVendorId
     LEFT JOIN tbl_M_AssetDocument d ON d.AssetCode = a.AssetCode
     WHERE a.AssetCode = Data
     ORDER BY d.Id;
