@@ -111,6 +111,10 @@ namespace AssetMobileApplication.Asset
                         int i = 0;
                         foreach (Cell cell in row.Descendants<Cell>())
                         {
+                            // The sheet leaves blank cells out, so a cell's column is read from
+                            // its reference; cells right of the header row are not imported.
+                            if (cell.CellReference != null) i = ColumnIndex(cell.CellReference.Value);
+                            if (i >= dt.Columns.Count) break;
                             string cellValue = GetValueColumn(doc, cell);
 
                             // Check if it's a date column and the cell type is a number or empty
@@ -174,6 +178,14 @@ namespace AssetMobileApplication.Asset
         {
             string[] workbookExtensions = { ".xlsx", ".xlsm", ".xltx", ".xltm" };
             return workbookExtensions.Any(x => string.Equals(x, extension, StringComparison.OrdinalIgnoreCase));
+        }
+        // The zero-based column of a cell reference such as "AC7".
+        static int ColumnIndex(string reference)
+        {
+            int column = 0;
+            foreach (char c in reference.TakeWhile(char.IsLetter))
+                column = column * 26 + char.ToUpperInvariant(c) - 'A' + 1;
+            return column - 1;
         }
         bool IsDateColumn(string columnName)
         {
