@@ -39,7 +39,8 @@ namespace AssetMobileApplication.Asset
                 else if (fuimage.HasFile)
                 {
                     dirPath = "~/AssetImages";
-                    string sFileName = Path.GetFileName(fuimage.FileName);
+                    // A new name for each upload, so an image of the same name does not replace one already stored.
+                    string sFileName = Guid.NewGuid().ToString("N") + "_" + Path.GetFileName(fuimage.FileName);
                     
                     setpath = Path.Combine(Server.MapPath(dirPath), sFileName);
                     
