@@ -164,8 +164,10 @@ namespace AssetMobileApplication.Asset
                     ddlSubCategory.Items.Insert(0, new ListItem("--No Subcategories--", ""));
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DataAccess.BAL.JSAlert.Show(ex.Message);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
 
         }
@@ -184,8 +186,10 @@ namespace AssetMobileApplication.Asset
                     ddlCategory.DataBind();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DataAccess.BAL.JSAlert.Show(ex.Message);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
 
         }
@@ -287,6 +291,7 @@ namespace AssetMobileApplication.Asset
                         FileUpload4.SaveAs(PDF4);
                         dt.Rows.Add(txtAssetCode.Text, txtDocument4.Text, PDF4);
                         ViewState["PDF3"] = PDF4;
+                        hdn4.Value = "1";
                     }
                 }
 
