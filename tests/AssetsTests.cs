@@ -61,6 +61,60 @@ namespace AssetMobileApplication.Tests
             Scan(c, code);
             c.Click("lnkDownload1");
             Assert.Equal("%PDF", Encoding.ASCII.GetString(c.LastBytes, 0, 4));
+            Assert.Equal("application/pdf", c.LastResponse.Content.Headers.ContentType?.MediaType);
+            Assert.DoesNotContain("<html", Encoding.ASCII.GetString(c.LastBytes));
+            // The scan box cleared after the scan: the page stays up.
+            c.Set("txtAssetCodeScan", "").Click("lnkDownload1");
+            Assert.True(c.LastResponse.IsSuccessStatusCode);
+        }
+
+        [Fact]
+        public void PdfWithDotsAndCapitalsDownloadsAndEditKeepsTheRightDocumentAfterADelete()
+        {
+            var (cat, sub) = Category();
+            SiteClient c = SiteClient.SignedIn();
+            string code = AddAsset(c, Db.Unique("Lathe "), cat, sub, "user.guide.PDF");
+            Db.Execute("insert into tbl_M_AssetDocument (AssetCode, DocumentName, FileContent) select AssetCode, 'Manual', FileContent from tbl_M_AssetDocument where AssetCode=@c", ("@c", code));
+            Scan(c, code);
+            c.Click("lnkDownload1");
+            Assert.Equal("%PDF", Encoding.ASCII.GetString(c.LastBytes, 0, 4));
+            c.Get("Asset/frmEditAsset.aspx");
+            c.Set("ddlAssetCode", code).Click("ddlAssetCode");
+            c.Click("lnkDelete1");
+            c.Click("lnkDownload2");
+            Assert.Equal("application/pdf", c.LastResponse.Content.Headers.ContentType?.MediaType);
+            Assert.DoesNotContain("<html", Encoding.ASCII.GetString(c.LastBytes));
+        }
+
+        [Fact]
+        public void MainPageShowsOnlyTheAssetLastScanned()
+        {
+            string a = InsertAsset(Db.Unique("Drill ")), b = InsertAsset(Db.Unique("Saw "));
+            Db.Execute("update tbl_M_Asset set AssetImage=@i where AssetCode=@c", ("@i", new byte[] { 1, 2, 3 }), ("@c", a));
+            SiteClient c = SiteClient.SignedIn();
+            Scan(c, a);
+            Assert.Contains("base64,AQID", c.Html);
+            c.Set("txtAssetCodeScan", b).Click("lnkAssetCodeScan");
+            Assert.DoesNotContain("base64,AQID", c.Html);
+            c.Set("txtAssetCodeScan", Db.Unique("NOASSET")).Click("lnkAssetCodeScan");
+            Assert.Contains("display:none", c.Doc.DocumentNode.Descendants("div").First(d => d.Id.EndsWith("divAssetDetails")).GetAttributeValue("style", ""));
+        }
+
+        [Fact]
+        public void EditSelectsTheAmcVendorAndTheSubCategorysCategory()
+        {
+            var (cat, sub) = Category();
+            string vendor = Db.Scalar("insert into tbl_M_Vendor (VendorName) values (@n); select last_insert_id()", ("@n", Db.Unique("V"))).ToString();
+            string code = InsertAsset(Db.Unique("Lift "));
+            Db.Execute("update tbl_M_Asset set AMC=1, AMCVendorId=" + vendor + " where AssetCode=@c", ("@c", code));
+            SiteClient c = SiteClient.SignedIn();
+            c.Get("Asset/frmEditAsset.aspx");
+            c.Set("ddlAssetCode", code).Click("ddlAssetCode");
+            Assert.Equal(vendor, c.Fields[c.Name("ddlAMCvendor")]);
+            Assert.Equal("--Select--", c.Options("ddlAMCvendor")[0].Text);
+            c.Select("ddlSubCategory", sub).Click("ddlSubCategory");
+            Assert.Equal(cat, c.Options("ddlCategory").Single(o => o.Value == c.Fields[c.Name("ddlCategory")]).Text);
+            Assert.Single(c.Options("ddlCategory"), o => o.Text == cat);
         }
 
         [Fact]
@@ -75,9 +129,15 @@ namespace AssetMobileApplication.Tests
             c.Attach("fuimage", file, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
             c.Click("lnkUpload");
             Assert.Contains("Asset Image Saved Successfully..!", c.Messages());
-            Assert.Equal("~/AssetImages/" + file, Db.Scalar("select ImageUrl from tbl_M_AssetImage where AssetCode=@c and Remarks='Front view'", ("@c", code)));
-            Assert.True(File.Exists("/srv/assetmobile/AssetImages/" + file));
+            string url = Db.Scalar("select ImageUrl from tbl_M_AssetImage where AssetCode=@c and Remarks='Front view'", ("@c", code)).ToString();
+            Assert.Matches("^~/AssetImages/[0-9a-f]{32}_" + file + "$", url);
+            Assert.True(File.Exists("/srv/assetmobile/AssetImages/" + url.Substring(14)));
             Assert.Contains(file, c.PageMethod("Asset/frmAssetImage.aspx", "GetAssetImageDetails", "{\"Mode\":\"GetImages\",\"AssetCode\":\"" + code + "\"}"));
+            // Another asset's image of the same name is stored apart.
+            string other = InsertAsset(Db.Unique("Lens "));
+            c.Set("txtAssetCode", other).Set("txtRemarks", "Side view").Attach("fuimage", file, new byte[] { 1 });
+            c.Click("lnkUpload");
+            Assert.Equal(2L, Db.Count("select count(distinct ImageUrl) from tbl_M_AssetImage where AssetCode in (@a, @b)", ("@a", code), ("@b", other)));
         }
 
         [Fact]
@@ -98,7 +158,8 @@ namespace AssetMobileApplication.Tests
                 {
                     string[] v = { names[r], "-", cat, sub, "-", "-", "-", "M1", "S" + r, "-", "01/02/2025", "In Use", "Yes", "01/02/2025", "01/02/2026",
                         "No", "No", "-", "01/02/2025", "01/02/2026", "0", "No", "Straight Line", "1500", "5", "100", "admin", "Nos", "1500", "1500" };
-                    for (int i = 0; i < v.Length; i++) ws.Cell(r + 2, i + 1).Value = v[i];
+                    // The second row leaves its Model blank: the sheet then has no such cell.
+                    for (int i = 0; i < v.Length; i++) if (r == 0 || i != 7) ws.Cell(r + 2, i + 1).Value = v[i];
                 }
                 using (MemoryStream ms = new MemoryStream()) { wb.SaveAs(ms); xlsx = ms.ToArray(); }
             }
@@ -182,14 +243,14 @@ namespace AssetMobileApplication.Tests
         }
 
         // Adds an asset on frmAddAssets with one PDF document named Invoice; returns its code.
-        static string AddAsset(SiteClient c, string name, string cat, string sub)
+        static string AddAsset(SiteClient c, string name, string cat, string sub, string file = "invoice.pdf")
         {
             c.Get("Asset/frmAddAssets.aspx");
             c.Select("ddlCategory", cat).Click("ddlCategory");
             string code = c.Text("txtAssetCode");
             c.Select("ddlSubCategory", sub).Set("txtAssetName", name).Set("txtSerial", "SN-" + code).Set("txtDateAcquired", "15/03/2025");
             Empty(c);
-            c.Set("txtDocument1", "Invoice").Attach("FileUpload1", "invoice.pdf", Pdf());
+            c.Set("txtDocument1", "Invoice").Attach("FileUpload1", file, Pdf());
             c.Click("lnkSave");
             return code;
         }
