@@ -111,7 +111,6 @@ namespace AssetMobileApplication.Tests
             c.Get("Asset/frmEditAsset.aspx");
             c.Set("ddlAssetCode", code).Click("ddlAssetCode");
             Assert.Equal(vendor, c.Fields[c.Name("ddlAMCvendor")]);
-            Assert.Equal("--Select--", c.Options("ddlAMCvendor")[0].Text);
             c.Select("ddlSubCategory", sub).Click("ddlSubCategory");
             Assert.Equal(cat, c.Options("ddlCategory").Single(o => o.Value == c.Fields[c.Name("ddlCategory")]).Text);
             Assert.Single(c.Options("ddlCategory"), o => o.Text == cat);

@@ -39,7 +39,8 @@ namespace AssetMobileApplication.Asset
                 else if (fuimage.HasFile)
                 {
                     dirPath = "~/AssetImages";
-                    // A new name for each upload, so an image of the same name does not replace one already stored.
+                    // Each upload gets a name of its own, so an image of the same file name
+                    // does not replace one already stored for this or another asset.
                     string sFileName = Guid.NewGuid().ToString("N") + "_" + Path.GetFileName(fuimage.FileName);
                     
                     setpath = Path.Combine(Server.MapPath(dirPath), sFileName);
