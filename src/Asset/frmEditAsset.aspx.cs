@@ -452,7 +452,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
@@ -571,7 +572,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
@@ -691,7 +693,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
@@ -810,7 +813,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
@@ -928,7 +932,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + fileName + "','_blank')"; ;
                             ClientScript.RegisterStartupScript(GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else

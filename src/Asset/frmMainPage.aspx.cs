@@ -369,11 +369,13 @@ namespace AssetMobileApplication.Asset
                             Response.AddHeader("content-disposition", "filename=" + fileName ?? "");
                             stream.WriteTo(Response.OutputStream);
                             // The script is registered on a response whose body has already been
-                            // replaced by the PDF bytes, and Response.End keeps the page from being
-                            // rendered after them, so the script is never sent.
+                            // replaced by the PDF bytes. The bytes are flushed and the rest of the
+                            // response suppressed, so the page (and the script) is not sent after
+                            // them; Response.End's abort would pass through the catch below.
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
@@ -509,7 +511,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
@@ -626,7 +629,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
@@ -746,7 +750,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
@@ -864,7 +869,8 @@ namespace AssetMobileApplication.Asset
                             stream.WriteTo(Response.OutputStream);
                             string script = "window.open('" + HttpUtility.JavaScriptStringEncode(fileName) + "','_blank')";
                             ClientScript.RegisterStartupScript(this.GetType(), "OpenPDF", script, true);
-                            Response.End();
+                            Response.Flush();
+                            Response.SuppressContent = true;
                         }
                     }
                     else
