@@ -64,7 +64,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = sp_SaveAssetDetails;
                 // The array size must equal the number of slots filled below. A slot left
@@ -119,10 +119,10 @@ namespace BLL.Master
                 // call fails on the server.
                 sqlParam[38] = new SqlParameter("@typeSaveAsset", dt);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
+                lstTransactionInfo.Add(objTransactionInfo);
                 // A single procedure is wrapped in a one-item list because ExecuteQueryList takes
                 // a batch.
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -157,7 +157,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = SP_SaveServiceHistory;
                 SqlParameter[] sqlParam = new SqlParameter[14];
@@ -177,8 +177,8 @@ namespace BLL.Master
                 sqlParam[12] = new SqlParameter("@REMARKS", Remarks);
                 sqlParam[13] = new SqlParameter("@UserName", user);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -453,7 +453,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = sp_AssetTransfer;
                 SqlParameter[] sqlParam = new SqlParameter[13];
@@ -474,8 +474,8 @@ namespace BLL.Master
                 sqlParam[11] = new SqlParameter("@Status", 1);
                 sqlParam[12] = new SqlParameter("@UserId", sUserId);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -590,7 +590,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "USP_SaveAsetRequest";
                 SqlParameter[] sqlParam = new SqlParameter[8];
@@ -603,8 +603,8 @@ namespace BLL.Master
                 sqlParam[6] = new SqlParameter("@Remarks", Remarks);
                 sqlParam[7] = new SqlParameter("@User", User);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -653,7 +653,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "USP_GetDataforRequestApproval";
                 SqlParameter[] sqlParam = new SqlParameter[3];
@@ -661,8 +661,8 @@ namespace BLL.Master
                 sqlParam[1] = new SqlParameter("@RequestId", RequestId);
                 sqlParam[2] = new SqlParameter("@RequestStatus", RequestStatus);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -697,7 +697,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "USP_GetDataforGRN";
                 SqlParameter[] sqlParam = new SqlParameter[3];
@@ -705,8 +705,8 @@ namespace BLL.Master
                 sqlParam[1] = new SqlParameter("@Searchtxt", sSearchText);
                 sqlParam[2] = new SqlParameter("@RequestId", sRequestId);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -755,7 +755,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "USP_SaveGRN";
                 SqlParameter[] sqlParam = new SqlParameter[18];
@@ -778,8 +778,8 @@ namespace BLL.Master
                 sqlParam[16] = new SqlParameter("@Floor", Floor);
                 sqlParam[17] = new SqlParameter("@Room", Room);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -796,14 +796,14 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "USP_CompleteGRN";
                 SqlParameter[] sqlParam = new SqlParameter[1];
                 sqlParam[0] = new SqlParameter("@GRNNo", GRNNo);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -919,7 +919,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "sp_AssetAssigning";
                 SqlParameter[] sqlParam = new SqlParameter[14];
@@ -939,8 +939,8 @@ namespace BLL.Master
                 sqlParam[12] = new SqlParameter("@SerialNo", SerialNo);
                 sqlParam[13] = new SqlParameter("@User", User);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -957,7 +957,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "sp_AssetAssigning";
                 SqlParameter[] sqlParam = new SqlParameter[15];
@@ -979,8 +979,8 @@ namespace BLL.Master
                 // through fncGetDateFormat.
                 sqlParam[14] = new SqlParameter("@AssignedDueDate", AssignedDueDate);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -1083,7 +1083,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "USP_SaveAssetImage";
                 SqlParameter[] sqlParam = new SqlParameter[4];
@@ -1092,8 +1092,8 @@ namespace BLL.Master
                 sqlParam[2] = new SqlParameter("@Remarks", Remarks);
                 sqlParam[3] = new SqlParameter("@User", User);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -1142,15 +1142,15 @@ namespace BLL.Master
         bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = SP_SavePRNPrint;
                 SqlParameter[] sqlParam = new SqlParameter[2];
                 sqlParam[0] = new SqlParameter("@PRN", PRN);
                 sqlParam[1] = new SqlParameter("@PrinterName", Printer);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -1180,7 +1180,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "SP_SaveAssetImportData";
                 SqlParameter[] sqlParam = new SqlParameter[30];
@@ -1215,8 +1215,8 @@ namespace BLL.Master
                 sqlParam[28] = new SqlParameter("@UnitPrice", iUnitPrice);
                 sqlParam[29] = new SqlParameter("@PurchasePrice", iPurchasePrice);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -1230,14 +1230,14 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = "USP_CompleteGRN_Api";
                 SqlParameter[] sqlParam = new SqlParameter[1];
                 sqlParam[0] = new SqlParameter("@GRNNo", GRNNo);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -1254,15 +1254,15 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = sp_DeleteDocument;
                 SqlParameter[] sqlParam = new SqlParameter[2];
                 sqlParam[0] = new SqlParameter("@AssetCode", sAssetcode);
                 sqlParam[1] = new SqlParameter("@DocumentName", sData);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
@@ -1280,7 +1280,7 @@ namespace BLL.Master
             bool bReturn = false;
             try
             {
-                List<clsTransactionInfo> lstTransactionnfo = new List<clsTransactionInfo>();
+                List<clsTransactionInfo> lstTransactionInfo = new List<clsTransactionInfo>();
                 clsTransactionInfo objTransactionInfo = new clsTransactionInfo();
                 objTransactionInfo.sSpName = sp_SaveAssetDetails;
                 SqlParameter[] sqlParam = new SqlParameter[39];
@@ -1324,8 +1324,8 @@ namespace BLL.Master
                 sqlParam[37] = new SqlParameter("@Cubical", sCUbical);
                 sqlParam[38] = new SqlParameter("@typeSaveAsset", dt);
                 objTransactionInfo.spValues = sqlParam;
-                lstTransactionnfo.Add(objTransactionInfo);
-                bReturn = clsDAL.ExecuteQueryList(lstTransactionnfo);
+                lstTransactionInfo.Add(objTransactionInfo);
+                bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
             }
             catch (Exception ex)
             {
