@@ -42,7 +42,7 @@ namespace BLL.Master
 
         /// <summary>
         /// The static constructor runs once, before the first access to the class. That makes
-        /// ErrIns non-null whenever it is read.
+        /// Instance non-null whenever it is read.
         /// </summary>
         static clsAssetDetails()
         {
@@ -50,11 +50,11 @@ namespace BLL.Master
         }
 
         /// <summary>
-        /// The constructor is private, so no other instance can be created outside this class.
+        /// The constructor is protected, so an instance comes only from this class or a derived one.
         /// </summary>
         protected clsAssetDetails()
         { }
-        public static clsAssetDetails ErrIns
+        public static clsAssetDetails Instance
         {
             get { return AssetDetails; }
         }
