@@ -59,7 +59,7 @@ namespace BLL.Master
             get { return AssetDetails; }
         }
 
-        public static bool fncSaveAssetDetails(string sAssetCode, string sAssetName, string sClass, string sCategory, string sSubCategoryCode, string sDepartment, string sEmployee, string sLocation, string sBrand, string sCUbical, string sModel, string sSerialNo, string sVendor, string sDateAcquired, string sStatus, string sWarranty, string sWarrantyStartDate, string sWarrantyEndDate, string sWarrantyCaution, string sAMC, string sAMCVendor, string sAMCStartDate, string sAMCEndDate, int iAMCAmount, string sComprehensiveAMC, string sDepreciationMethod, int iTotalCost, int iAssetLife, int iSalvageValue, decimal iDepreciationRate, byte[] ImageId, string sUserName, string iUnit, int iUnitPrice, int iPurchasePrice, string sBlock, string sFloor, string sRoom, DataTable dt)
+        public static bool fncSaveAssetDetails(string sAssetCode, string sAssetName, string sClass, string sCategory, string sSubCategoryCode, string sDepartment, string sEmployee, string sLocation, string sBrand, string sCubical, string sModel, string sSerialNo, string sVendor, string sDateAcquired, string sStatus, string sWarranty, string sWarrantyStartDate, string sWarrantyEndDate, string sWarrantyCaution, string sAMC, string sAMCVendor, string sAMCStartDate, string sAMCEndDate, int iAMCAmount, string sComprehensiveAMC, string sDepreciationMethod, int iTotalCost, int iAssetLife, int iSalvageValue, decimal dDepreciationRate, byte[] AssetImage, string sUserName, string sUnit, int iUnitPrice, int iPurchasePrice, string sBlock, string sFloor, string sRoom, DataTable dtDocuments)
         {
             bool bReturn = false;
             try
@@ -100,24 +100,24 @@ namespace BLL.Master
                 sqlParam[25] = new SqlParameter("@TotalCost", iTotalCost);
                 sqlParam[26] = new SqlParameter("@UsefulLife", iAssetLife);
                 sqlParam[27] = new SqlParameter("@SalvageValue", iSalvageValue);
-                // This value is a decimal despite the i prefix. Fractional rates such as 12.5 are
+                // This value is a decimal, so fractional rates such as 12.5 are
                 // passed through unchanged.
-                sqlParam[28] = new SqlParameter("@DepreciationRate", iDepreciationRate);
+                sqlParam[28] = new SqlParameter("@DepreciationRate", dDepreciationRate);
                 // The image is sent as raw bytes. A null array is passed on as-is, with no
                 // substitution made here.
-                sqlParam[29] = new SqlParameter("@AssetImage", ImageId);
+                sqlParam[29] = new SqlParameter("@AssetImage", AssetImage);
                 sqlParam[30] = new SqlParameter("@UserId", sUserName);
-                sqlParam[31] = new SqlParameter("@Unit", iUnit);
+                sqlParam[31] = new SqlParameter("@Unit", sUnit);
                 sqlParam[32] = new SqlParameter("@UnitPrice", iUnitPrice);
                 sqlParam[33] = new SqlParameter("@PurchasePrice", iPurchasePrice);
                 sqlParam[34] = new SqlParameter("@Block", sBlock);
                 sqlParam[35] = new SqlParameter("@Floor", sFloor);
                 sqlParam[36] = new SqlParameter("@Room", sRoom);
-                sqlParam[37] = new SqlParameter("@Cubical", sCUbical);
+                sqlParam[37] = new SqlParameter("@Cubical", sCubical);
                 // A DataTable value is sent as a table-valued parameter. Its column count, order
                 // and types must match the user-defined table type the procedure declares, or the
                 // call fails on the server.
-                sqlParam[38] = new SqlParameter("@typeSaveAsset", dt);
+                sqlParam[38] = new SqlParameter("@typeSaveAsset", dtDocuments);
                 objTransactionInfo.spValues = sqlParam;
                 lstTransactionInfo.Add(objTransactionInfo);
                 // A single procedure is wrapped in a one-item list because ExecuteQueryList takes
@@ -1275,7 +1275,7 @@ namespace BLL.Master
         /// Edits go to sp_SaveAssetDetails with the same 39 parameters as fncSaveAssetDetails. The
         /// procedure cannot tell an edit from a save by anything this method adds.
         /// </summary>
-        public static bool fncEditAssetDetails(string sAssetCode, string sAssetName, string sClass, string sCategory, string sSubCategoryCode, string sDepartment, string sEmployee, string sLocation, string sBrand, string sCUbical, string sModel, string sSerialNo, string sVendor, string sDateAcquired, string sStatus, string sWarranty, string sWarrantyStartDate, string sWarrantyEndDate, string sWarrantyCaution, string sAMC, string sAMCVendor, string sAMCStartDate, string sAMCEndDate, int iAMCAmount, string sComprehensiveAMC, string sDepreciationMethod, int iTotalCost, int iAssetLife, int iSalvageValue, decimal iDepreciationRate, byte[] ImageId, string sUserName, string iUnit, int iUnitPrice, int iPurchasePrice, string sBlock, string sFloor, string sRoom, DataTable dt)
+        public static bool fncEditAssetDetails(string sAssetCode, string sAssetName, string sClass, string sCategory, string sSubCategoryCode, string sDepartment, string sEmployee, string sLocation, string sBrand, string sCubical, string sModel, string sSerialNo, string sVendor, string sDateAcquired, string sStatus, string sWarranty, string sWarrantyStartDate, string sWarrantyEndDate, string sWarrantyCaution, string sAMC, string sAMCVendor, string sAMCStartDate, string sAMCEndDate, int iAMCAmount, string sComprehensiveAMC, string sDepreciationMethod, int iTotalCost, int iAssetLife, int iSalvageValue, decimal dDepreciationRate, byte[] AssetImage, string sUserName, string sUnit, int iUnitPrice, int iPurchasePrice, string sBlock, string sFloor, string sRoom, DataTable dtDocuments)
         {
             bool bReturn = false;
             try
@@ -1312,17 +1312,17 @@ namespace BLL.Master
                 sqlParam[25] = new SqlParameter("@TotalCost", iTotalCost);
                 sqlParam[26] = new SqlParameter("@UsefulLife", iAssetLife);
                 sqlParam[27] = new SqlParameter("@SalvageValue", iSalvageValue);
-                sqlParam[28] = new SqlParameter("@DepreciationRate", iDepreciationRate);
-                sqlParam[29] = new SqlParameter("@AssetImage", ImageId);
+                sqlParam[28] = new SqlParameter("@DepreciationRate", dDepreciationRate);
+                sqlParam[29] = new SqlParameter("@AssetImage", AssetImage);
                 sqlParam[30] = new SqlParameter("@UserId", sUserName);
-                sqlParam[31] = new SqlParameter("@Unit", iUnit);
+                sqlParam[31] = new SqlParameter("@Unit", sUnit);
                 sqlParam[32] = new SqlParameter("@UnitPrice", iUnitPrice);
                 sqlParam[33] = new SqlParameter("@PurchasePrice", iPurchasePrice);
                 sqlParam[34] = new SqlParameter("@Block", sBlock);
                 sqlParam[35] = new SqlParameter("@Floor", sFloor);
                 sqlParam[36] = new SqlParameter("@Room", sRoom);
-                sqlParam[37] = new SqlParameter("@Cubical", sCUbical);
-                sqlParam[38] = new SqlParameter("@typeSaveAsset", dt);
+                sqlParam[37] = new SqlParameter("@Cubical", sCubical);
+                sqlParam[38] = new SqlParameter("@typeSaveAsset", dtDocuments);
                 objTransactionInfo.spValues = sqlParam;
                 lstTransactionInfo.Add(objTransactionInfo);
                 bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
