@@ -1175,7 +1175,7 @@ namespace BLL.Master
             return dtDataTable;
         }
 
-        public static bool fncSaveAssetImportDetails(string sAssetName, string sClass, string sCategory, string sSubCategoryCode, string sDepartment, string sLocation, string sBrand, string sModel, string sSerialNo, string sVendor, string sDateAcquired, string sStatus, string sWarranty, string sWarrantyStartDate, string sWarrantyEndDate, string sWarrantyCaution, string sAMC, string sAMCVendor, string sAMCStartDate, string sAMCEndDate, string iAMCAmount, string sComprehensiveAMC, string sDepreciationMethod, string iTotalCost, string iAssetLife, string iSalvageValue, string sUserName, string iUnit, string iUnitPrice, string iPurchasePrice)
+        public static bool fncSaveAssetImportDetails(string sAssetName, string sClass, string sCategory, string sSubCategoryCode, string sDepartment, string sLocation, string sBrand, string sModel, string sSerialNo, string sVendor, string sDateAcquired, string sStatus, string sWarranty, string sWarrantyStartDate, string sWarrantyEndDate, string sWarrantyCaution, string sAMC, string sAMCVendor, string sAMCStartDate, string sAMCEndDate, string sAMCAmount, string sComprehensiveAMC, string sDepreciationMethod, string sTotalCost, string sAssetLife, string sSalvageValue, string sUserName, string sUnit, string sUnitPrice, string sPurchasePrice)
         {
             bool bReturn = false;
             try
@@ -1204,16 +1204,16 @@ namespace BLL.Master
                 sqlParam[17] = new SqlParameter("@AMCVendor", sAMCVendor);
                 sqlParam[18] = new SqlParameter("@AMCStartDate", sAMCStartDate);
                 sqlParam[19] = new SqlParameter("@AMCEndDate", sAMCEndDate);
-                sqlParam[20] = new SqlParameter("@AMCAmount", iAMCAmount);
+                sqlParam[20] = new SqlParameter("@AMCAmount", sAMCAmount);
                 sqlParam[21] = new SqlParameter("@ComprehensiveAMC", sComprehensiveAMC);
                 sqlParam[22] = new SqlParameter("@DepreciationMethod", sDepreciationMethod);
-                sqlParam[23] = new SqlParameter("@TotalCost", iTotalCost);
-                sqlParam[24] = new SqlParameter("@UsefulLife", iAssetLife);
-                sqlParam[25] = new SqlParameter("@SalvageValue", iSalvageValue);
+                sqlParam[23] = new SqlParameter("@TotalCost", sTotalCost);
+                sqlParam[24] = new SqlParameter("@UsefulLife", sAssetLife);
+                sqlParam[25] = new SqlParameter("@SalvageValue", sSalvageValue);
                 sqlParam[26] = new SqlParameter("@UserId", sUserName);
-                sqlParam[27] = new SqlParameter("@Unit", iUnit);
-                sqlParam[28] = new SqlParameter("@UnitPrice", iUnitPrice);
-                sqlParam[29] = new SqlParameter("@PurchasePrice", iPurchasePrice);
+                sqlParam[27] = new SqlParameter("@Unit", sUnit);
+                sqlParam[28] = new SqlParameter("@UnitPrice", sUnitPrice);
+                sqlParam[29] = new SqlParameter("@PurchasePrice", sPurchasePrice);
                 objTransactionInfo.spValues = sqlParam;
                 lstTransactionInfo.Add(objTransactionInfo);
                 bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
