@@ -1249,7 +1249,7 @@ namespace BLL.Master
         /// <summary>
         /// Removes one named document from an asset.
         /// </summary>
-        public static bool fncDeleteAssetDocument(string sAssetcode, string sData)
+        public static bool fncDeleteAssetDocument(string sAssetcode, string sDocumentName)
         {
             bool bReturn = false;
             try
@@ -1259,7 +1259,7 @@ namespace BLL.Master
                 objTransactionInfo.sSpName = sp_DeleteDocument;
                 SqlParameter[] sqlParam = new SqlParameter[2];
                 sqlParam[0] = new SqlParameter("@AssetCode", sAssetcode);
-                sqlParam[1] = new SqlParameter("@DocumentName", sData);
+                sqlParam[1] = new SqlParameter("@DocumentName", sDocumentName);
                 objTransactionInfo.spValues = sqlParam;
                 lstTransactionInfo.Add(objTransactionInfo);
                 bReturn = clsDAL.ExecuteQueryList(lstTransactionInfo);
