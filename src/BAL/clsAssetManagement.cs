@@ -15,7 +15,7 @@ namespace AssetMobileApplication.BAL
     {
         public static DataSet fncLoadDataForAssetHandOver(string sMode)
         {
-            DataSet dtResult = new DataSet();
+            DataSet dsResult = new DataSet();
             try
             {
                 SqlParameter[] _SqlParameter = new SqlParameter[]
@@ -23,17 +23,17 @@ namespace AssetMobileApplication.BAL
                     new SqlParameter("@Mode", sMode)
                  };
 
-                dtResult = clsDAL.GetDataFromDataSetWithSqlAdapter(_SqlParameter, "USP_GetDataForAssetHandover");
+                dsResult = clsDAL.GetDataFromDataSetWithSqlAdapter(_SqlParameter, "USP_GetDataForAssetHandover");
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return dtResult;
+            return dsResult;
         }
         public static DataSet fncLoadDataForAssetHandOver(string sMode, string EmpCode)
         {
-            DataSet dtResult = new DataSet();
+            DataSet dsResult = new DataSet();
             try
             {
                 SqlParameter[] _SqlParameter = new SqlParameter[]
@@ -42,13 +42,13 @@ namespace AssetMobileApplication.BAL
                      new SqlParameter("@Empcode", EmpCode)
                  };
 
-                dtResult = clsDAL.GetDataFromDataSetWithSqlAdapter(_SqlParameter, "USP_GetDataForAssetHandover");
+                dsResult = clsDAL.GetDataFromDataSetWithSqlAdapter(_SqlParameter, "USP_GetDataForAssetHandover");
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return dtResult;
+            return dsResult;
         }
         public static bool fncSaveAssetHandOvers(string Employee, string ApprovedBy, string AssetDetails, string Remarks, string Assetcode, string HandOverDate, string User)
         {
