@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 
 using iTextSharp.text.pdf;
 using iTextSharp.text;
-using iTextSharp.text.pdf;
 
 using System.Transactions;
 
