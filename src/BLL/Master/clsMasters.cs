@@ -392,7 +392,7 @@ namespace BLL.Master
         /// Besides the category code, the category name is also sent, so the procedure receives
         /// both the code and the name of the parent.
         /// </summary>
-        public static bool fncSaveSubCategoryMaster(string sSubCategoryCode, string sSubCategoryName, string sCategoryCode, string sCategoryNames, string sUserName)
+        public static bool fncSaveSubCategoryMaster(string sSubCategoryCode, string sSubCategoryName, string sCategoryCode, string sCategoryName, string sUserName)
         {
             bool bResult = false;
             string sError = string.Empty;
@@ -409,7 +409,7 @@ namespace BLL.Master
                            new SqlParameter("@SubCategoryName",sSubCategoryName),
                            new SqlParameter("@CategoryCode",sCategoryCode),
                            new SqlParameter("@UserName",sUserName),
-                           new SqlParameter("@CategoryName",sCategoryNames),
+                           new SqlParameter("@CategoryName",sCategoryName),
                         };
 
                 objTran.spValues = myParam;
