@@ -169,7 +169,6 @@ namespace BLL.Master
         public static DataTable fncWriteErrorLog(string FormName, string Error, string MethodName)
         {
             DataTable dt = new DataTable();
-            string Sp = "sp_WriteErrorLog";
             try
             {
                 dt = clsDAL.GetDataFromDataTableWithSqlAdapter(new SqlParameter[]{
@@ -177,7 +176,7 @@ namespace BLL.Master
                 new SqlParameter("@Error",Error), 
                 new SqlParameter("@MethodName",MethodName), 
 
-                }, Sp);
+                }, "sp_WriteErrorLog");
             }
             catch (Exception ex)
             {
