@@ -63,12 +63,12 @@ namespace AssetMobileApplication.Asset_Master
                 if (dsBlockDetails.Tables.Count > 0)
                 {
                     dtCount = new DataTable();
-                    dtCount = dsBlockDetails.Tables[Convert.ToInt32(0)];
+                    dtCount = dsBlockDetails.Tables[0];
                     if (dtCount.Rows.Count > 0)
                     {
                         totalCount = Convert.ToInt32(dtCount.Rows[0]["totcount"]);
                     }
-                    gvBlock.DataSource = dsBlockDetails.Tables[Convert.ToInt32(0)];
+                    gvBlock.DataSource = dsBlockDetails.Tables[0];
                     gvBlock.DataBind();
                 }
                 if (dsBlockDetails.Tables[1].Rows.Count > 0)
@@ -150,7 +150,7 @@ namespace AssetMobileApplication.Asset_Master
                 sSearch = txtSearch.Text;
                 dsBlockDetails = new DataSet();
                 dsBlockDetails = BLL.Master.clsAssetDetails.fncLoadInitialDataforBlockMaster("1", sSearch, pagenum, pagesize);
-                gvBlock.DataSource = dsBlockDetails.Tables[Convert.ToInt32(0)];
+                gvBlock.DataSource = dsBlockDetails.Tables[0];
                 gvBlock.DataBind();
                 LoadInitialData();
                 fncRepeaterInitialPaging();

@@ -59,12 +59,12 @@ namespace AssetMobileApplication.Asset_Master
                 if (dsBrandDetails.Tables.Count > 0)
                 {
                     dtCount = new DataTable();
-                    dtCount = dsBrandDetails.Tables[Convert.ToInt32(0)];
+                    dtCount = dsBrandDetails.Tables[0];
                     if (dtCount.Rows.Count > 0)
                     {
                         totalCount = Convert.ToInt32(dtCount.Rows[0]["totcount"]);
                     }
-                    gvBrand.DataSource = dsBrandDetails.Tables[Convert.ToInt32(0)];
+                    gvBrand.DataSource = dsBrandDetails.Tables[0];
                     gvBrand.DataBind();
                 }
                 if (pagesize <= totalCount)
@@ -139,7 +139,7 @@ namespace AssetMobileApplication.Asset_Master
                 sSearch = txtSearch.Text;
                 dsBrandDetails = new DataSet();
                 dsBrandDetails = BLL.Master.clsAssetDetails.fncLoadInitialDataforBrandMaster("1", sSearch, pagenum, pagesize);
-                gvBrand.DataSource = dsBrandDetails.Tables[Convert.ToInt32(0)];
+                gvBrand.DataSource = dsBrandDetails.Tables[0];
                 gvBrand.DataBind();
                 LoadInitialData();
                 fncRepeaterInitialPaging();

@@ -56,12 +56,12 @@ namespace AssetMobileApplication.Asset_Master
                 if (ds.Tables.Count > 0)
                 {
                     dt = new DataTable();
-                    dt = ds.Tables[Convert.ToInt32(0)];
+                    dt = ds.Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         totalCount = Convert.ToInt32(dt.Rows[0]["totcount"]);
                     }
-                    gvDepartment.DataSource = ds.Tables[(Convert.ToInt32(0))];
+                    gvDepartment.DataSource = ds.Tables[0];
                     gvDepartment.DataBind();
                 }
 
@@ -150,7 +150,7 @@ namespace AssetMobileApplication.Asset_Master
                 ds = new DataSet();
 
                 ds = clsAssetDetails.fncLoadInitialDataforDepartmentMaster("1", sSearch, pagenum, pagesize);
-                gvDepartment.DataSource = ds.Tables[(Convert.ToInt32(0))];
+                gvDepartment.DataSource = ds.Tables[0];
                 gvDepartment.DataBind();
 
                 this.LoadInitialData();

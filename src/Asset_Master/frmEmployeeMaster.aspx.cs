@@ -51,13 +51,13 @@ namespace AssetMobileApplication.Asset_Master
                 if (ds.Tables.Count > 0)
                 {
                     dt = new DataTable();
-                    dt = ds.Tables[Convert.ToInt32(0)];
+                    dt = ds.Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         totalCount = Convert.ToInt32(dt.Rows[0]["totcount"]);
 
                     }
-                    gvEmployee.DataSource = ds.Tables[(Convert.ToInt32(0))];
+                    gvEmployee.DataSource = ds.Tables[0];
                     gvEmployee.DataBind();
                 }
                 // Each dropdown gets a leading item with an empty value, so nothing real is
@@ -156,7 +156,7 @@ namespace AssetMobileApplication.Asset_Master
                 ds = new DataSet();
 
                 ds = clsAssetDetails.fncLoadInitialDataforEmployeeMaster("1", sSearch, pagenum, pagesize);
-                gvEmployee.DataSource = ds.Tables[(Convert.ToInt32(0))];
+                gvEmployee.DataSource = ds.Tables[0];
                 gvEmployee.DataBind();
 
                 this.LoadInitialData();

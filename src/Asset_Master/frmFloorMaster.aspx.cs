@@ -48,14 +48,14 @@ namespace AssetMobileApplication.Asset_Master
                 if (dsBrand.Tables.Count > 0)
                  {
                     dtBrand = new DataTable();
-                    dtBrand = dsBrand.Tables[Convert.ToInt32(0)];
+                    dtBrand = dsBrand.Tables[0];
                     if(dtBrand.Rows.Count > 0)
                     {
                         // Every row carries the full match count in "totcount", so the first row
                         // is enough; with no rows totalCount keeps its previous value.
                         totalCount = Convert.ToInt32(dtBrand.Rows[0]["totcount"]);
                     }
-                    gvFloor.DataSource = dsBrand.Tables[Convert.ToInt32(0)];
+                    gvFloor.DataSource = dsBrand.Tables[0];
                     gvFloor.DataBind();
                 }
 
@@ -121,12 +121,12 @@ namespace AssetMobileApplication.Asset_Master
             if (dsBrand.Tables.Count > 0)
             {
                 dtBrand = new DataTable();
-                dtBrand = dsBrand.Tables[Convert.ToInt32(0)];
+                dtBrand = dsBrand.Tables[0];
                 if (dtBrand.Rows.Count > 0)
                 {
                     totalCount = Convert.ToInt32(dtBrand.Rows[0]["totcount"]);
                 }
-                gvFloor.DataSource = dsBrand.Tables[Convert.ToInt32(0)];
+                gvFloor.DataSource = dsBrand.Tables[0];
                 gvFloor.DataBind();
             }
 
@@ -321,7 +321,7 @@ namespace AssetMobileApplication.Asset_Master
                 // The grid is bound here and then bound again by LoadInitialData, which also
                 // refreshes totalCount before the pager is rebuilt.
                 dsBrand = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("1", sSearch, pagenum, pagesize);
-                gvFloor.DataSource = dsBrand.Tables[Convert.ToInt32(0)];
+                gvFloor.DataSource = dsBrand.Tables[0];
                 gvFloor.DataBind();
                 LoadInitialData();
                 fncRepeaterInitialPaging();

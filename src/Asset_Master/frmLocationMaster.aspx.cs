@@ -51,14 +51,14 @@ namespace AssetMobileApplication.Asset_Master
                 if (dsCategory.Tables.Count > 0)
                 {
                     dtCategory = new DataTable();
-                     dtCategory = dsCategory.Tables[Convert.ToInt32(0)];
+                     dtCategory = dsCategory.Tables[0];
                     if (dtCategory.Rows.Count > 0)
                     {
                         // Each row carries the full match count in "totcount"; with no rows
                         // totalCount stays at its previous value.
                         totalCount = Convert.ToInt32(dtCategory.Rows[0]["totcount"]);
                     }
-                    gvLocation.DataSource = dsCategory.Tables[Convert.ToInt32(0)];
+                    gvLocation.DataSource = dsCategory.Tables[0];
                     gvLocation.DataBind();
                 }
                 // The pager shows only with at least one full page of matches, e.g. 10 of size 10
@@ -138,7 +138,7 @@ namespace AssetMobileApplication.Asset_Master
                 dsCategory = new DataSet();
 
                 dsCategory = BLL.Master.clsAssetDetails.fncLoadInitialDataforLocationMaster("1", sSearch, pagenum, pagesize);
-                gvLocation.DataSource = dsCategory.Tables[Convert.ToInt32(0)];
+                gvLocation.DataSource = dsCategory.Tables[0];
                 gvLocation.DataBind();
                 // This rebinds the grid a second time and updates totalCount so the pager below
                 // matches the search.

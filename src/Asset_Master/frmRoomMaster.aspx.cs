@@ -52,7 +52,7 @@ namespace AssetMobileApplication.Asset_Master
                 if (ds.Tables.Count > 0)
                 {
                     dt = new DataTable();
-                    dt = ds.Tables[Convert.ToInt32(0)];
+                    dt = ds.Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         // The overall match count is read from "totcount" on the first row. On an
@@ -60,7 +60,7 @@ namespace AssetMobileApplication.Asset_Master
                         // fresh request.
                         totalCount = Convert.ToInt32(dt.Rows[0]["totcount"]);
                     }
-                    gvRoom.DataSource = ds.Tables[Convert.ToInt32(0)];
+                    gvRoom.DataSource = ds.Tables[0];
                     gvRoom.DataBind();
                 }
                 // The second table feeds the location list. The blank-valued first entry marks
@@ -327,7 +327,7 @@ namespace AssetMobileApplication.Asset_Master
                 sSearch = txtSearch.Text;
                 ds = new DataSet();
                 ds = clsAssetDetails.fncLoadInitialDataforRoomMaster("1", sSearch,pagenum,pagesize);
-                gvRoom.DataSource = ds.Tables[Convert.ToInt32(0)];
+                gvRoom.DataSource = ds.Tables[0];
                 gvRoom.DataBind();
                 // The grid is bound above and then bound again by LoadInitialData with the same
                 // search text. That second load also refreshes totalCount before the pager is

@@ -58,14 +58,14 @@ namespace AssetMobileApplication.Asset_Master
                 if (ds.Tables.Count > 0)
                 {
                     dt = new DataTable();
-                    dt = ds.Tables[Convert.ToInt32(0)];
+                    dt = ds.Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         // The first row's "totcount" is the total match count. An empty result
                         // leaves totalCount unchanged.
                         totalCount = Convert.ToInt32(dt.Rows[0]["totcount"]);
                     }
-                    gvSubCategory.DataSource = ds.Tables[Convert.ToInt32(0)];
+                    gvSubCategory.DataSource = ds.Tables[0];
                     gvSubCategory.DataBind();
                 }
 
@@ -174,7 +174,7 @@ namespace AssetMobileApplication.Asset_Master
                 sSearch = txtSearch.Text;
                 ds = new DataSet();
                 ds = clsAssetDetails.fncLoadInitialDataforSubCategoryMaster("1", sSearch, pagenum, pagesize);
-                gvSubCategory.DataSource = ds.Tables[Convert.ToInt32(0)];
+                gvSubCategory.DataSource = ds.Tables[0];
                 gvSubCategory.DataBind();
                 // The grid is bound above and again here with the same search. This second pass
                 // also updates totalCount for the pager.

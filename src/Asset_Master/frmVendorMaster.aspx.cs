@@ -44,14 +44,14 @@ namespace AssetMobileApplication.Asset_Master
                 if (ds.Tables.Count > 0)
                 {
                     dt = new DataTable();
-                    dt = ds.Tables[Convert.ToInt32(0)];
+                    dt = ds.Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         // The first row's "totcount" holds the total matches. An empty result
                         // leaves totalCount at its current value.
                         totalCount = Convert.ToInt32(dt.Rows[0]["totcount"]);
                     }
-                    gvVendor.DataSource = ds.Tables[Convert.ToInt32(0)];
+                    gvVendor.DataSource = ds.Tables[0];
                     gvVendor.DataBind();
                 }
 
@@ -130,7 +130,7 @@ namespace AssetMobileApplication.Asset_Master
                 sSearch = txtSearch.Text;
                 ds = new DataSet();
                 ds = BLL.Master.clsAssetDetails.fncLoadInitialDataforVendorMaster("1", sSearch, pagenum, pagesize);
-                gvVendor.DataSource = ds.Tables[Convert.ToInt32(0)];
+                gvVendor.DataSource = ds.Tables[0];
                 gvVendor.DataBind();
                 // The search result is bound and then reloaded by LoadInitialData, which also
                 // updates totalCount before the pager rebuild.
