@@ -35,35 +35,35 @@ namespace AssetMobileApplication.Asset_Master
         }
         public void LoadInitialData()
         {
-            DataSet dsBrand = new DataSet();
-            DataTable dtBrand = null;
+            DataSet dsFloor = new DataSet();
+            DataTable dtFloor = null;
             try
             {
                 sSearch = txtSearch.Text;
                 // The first argument selects the query mode: "1" lists the page of records, "Edit"
                 // fetches one record, "LocationBlock" and "LoadLocation" fetch blocks for a
                 // location name.
-                dsBrand = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("1", sSearch, pagenum, pagesize);
+                dsFloor = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("1", sSearch, pagenum, pagesize);
 
-                if (dsBrand.Tables.Count > 0)
+                if (dsFloor.Tables.Count > 0)
                  {
-                    dtBrand = new DataTable();
-                    dtBrand = dsBrand.Tables[0];
-                    if(dtBrand.Rows.Count > 0)
+                    dtFloor = new DataTable();
+                    dtFloor = dsFloor.Tables[0];
+                    if(dtFloor.Rows.Count > 0)
                     {
                         // Every row carries the full match count in "totcount", so the first row
                         // is enough; with no rows totalCount keeps its previous value.
-                        totalCount = Convert.ToInt32(dtBrand.Rows[0]["totcount"]);
+                        totalCount = Convert.ToInt32(dtFloor.Rows[0]["totcount"]);
                     }
-                    gvFloor.DataSource = dsBrand.Tables[0];
+                    gvFloor.DataSource = dsFloor.Tables[0];
                     gvFloor.DataBind();
                 }
 
                 // Table 1 holds the location list; this index is read even when Tables.Count is
                 // zero, which throws into the catch and shows the message as an alert.
-                if (dsBrand.Tables[1].Rows.Count > 0)
+                if (dsFloor.Tables[1].Rows.Count > 0)
                 {
-                    ddlLocation.DataSource = dsBrand.Tables[1];
+                    ddlLocation.DataSource = dsFloor.Tables[1];
                     ddlLocation.DataValueField = "LocationCode";
                     ddlLocation.DataTextField = "LocationName";
                     ddlLocation.DataBind();
@@ -88,13 +88,13 @@ namespace AssetMobileApplication.Asset_Master
             {
                 // Disposing here runs after DataBind, so the grid and the dropdown already hold
                 // their data.
-                if (dsBrand != null)
+                if (dsFloor != null)
                 {
-                    dsBrand.Dispose();
+                    dsFloor.Dispose();
                 }
-                if (dtBrand != null)
+                if (dtFloor != null)
                 {
-                    dtBrand.Dispose();
+                    dtFloor.Dispose();
                 }
             }
         }
@@ -113,28 +113,28 @@ namespace AssetMobileApplication.Asset_Master
         }
         public void LoadInitialDatas(object sender, EventArgs e)
         {
-            DataSet dsBrand = new DataSet();
-            DataTable dtBrand = null;
+            DataSet dsFloor = new DataSet();
+            DataTable dtFloor = null;
             sSearch = txtSearch.Text;
-            dsBrand = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("1", sSearch, pagenum, pagesize);
+            dsFloor = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("1", sSearch, pagenum, pagesize);
          
-            if (dsBrand.Tables.Count > 0)
+            if (dsFloor.Tables.Count > 0)
             {
-                dtBrand = new DataTable();
-                dtBrand = dsBrand.Tables[0];
-                if (dtBrand.Rows.Count > 0)
+                dtFloor = new DataTable();
+                dtFloor = dsFloor.Tables[0];
+                if (dtFloor.Rows.Count > 0)
                 {
-                    totalCount = Convert.ToInt32(dtBrand.Rows[0]["totcount"]);
+                    totalCount = Convert.ToInt32(dtFloor.Rows[0]["totcount"]);
                 }
-                gvFloor.DataSource = dsBrand.Tables[0];
+                gvFloor.DataSource = dsFloor.Tables[0];
                 gvFloor.DataBind();
             }
 
             // Unlike LoadInitialData, this reads table 2 for the block list and has no catch, so a
             // missing table escapes to the page.
-            if (dsBrand.Tables[2].Rows.Count > 0)
+            if (dsFloor.Tables[2].Rows.Count > 0)
             {
-                ddlBlockName.DataSource = dsBrand.Tables[2];
+                ddlBlockName.DataSource = dsFloor.Tables[2];
                 ddlBlockName.DataValueField = "BlockCode";
                 ddlBlockName.DataTextField = "BlockName";
                 ddlBlockName.DataBind();
@@ -146,26 +146,26 @@ namespace AssetMobileApplication.Asset_Master
         [WebMethod]
         public void gridebind(object sender, EventArgs e)
         {
-            DataSet dsBrand = null;
+            DataSet dsFloor = null;
 
             try
             {
 
                 // In "Edit" mode the second argument is the record key from hdBrandId, and paging
                 // values are not used, so zeros are passed.
-                dsBrand = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("Edit", hdBrandId.Value.Trim(), 0, 0);
+                dsFloor = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("Edit", hdBrandId.Value.Trim(), 0, 0);
 
-                if (dsBrand.Tables.Count > 0)
+                if (dsFloor.Tables.Count > 0)
                 {
-                    txtFloorCode.Text = dsBrand.Tables[0].Rows[0]["FloorCode"].ToString().Trim();
+                    txtFloorCode.Text = dsFloor.Tables[0].Rows[0]["FloorCode"].ToString().Trim();
                     txtFloorCode.ReadOnly = true;
-                    txtFloorName.Text = dsBrand.Tables[0].Rows[0]["FloorName"].ToString().Trim();
+                    txtFloorName.Text = dsFloor.Tables[0].Rows[0]["FloorName"].ToString().Trim();
                     // The record's location is selected by its name.
-                    ddlLocation.SelectedIndex = ddlLocation.Items.IndexOf(ddlLocation.Items.FindByText(dsBrand.Tables[0].Rows[0]["LocationName"].ToString().Trim()));
+                    ddlLocation.SelectedIndex = ddlLocation.Items.IndexOf(ddlLocation.Items.FindByText(dsFloor.Tables[0].Rows[0]["LocationName"].ToString().Trim()));
                     // The block list must be reloaded for the location before the record's block
                     // is selected in it.
                     LoadLocationInBlockbind();
-                    ddlBlockName.SelectedIndex = ddlBlockName.Items.IndexOf(ddlBlockName.Items.FindByText(dsBrand.Tables[0].Rows[0]["BlockName"].ToString().Trim()));
+                    ddlBlockName.SelectedIndex = ddlBlockName.Items.IndexOf(ddlBlockName.Items.FindByText(dsFloor.Tables[0].Rows[0]["BlockName"].ToString().Trim()));
                 }
 
             }
@@ -181,10 +181,10 @@ namespace AssetMobileApplication.Asset_Master
         [System.Web.Services.WebMethod]
         public static string GetPODetails(string PONo)
         {
-            DataSet dsBrand = new DataSet();
+            DataSet dsFloor = new DataSet();
             try
             {
-                dsBrand = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("Edit", PONo, 0, 0);
+                dsFloor = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("Edit", PONo, 0, 0);
             }
             catch (Exception ex)
             {
@@ -192,7 +192,7 @@ namespace AssetMobileApplication.Asset_Master
             }
             // If the call failed, the empty DataSet created above is returned as XML, so the
             // client receives an empty document instead of an error.
-            return dsBrand.GetXml(); 
+            return dsFloor.GetXml(); 
         }
 
         public void fncRepeaterInitialPaging()
@@ -244,10 +244,10 @@ namespace AssetMobileApplication.Asset_Master
 
                 // Blocks are looked up by the location's display text, not its value; any failure
                 // leaves the block list as it was.
-                DataSet dsBrand = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("LocationBlock", ddlLocation.SelectedItem.Text.Trim(), pagenum, pagesize);
-                if (dsBrand.Tables[0].Rows.Count > 0)
+                DataSet dsBlock = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("LocationBlock", ddlLocation.SelectedItem.Text.Trim(), pagenum, pagesize);
+                if (dsBlock.Tables[0].Rows.Count > 0)
                 {
-                    ddlBlockName.DataSource = dsBrand.Tables[0];
+                    ddlBlockName.DataSource = dsBlock.Tables[0];
                     ddlBlockName.DataValueField = "BlockCode";
                     ddlBlockName.DataTextField = "BlockName";
                     ddlBlockName.DataBind();
@@ -275,10 +275,10 @@ namespace AssetMobileApplication.Asset_Master
             try
             {
 
-                DataSet dsBrand = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("LoadLocation", ddlLocation.SelectedItem.Text.Trim(), pagenum, pagesize);
-                if (dsBrand.Tables[0].Rows.Count > 0)
+                DataSet dsBlock = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("LoadLocation", ddlLocation.SelectedItem.Text.Trim(), pagenum, pagesize);
+                if (dsBlock.Tables[0].Rows.Count > 0)
                 {
-                    ddlBlockName.DataSource = dsBrand.Tables[0];
+                    ddlBlockName.DataSource = dsBlock.Tables[0];
                     // This mode returns "Id" and "Name" columns, unlike the "LocationBlock" mode,
                     // and adds no placeholder item.
                     ddlBlockName.DataValueField = "Id";
@@ -313,15 +313,15 @@ namespace AssetMobileApplication.Asset_Master
 
         protected void lnkSearchGrid_Click(object sender, EventArgs e)
         {
-            DataSet dsBrand = null;
+            DataSet dsFloor = null;
             try
             {
                 sSearch = txtSearch.Text;
-                dsBrand = new DataSet();
+                dsFloor = new DataSet();
                 // The grid is bound here and then bound again by LoadInitialData, which also
                 // refreshes totalCount before the pager is rebuilt.
-                dsBrand = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("1", sSearch, pagenum, pagesize);
-                gvFloor.DataSource = dsBrand.Tables[0];
+                dsFloor = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("1", sSearch, pagenum, pagesize);
+                gvFloor.DataSource = dsFloor.Tables[0];
                 gvFloor.DataBind();
                 LoadInitialData();
                 fncRepeaterInitialPaging();
@@ -334,9 +334,9 @@ namespace AssetMobileApplication.Asset_Master
             }
             finally
             {
-                if (dsBrand != null)
+                if (dsFloor != null)
                 {
-                    dsBrand.Dispose();
+                    dsFloor.Dispose();
                 }
             }
         }
