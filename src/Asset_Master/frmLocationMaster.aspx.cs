@@ -39,26 +39,26 @@ namespace AssetMobileApplication.Asset_Master
 
         public void LoadInitialData()
         {
-            DataSet dsCategory = new DataSet();
-            DataTable dtCategory = null;
+            DataSet dsLocation = new DataSet();
+            DataTable dtLocation = null;
 
             try
             {
                 sSearch = txtSearch.Text;
                 // "1" requests the paged list filtered by the search text; pagenum and pagesize
                 // select the page.
-                dsCategory = BLL.Master.clsAssetDetails.fncLoadInitialDataforLocationMaster("1", sSearch, pagenum, pagesize);
-                if (dsCategory.Tables.Count > 0)
+                dsLocation = BLL.Master.clsAssetDetails.fncLoadInitialDataforLocationMaster("1", sSearch, pagenum, pagesize);
+                if (dsLocation.Tables.Count > 0)
                 {
-                    dtCategory = new DataTable();
-                     dtCategory = dsCategory.Tables[0];
-                    if (dtCategory.Rows.Count > 0)
+                    dtLocation = new DataTable();
+                     dtLocation = dsLocation.Tables[0];
+                    if (dtLocation.Rows.Count > 0)
                     {
                         // Each row carries the full match count in "totcount"; with no rows
                         // totalCount stays at its previous value.
-                        totalCount = Convert.ToInt32(dtCategory.Rows[0]["totcount"]);
+                        totalCount = Convert.ToInt32(dtLocation.Rows[0]["totcount"]);
                     }
-                    gvLocation.DataSource = dsCategory.Tables[0];
+                    gvLocation.DataSource = dsLocation.Tables[0];
                     gvLocation.DataBind();
                 }
                 // The pager shows only with at least one full page of matches, e.g. 10 of size 10
@@ -81,13 +81,13 @@ namespace AssetMobileApplication.Asset_Master
             }
             finally
             {
-                if (dsCategory != null)
+                if (dsLocation != null)
                 {
-                    dsCategory.Dispose();
+                    dsLocation.Dispose();
                 }
-                if (dtCategory != null)
+                if (dtLocation != null)
                 {
-                    dtCategory.Dispose();
+                    dtLocation.Dispose();
                 }
             }
         }
@@ -131,14 +131,14 @@ namespace AssetMobileApplication.Asset_Master
 
         protected void lnkSearchGrid_Click(object sender, EventArgs e)
         {
-            DataSet dsCategory = null;
+            DataSet dsLocation = null;
             try
             {
                 sSearch = txtSearch.Text;
-                dsCategory = new DataSet();
+                dsLocation = new DataSet();
 
-                dsCategory = BLL.Master.clsAssetDetails.fncLoadInitialDataforLocationMaster("1", sSearch, pagenum, pagesize);
-                gvLocation.DataSource = dsCategory.Tables[0];
+                dsLocation = BLL.Master.clsAssetDetails.fncLoadInitialDataforLocationMaster("1", sSearch, pagenum, pagesize);
+                gvLocation.DataSource = dsLocation.Tables[0];
                 gvLocation.DataBind();
                 // This rebinds the grid a second time and updates totalCount so the pager below
                 // matches the search.
@@ -154,9 +154,9 @@ namespace AssetMobileApplication.Asset_Master
             }
             finally
             {
-                if (dsCategory != null)
+                if (dsLocation != null)
                 {
-                    dsCategory.Dispose();
+                    dsLocation.Dispose();
                 }
             }
         }
