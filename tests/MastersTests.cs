@@ -165,7 +165,7 @@ namespace AssetMobileApplication.Tests
                 ("@n", name), ("@r", p.Room));
             string id = Db.Scalar("select max(Id) from tbl_M_Cubical where CubicalName = @n", ("@n", name)).ToString();
             SiteClient c = Open("frmCubicalMaster");
-            c.Set("hdBrandId", id).Set("hdCubicalId", id).Click("hidbtnedit");
+            c.Set("hdEditKey", id).Set("hdCubicalId", id).Click("hidbtnedit");
             Assert.Equal(name, c.Text("txtCubicalName"));
             Assert.Equal("old", c.Text("txtRemarks"));
             c.Set("txtCubicalName", name + " new").Click("lnkSave");
@@ -228,7 +228,7 @@ namespace AssetMobileApplication.Tests
             var p = Place();
             string code = (string)Db.Scalar("select FloorCode from tbl_M_Floor where FloorName = @n", ("@n", p.Floor));
             SiteClient c = Open("frmFloorMaster");
-            c.Set("hdBrandId", code).Click("hidbtnedit");
+            c.Set("hdEditKey", code).Click("hidbtnedit");
             Assert.Equal(code, c.Text("txtFloorCode"));
             c.Set("txtFloorName", p.Floor + " new").Click("lnkSave");
             Assert.Equal(p.Floor + " new|" + p.Block, Db.Scalar("select concat(f.FloorName, '|', b.BlockName) from tbl_M_Floor f join tbl_M_Block b on b.Id = f.BlockId where f.FloorCode = @k", ("@k", code)));
@@ -259,7 +259,7 @@ namespace AssetMobileApplication.Tests
             string[] names = lists.Split(' ');
             string key = names.Length == 1 ? "FB" + u : names.Length == 2 ? "RB" + u : Db.Scalar("select Id from tbl_M_Cubical where CubicalName = @n", ("@n", "Cub" + u)).ToString();
             SiteClient c = Open(page);
-            c.Set("hdBrandId", key).Click("hidbtnedit");
+            c.Set("hdEditKey", key).Click("hidbtnedit");
             Assert.Equal("L" + u, c.Fields[c.Name("ddlLocation")]);
             for (int i = 0; i < names.Length; i++)
                 Assert.Equal(ids[i], c.Fields[c.Name(names[i])]);
@@ -312,7 +312,7 @@ namespace AssetMobileApplication.Tests
             string before = (string)Db.Scalar(place, ("@e", code));
             Assert.Equal("BlockNameB" + u + "|FloorNameB" + u + "|RoomNameB" + u + "|CubicalNameB" + u, before);
             SiteClient c = Open("frmEmployeeMaster");
-            c.Set("hdBrandId", code).Click("hidbtnedit");
+            c.Set("hdEditKey", code).Click("hidbtnedit");
             c.Set("txtContactNo", "22").Click("lnkSave");
             Assert.Contains("Employee Details Saved Successfully", c.Messages());
             Assert.Equal("22|LIC-7", Db.Scalar("select concat(ContactNumber, '|', LicenseNo) from tbl_M_Employee where EmployeeCode = @e", ("@e", code)));

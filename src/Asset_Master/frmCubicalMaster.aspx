@@ -35,7 +35,7 @@
     <uc:Pager ID="CubicalMasterPagination" runat="server" OnPaginationButtonClick="CubicalMasterPagination_PaginationButtonClick" />
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
         <asp:HiddenField ID="hdCubicalId" runat="server" />
-        <asp:HiddenField ID="hdBrandId" runat="server" />
+        <asp:HiddenField ID="hdEditKey" runat="server" />
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="upDialog_Confirm" runat="server">
         <Triggers><asp:PostBackTrigger ControlID="lnkbtnYes" /></Triggers>
@@ -57,7 +57,7 @@
             return false;
         }
         function fncEditRow(a) {
-            fncSet('<%= hdBrandId.ClientID %>', fncCell(a, 1));
+            fncSet('<%= hdEditKey.ClientID %>', fncCell(a, 1));
             fncSet('<%= hdCubicalId.ClientID %>', fncCell(a, 1));
             __doPostBack('<%= hidbtnedit.UniqueID %>', '');
 

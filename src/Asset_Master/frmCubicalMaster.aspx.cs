@@ -338,7 +338,7 @@ namespace AssetMobileApplication.Asset_Master
                 try
                 {
 
-                    ds = BLL.Master.clsAssetDetails.fncLoadInitialDataforCubicalMaster("Edit", hdBrandId.Value.Trim(), 0, 0);
+                    ds = BLL.Master.clsAssetDetails.fncLoadInitialDataforCubicalMaster("Edit", hdEditKey.Value.Trim(), 0, 0);
                     if (ds.Tables.Count > 0)
                     {
                         txtCubicalName.Text = ds.Tables[0].Rows[0]["CubicalName"].ToString().Trim();

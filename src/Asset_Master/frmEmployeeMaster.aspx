@@ -47,7 +47,7 @@
     <uc:Pager ID="EmployeeMasterPagination" runat="server" OnPaginationButtonClick="Employee_PaginationButtonClick" />
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
         <asp:HiddenField ID="hdEmployeeCode" runat="server" />
-        <asp:HiddenField ID="hdBrandId" runat="server" />
+        <asp:HiddenField ID="hdEditKey" runat="server" />
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="upDialog_Confirm" runat="server">
         <Triggers><asp:PostBackTrigger ControlID="lnkbtnYes" /></Triggers>
@@ -69,7 +69,7 @@
             return false;
         }
         function fncEditRow(a) {
-            fncSet('<%= hdBrandId.ClientID %>', fncCell(a, 1));
+            fncSet('<%= hdEditKey.ClientID %>', fncCell(a, 1));
             __doPostBack('<%= hidbtnedit.UniqueID %>', '');
 
             return false;

@@ -410,7 +410,7 @@ namespace AssetMobileApplication.Asset_Master
             txtContactNo.Attributes.Add("onkeydown", "return controlEnter('" + txtContactNo.ClientID + "', event)");
         }
         /// <summary>
-        /// Fills the form for the record whose key is in hdBrandId. The code box becomes read-only
+        /// Fills the form for the record whose key is in hdEditKey. The code box becomes read-only
         /// so the key cannot change during an edit. The levels are handled strictly in order,
         /// because each loader reads SelectedItem.Text of the level above it.
         /// </summary>
@@ -420,7 +420,7 @@ namespace AssetMobileApplication.Asset_Master
             try
             {
                 // Page arguments are 0, 0 because this call asks for a single record, not a page.
-                ds = clsAssetDetails.fncLoadInitialDataforEmployeeMaster("Edit", hdBrandId.Value.Trim(), 0, 0);
+                ds = clsAssetDetails.fncLoadInitialDataforEmployeeMaster("Edit", hdEditKey.Value.Trim(), 0, 0);
 
                 if (ds.Tables.Count > 0)
                 {

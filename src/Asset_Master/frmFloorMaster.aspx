@@ -30,7 +30,7 @@
     <uc:Pager ID="FloorPagination" runat="server" OnPaginationButtonClick="Floor_PaginationButtonClick" />
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
         <asp:HiddenField ID="hdFloorCode" runat="server" />
-        <asp:HiddenField ID="hdBrandId" runat="server" />
+        <asp:HiddenField ID="hdEditKey" runat="server" />
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="upDialog_Confirm" runat="server">
         <Triggers><asp:PostBackTrigger ControlID="lnkbtnYes" /></Triggers>
@@ -52,7 +52,7 @@
             return false;
         }
         function fncEditRow(a) {
-            fncSet('<%= hdBrandId.ClientID %>', fncCell(a, 1));
+            fncSet('<%= hdEditKey.ClientID %>', fncCell(a, 1));
             __doPostBack('<%= hidbtnedit.UniqueID %>', '');
 
             return false;

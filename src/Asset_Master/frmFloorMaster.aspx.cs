@@ -151,9 +151,9 @@ namespace AssetMobileApplication.Asset_Master
             try
             {
 
-                // In "Edit" mode the second argument is the record key from hdBrandId, and paging
+                // In "Edit" mode the second argument is the record key from hdEditKey, and paging
                 // values are not used, so zeros are passed.
-                dsFloor = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("Edit", hdBrandId.Value.Trim(), 0, 0);
+                dsFloor = BLL.Master.clsAssetDetails.fncLoadInitialDataforFloorMaster("Edit", hdEditKey.Value.Trim(), 0, 0);
 
                 if (dsFloor.Tables.Count > 0)
                 {

@@ -32,7 +32,7 @@
     <uc:Pager ID="RoomPagination" runat="server" OnPaginationButtonClick="Room_PaginationButtonClick" />
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
         <asp:HiddenField ID="hdRoomCode" runat="server" />
-        <asp:HiddenField ID="hdBrandId" runat="server" />
+        <asp:HiddenField ID="hdEditKey" runat="server" />
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="upDialog_Confirm" runat="server">
         <Triggers><asp:PostBackTrigger ControlID="lnkbtnYes" /></Triggers>
@@ -54,7 +54,7 @@
             return false;
         }
         function fncEditRow(a) {
-            fncSet('<%= hdBrandId.ClientID %>', fncCell(a, 1));
+            fncSet('<%= hdEditKey.ClientID %>', fncCell(a, 1));
             __doPostBack('<%= hidbtnedit.UniqueID %>', '');
 
             return false;

@@ -269,9 +269,9 @@ namespace AssetMobileApplication.Asset_Master
             DataSet ds = null;
             try
             {
-                // "Edit" mode with the code from hdBrandId returns the record being edited. The
+                // "Edit" mode with the code from hdEditKey returns the record being edited. The
                 // paging arguments are zero here because only its first row is read.
-                ds = clsAssetDetails.fncLoadInitialDataforRoomMaster("Edit", hdBrandId.Value.Trim(), 0,0);
+                ds = clsAssetDetails.fncLoadInitialDataforRoomMaster("Edit", hdEditKey.Value.Trim(), 0,0);
                 if (ds.Tables.Count > 0)
                 {
                     txtRoomCode.Text = ds.Tables[0].Rows[0]["RoomCode"].ToString().Trim();
