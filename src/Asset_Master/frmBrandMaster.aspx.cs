@@ -36,7 +36,7 @@ namespace AssetMobileApplication.Asset_Master
         protected Label lblDialog_Confirm;
         protected UpdatePanel upDialog_Confirm;
         protected LinkButton lnkbtnYes;
-        protected LinkButton lnlbtnNo;
+        protected LinkButton lnkbtnNo;
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -22,6 +22,6 @@ namespace AssetMobileApplication.Asset_Master
         protected global::System.Web.UI.WebControls.Label lblDialog_Confirm;
         protected global::System.Web.UI.UpdatePanel upDialog_Confirm;
         protected global::System.Web.UI.WebControls.LinkButton lnkbtnYes;
-        protected global::System.Web.UI.WebControls.LinkButton lnlbtnNo;
+        protected global::System.Web.UI.WebControls.LinkButton lnkbtnNo;
     }
 }

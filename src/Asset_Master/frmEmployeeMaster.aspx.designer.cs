@@ -45,7 +45,7 @@ namespace AssetMobileApplication.Asset_Master
         protected global::System.Web.UI.WebControls.Label lblDialog_Confirm;
         protected global::System.Web.UI.UpdatePanel upDialog_Confirm;
         protected global::System.Web.UI.WebControls.LinkButton lnkbtnYes;
-        protected global::System.Web.UI.WebControls.LinkButton lnlbtnNo;
+        protected global::System.Web.UI.WebControls.LinkButton lnkbtnNo;
         protected global::System.Web.UI.WebControls.HiddenField hdEditKey;
         protected global::System.Web.UI.WebControls.LinkButton hidbtnedit;
         protected global::System.Web.UI.WebControls.Button btnsavenew;

@@ -46,7 +46,7 @@
             <div id="divConfirm" style="display:none">
                 <asp:Label ID="lblDialog_Confirm" runat="server" Text="Do you want to delete this entry?"></asp:Label>
                 <asp:LinkButton ID="lnkbtnYes" runat="server" OnClick="lnkDelete_Click">Yes</asp:LinkButton>
-                <asp:LinkButton ID="lnlbtnNo" runat="server" OnClientClick="document.getElementById('divConfirm').style.display = 'none'; return false;">No</asp:LinkButton>
+                <asp:LinkButton ID="lnkbtnNo" runat="server" OnClientClick="document.getElementById('divConfirm').style.display = 'none'; return false;">No</asp:LinkButton>
             </div>
         </ContentTemplate>
     </asp:UpdatePanel>
