@@ -33,8 +33,8 @@
             <asp:LinkButton ID="lnkSave" runat="server" Text="Save" OnClick="lnkSave_Click"></asp:LinkButton>
             <asp:LinkButton ID="lnkClear" runat="server" Text="Clear" OnClientClick="return clearForm();"></asp:LinkButton>
             <asp:Button ID="btnDelete" runat="server" Text="Delete" OnClick="btnDelete_Click" />
-            <asp:GridView ID="gvUserMaser" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10"
-                OnPageIndexChanging="gvUserMaser_PageIndexChanging">
+            <asp:GridView ID="gvUserMaster" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10"
+                OnPageIndexChanging="gvUserMaster_PageIndexChanging">
                 <Columns>
                     <asp:BoundField DataField="SNo" HeaderText="S.No" />
                     <asp:BoundField DataField="UserName" HeaderText="User Name" />

@@ -39,15 +39,15 @@ namespace AssetMobileApplication.UserAccess
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     Session["User"] = ds.Tables[0];
-                    gvUserMaser.DataSource = ds.Tables[0];
-                    gvUserMaser.DataBind();
+                    gvUserMaster.DataSource = ds.Tables[0];
+                    gvUserMaster.DataBind();
 
                 }
                 else
                 {
                     Session["User"] = ds.Tables[0];
-                    gvUserMaser.DataSource = dt;
-                    gvUserMaser.DataBind();
+                    gvUserMaster.DataSource = dt;
+                    gvUserMaster.DataBind();
                 }
                 ddlUserGroup.DataSource = ds.Tables[1];
                 ddlUserGroup.DataValueField = "Id";
@@ -64,16 +64,16 @@ namespace AssetMobileApplication.UserAccess
 
         }
 
-        protected void gvUserMaser_PageIndexChanging(Object sender, GridViewPageEventArgs e)
+        protected void gvUserMaster_PageIndexChanging(Object sender, GridViewPageEventArgs e)
         {
 
             DataTable dt = new DataTable();
             try
             {
-                gvUserMaser.PageIndex = e.NewPageIndex;
+                gvUserMaster.PageIndex = e.NewPageIndex;
                 dt = (DataTable)Session["User"];
-                gvUserMaser.DataSource = dt;
-                gvUserMaser.DataBind();
+                gvUserMaster.DataSource = dt;
+                gvUserMaster.DataBind();
 
             }
             catch (Exception ex)

@@ -13,7 +13,7 @@ namespace AssetMobileApplication.UserAccess
         protected global::System.Web.UI.WebControls.TextBox txtConfirmPassword;
         protected global::System.Web.UI.WebControls.LinkButton lnkSave;
         protected global::System.Web.UI.WebControls.LinkButton lnkClear;
-        protected global::System.Web.UI.WebControls.GridView gvUserMaser;
+        protected global::System.Web.UI.WebControls.GridView gvUserMaster;
         protected global::System.Web.UI.WebControls.HiddenField hdUserId;
         protected global::System.Web.UI.WebControls.Button btnDelete;
     }
