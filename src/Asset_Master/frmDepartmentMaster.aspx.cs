@@ -193,12 +193,12 @@ namespace AssetMobileApplication.Asset_Master
         }
         protected void lnkDelete_Click(object sender, EventArgs e)
         {
-            string Edit = "Delete";
+            string sOperation = "Delete";
             try
             {
                 // hdDepartmentCode carries the code of the row picked for deletion from the
                 // client.
-                if (clsMasters.fncDeleteDepartmentMaster(Edit, hdDepartmentCode.Value))
+                if (clsMasters.fncDeleteDepartmentMaster(sOperation, hdDepartmentCode.Value))
                 {
                     LoadInitialData();
                     System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "fncPopupMessageBox('Department Details Deleted Successfully');", true);

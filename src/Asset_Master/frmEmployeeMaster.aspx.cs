@@ -498,10 +498,10 @@ namespace AssetMobileApplication.Asset_Master
         }
         protected void lnkDelete_Click(object sender, EventArgs e)
         {
-            string Edit = "Delete";
+            string sOperation = "Delete";
             try
             {
-                if (clsMasters.fncDeleteEmployeeMaster(Edit, hdEmployeeCode.Value))
+                if (clsMasters.fncDeleteEmployeeMaster(sOperation, hdEmployeeCode.Value))
                 {
                     LoadInitialData();
                     System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "fncPopupMessageBox('Employee Details Deleted Successfully');", true);
