@@ -451,8 +451,7 @@ namespace AssetMobileApplication.Asset_Master
         }
         protected void lnkSave_Click(object sender, EventArgs e)
         {
-            FileUpload img = fuimage;
-            Byte[] img1 = null;
+            Byte[] imgBytes = null;
             string Designation = "";
             try
             {
@@ -460,17 +459,17 @@ namespace AssetMobileApplication.Asset_Master
 
 
                 // The photo is read only when the designation is exactly "Driver", with case and
-                // spacing after Trim mattering. For anyone else img1 stays null.
+                // spacing after Trim mattering. For anyone else imgBytes stays null.
                 if (Designation != "0" && Designation == "Driver")
                 {
-                    if (img.HasFile && img.PostedFile != null)
+                    if (fuimage.HasFile && fuimage.PostedFile != null)
                     {
-                        HttpPostedFile File = fuimage.PostedFile;
+                        HttpPostedFile postedFile = fuimage.PostedFile;
 
                         // The buffer is sized from ContentLength. A single Read call fills it from
                         // the upload stream.
-                        img1 = new Byte[File.ContentLength];
-                        File.InputStream.Read(img1, 0, File.ContentLength);
+                        imgBytes = new Byte[postedFile.ContentLength];
+                        postedFile.InputStream.Read(imgBytes, 0, postedFile.ContentLength);
                     }
                 }
 
@@ -480,7 +479,7 @@ namespace AssetMobileApplication.Asset_Master
                     txtLastName.Text.Trim(), ddlDepartment.SelectedValue.Trim(), Designation,
                     txtMailId.Text.Trim(), txtContactNo.Text.Trim(), ddlLocation.SelectedValue.Trim(),
                     ddlBlock.SelectedValue.Trim(), ddlFloor.SelectedValue.Trim(),
-                    ddlRoom.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), Session["UserName"].ToString(), img1, txtLicenseNo.Text.Trim()))
+                    ddlRoom.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), Session["UserName"].ToString(), imgBytes, txtLicenseNo.Text.Trim()))
                 {
                     LoadInitialData();
                     System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "Popup", "ShowPopupMessageBox1('Employee Details Saved Successfully');", true);
