@@ -50,8 +50,8 @@ namespace AssetMobileApplication.UserAccess
             DataTable dt = new DataTable();
             try
             {
-                Session["groupname"] = ddlUserGroup.SelectedValue.ToString().Trim();
-                dt = BLL.Master.clsMasters.fncGetUserPermissionRights(ddlUserGroup.SelectedValue.ToString().Trim());
+                Session["groupname"] = ddlUserGroup.SelectedValue.Trim();
+                dt = BLL.Master.clsMasters.fncGetUserPermissionRights(ddlUserGroup.SelectedValue.Trim());
                 gvFormRights.DataSource = dt;
                 gvFormRights.DataBind();
 
@@ -76,13 +76,13 @@ namespace AssetMobileApplication.UserAccess
                     {
                         if ((row.Cells[3].Controls.OfType<CheckBox>().FirstOrDefault()).Checked)
                         {
-                            bStatus = BLL.Master.clsMasters.fncSaveUserRights(ddlUserGroup.SelectedValue.ToString().Trim(), row.Cells[1].Text.Trim(), true, Session["UserID"].ToString().Trim());
+                            bStatus = BLL.Master.clsMasters.fncSaveUserRights(ddlUserGroup.SelectedValue.Trim(), row.Cells[1].Text.Trim(), true, Session["UserID"].ToString().Trim());
 
                         }
                         else
                         {
 
-                            bStatus = BLL.Master.clsMasters.fncSaveUserRights(ddlUserGroup.SelectedValue.ToString().Trim(), row.Cells[1].Text.Trim(), false, Session["UserID"].ToString().Trim());
+                            bStatus = BLL.Master.clsMasters.fncSaveUserRights(ddlUserGroup.SelectedValue.Trim(), row.Cells[1].Text.Trim(), false, Session["UserID"].ToString().Trim());
                         }
                     }
                 }
