@@ -84,16 +84,16 @@ namespace AssetMobileApplication
                 for (int k = 0; k < dtUser.Rows.Count; k++)
                 {
                     string EFrom = "";
+                    string ETo = "";
                     string EPwd = "";
-                    string User = "";
                     string Host = "";
                     string MailBody = "";
                     string Subject = "";
                     EFrom = ConfigurationSettings.AppSettings["From"];
-                    User = ConfigurationSettings.AppSettings["Password"];
+                    EPwd = ConfigurationSettings.AppSettings["Password"];
                     Host = ConfigurationSettings.AppSettings["Host"];
                     int Port = Convert.ToInt32(ConfigurationSettings.AppSettings["Port"].ToString());
-                    EPwd = ConfigurationSettings.AppSettings["To"];
+                    ETo = ConfigurationSettings.AppSettings["To"];
                     Subject = "Delivery Challan Remainder";
                     MailBody = "A user has Put DC Enry the following asset:  <br> <br> <br> ";
                     string Style = "<B>" + MailBody + "</B> <br>";
@@ -129,7 +129,7 @@ namespace AssetMobileApplication
                     {
                         pdfStreamReport.ToArray();
                         pdfStreamReport.Close();
-                        using (MailMessage mailMessage = new MailMessage(EFrom, EPwd))
+                        using (MailMessage mailMessage = new MailMessage(EFrom, ETo))
                         {
                             int Ports = Convert.ToInt32(Port);
                             DateTime now = DateTime.Today.AddDays(0);
@@ -143,7 +143,7 @@ namespace AssetMobileApplication
                             };
                             NetworkCredential credentials = new NetworkCredential();
                             credentials.UserName = EFrom;
-                            credentials.Password = User;
+                            credentials.Password = EPwd;
                             smtpClient.UseDefaultCredentials = true;
                             smtpClient.Credentials = credentials;
                             smtpClient.Port = Ports;
