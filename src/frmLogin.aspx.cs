@@ -131,8 +131,7 @@ namespace AssetMobileApplication
                         pdfStreamReport.Close();
                         using (MailMessage mailMessage = new MailMessage(EFrom, ETo))
                         {
-                            int Ports = Convert.ToInt32(Port);
-                            DateTime now = DateTime.Today.AddDays(0);
+                            DateTime now = DateTime.Today;
                             mailMessage.Subject = Subject + "(" + now.ToString("dd-MM-yyyy") + ")";
                             mailMessage.Body = Style;
                             mailMessage.IsBodyHtml = true;
@@ -146,7 +145,7 @@ namespace AssetMobileApplication
                             credentials.Password = EPwd;
                             smtpClient.UseDefaultCredentials = true;
                             smtpClient.Credentials = credentials;
-                            smtpClient.Port = Ports;
+                            smtpClient.Port = Port;
                             smtpClient.Send(mailMessage);
                             mailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.OnSuccess;
                             dtUser = clsDAL.GetDataFromDataTable("update tblDCEntryMail set Mail='Y' where Mail='N' and convert(varchar, RemainderDate, 105) = convert(varchar, '" + dDate + "', 105)");
