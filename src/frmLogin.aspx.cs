@@ -75,13 +75,13 @@ namespace AssetMobileApplication
         #region "Email"
         private void fncSendMail()
         {
-            DataTable dtUser = new DataTable();
+            DataTable dtDCMail = new DataTable();
             try
             {
                 string dDate = DateTime.Now.ToString("dd-MM-yyyy");
-                dtUser = clsDAL.GetDataFromDataTable("select DispatchNo,PartNo,PartName,HSNCode,Quantity,Value from tblDCEntryMail where Mail='N' and convert(varchar, RemainderDate, 105) = convert(varchar,  '" + dDate + "', 105) ");
+                dtDCMail = clsDAL.GetDataFromDataTable("select DispatchNo,PartNo,PartName,HSNCode,Quantity,Value from tblDCEntryMail where Mail='N' and convert(varchar, RemainderDate, 105) = convert(varchar,  '" + dDate + "', 105) ");
                
-                for (int k = 0; k < dtUser.Rows.Count; k++)
+                for (int k = 0; k < dtDCMail.Rows.Count; k++)
                 {
                     string EFrom = "";
                     string ETo = "";
@@ -96,34 +96,34 @@ namespace AssetMobileApplication
                     ETo = ConfigurationSettings.AppSettings["To"];
                     Subject = "Delivery Challan Remainder";
                     MailBody = "A user has Put DC Enry the following asset:  <br> <br> <br> ";
-                    string Style = "<B>" + MailBody + "</B> <br>";
-                    string htmlString1 = "";
+                    string MailHtml = "<B>" + MailBody + "</B> <br>";
+                    string htmlTable = "";
 
 
-                    if (dtUser.Rows.Count > 0)
+                    if (dtDCMail.Rows.Count > 0)
                     {
-                        htmlString1 = "<table style='background-color :#ebfaeb' border ='1'>" +
+                        htmlTable = "<table style='background-color :#ebfaeb' border ='1'>" +
                         "<col width='100'>" +
                         "<col width='200'>" +
                         "<col width='100'>" +
                         "<tr style='background-color :#5cd65c'>";
-                        for (int j = 0; j < dtUser.Columns.Count; j++)
+                        for (int j = 0; j < dtDCMail.Columns.Count; j++)
                         {
-                            htmlString1 = htmlString1 + "<TH style ='text-align:center;'><B>" + dtUser.Columns[j].ToString() + "</B></TH>";
+                            htmlTable = htmlTable + "<TH style ='text-align:center;'><B>" + dtDCMail.Columns[j].ToString() + "</B></TH>";
                         }
-                        htmlString1 += "</tr><tr>";
-                        for (int k1 = 0; k1 < (dtUser.Rows.Count); k1++)
+                        htmlTable += "</tr><tr>";
+                        for (int k1 = 0; k1 < (dtDCMail.Rows.Count); k1++)
                         {
                             string htmlRow = "";
-                            for (int k2 = 0; k2 < (dtUser.Columns.Count); k2++)
+                            for (int k2 = 0; k2 < (dtDCMail.Columns.Count); k2++)
                             {
-                                htmlRow = htmlRow + "<TD style ='text-align:center;'> " + dtUser.Rows[k1][k2].ToString() + " </TD>";
+                                htmlRow = htmlRow + "<TD style ='text-align:center;'> " + dtDCMail.Rows[k1][k2].ToString() + " </TD>";
                             }
-                            htmlString1 = htmlString1 + htmlRow + "</tr> <br>" + "<tr>";
+                            htmlTable = htmlTable + htmlRow + "</tr> <br>" + "<tr>";
                         }
-                        htmlString1 += "</tr></table>" +
+                        htmlTable += "</tr></table>" +
                             "<br> <br> Please check the availability of this asset and take appropriate action.";
-                        Style = Style + htmlString1;
+                        MailHtml = MailHtml + htmlTable;
                     }
                     using (MemoryStream pdfStreamReport = new MemoryStream())
                     {
@@ -133,7 +133,7 @@ namespace AssetMobileApplication
                         {
                             DateTime now = DateTime.Today;
                             mailMessage.Subject = Subject + "(" + now.ToString("dd-MM-yyyy") + ")";
-                            mailMessage.Body = Style;
+                            mailMessage.Body = MailHtml;
                             mailMessage.IsBodyHtml = true;
                             SmtpClient smtpClient = new SmtpClient()
                             {
@@ -148,7 +148,7 @@ namespace AssetMobileApplication
                             smtpClient.Port = Port;
                             smtpClient.Send(mailMessage);
                             mailMessage.DeliveryNotificationOptions = DeliveryNotificationOptions.OnSuccess;
-                            dtUser = clsDAL.GetDataFromDataTable("update tblDCEntryMail set Mail='Y' where Mail='N' and convert(varchar, RemainderDate, 105) = convert(varchar, '" + dDate + "', 105)");
+                            dtDCMail = clsDAL.GetDataFromDataTable("update tblDCEntryMail set Mail='Y' where Mail='N' and convert(varchar, RemainderDate, 105) = convert(varchar, '" + dDate + "', 105)");
                         }
                     }
                 }
