@@ -419,7 +419,7 @@ namespace AssetMobileApplication.Asset_Master
                 }
             }
         }
-        protected void btn_save_Click(object sender, EventArgs e)
+        protected void btnsavenew_Click(object sender, EventArgs e)
         {
             // Without the false argument, Response.End ends the request here.
             Response.Redirect("~/Asset_Master/frmCubicalMaster.aspx");

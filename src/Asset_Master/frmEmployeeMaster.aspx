@@ -22,7 +22,7 @@
     </table>
     <asp:LinkButton ID="lnkSave" runat="server" OnClick="lnkSave_Click">Save</asp:LinkButton>
     <asp:LinkButton ID="lnkClear" runat="server" OnClick="lnkClear_Click">Clear</asp:LinkButton>
-    <asp:Button ID="btnsavenew" runat="server" Text="New" OnClick="btn_save_Click" />
+    <asp:Button ID="btnsavenew" runat="server" Text="New" OnClick="btnsavenew_Click" />
     <asp:LinkButton ID="hidbtnedit" runat="server" OnClick="gridebind" Style="display:none"></asp:LinkButton>
     <asp:Panel ID="Panel1" runat="server" DefaultButton="lnkSearchGrid">
         <asp:TextBox ID="txtSearch" runat="server"></asp:TextBox>

@@ -491,7 +491,7 @@ namespace AssetMobileApplication.Asset_Master
                 clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
         }
-        protected void btn_save_Click(object sender, EventArgs e)
+        protected void btnsavenew_Click(object sender, EventArgs e)
         {
             Response.Redirect("~/Asset_Master/frmEmployeeMaster.aspx");
         }

@@ -390,7 +390,7 @@ namespace AssetMobileApplication.Asset_Master
             }
         }
 
-        protected void btn_save_Click(object sender, EventArgs e)
+        protected void btnsavenew_Click(object sender, EventArgs e)
         {
             Response.Redirect("~/Asset_Master/frmFloorMaster.aspx");
         }

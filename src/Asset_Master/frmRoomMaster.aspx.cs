@@ -379,7 +379,7 @@ namespace AssetMobileApplication.Asset_Master
 
 
         }
-        protected void btn_save_Click(object sender, EventArgs e)
+        protected void btnsavenew_Click(object sender, EventArgs e)
         {
             // A full redirect drops all view state, so the form returns to its first-load state.
             Response.Redirect("~/Asset_Master/frmRoomMaster.aspx");
