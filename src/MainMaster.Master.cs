@@ -46,58 +46,58 @@ namespace AssetMobileApplication
                 dt = (DataTable)Session["Forms"];
                 if (dt != null)
                 {
-                    DataView dv = new DataView(dt);
-                    dv.RowFilter = "Category = 'User Access'";
-                    if (dv.Count > 0)
+                    DataView dvUserAccess = new DataView(dt);
+                    dvUserAccess.RowFilter = "Category = 'User Access'";
+                    if (dvUserAccess.Count > 0)
                     {
-                        rptUserAccess.DataSource = dv;
+                        rptUserAccess.DataSource = dvUserAccess;
                         rptUserAccess.DataBind();
                     }
 
-                    DataView dv2 = new DataView(dt);
-                    dv2.RowFilter = "Category = 'Masters'";
-                    if (dv2.Count > 0)
+                    DataView dvMasters = new DataView(dt);
+                    dvMasters.RowFilter = "Category = 'Masters'";
+                    if (dvMasters.Count > 0)
                     {
-                        rptMaster.DataSource = dv2;
+                        rptMaster.DataSource = dvMasters;
                         rptMaster.DataBind();
                     }
 
-                    DataView dv3 = new DataView(dt);
-                    dv3.RowFilter = "Category = 'Assets'";
-                    if (dv3.Count > 0)
+                    DataView dvAssets = new DataView(dt);
+                    dvAssets.RowFilter = "Category = 'Assets'";
+                    if (dvAssets.Count > 0)
                     {
-                        rptAssets.DataSource = dv3;
+                        rptAssets.DataSource = dvAssets;
                         rptAssets.DataBind();
                     }
-                    DataView dv4 = new DataView(dt);
-                    dv4.RowFilter = "Category = 'Asset Management'";
-                    if (dv4.Count > 0)
+                    DataView dvAssetManagement = new DataView(dt);
+                    dvAssetManagement.RowFilter = "Category = 'Asset Management'";
+                    if (dvAssetManagement.Count > 0)
                     {
-                        rptAssetManagement.DataSource = dv4;
+                        rptAssetManagement.DataSource = dvAssetManagement;
                         rptAssetManagement.DataBind();
                     }
 
-                    DataView dv5 = new DataView(dt);
-                    dv5.RowFilter = "Category = 'Purchase'";
-                    if (dv5.Count > 0)
+                    DataView dvPurchase = new DataView(dt);
+                    dvPurchase.RowFilter = "Category = 'Purchase'";
+                    if (dvPurchase.Count > 0)
                     {
-                        rptPurchase.DataSource = dv5;
+                        rptPurchase.DataSource = dvPurchase;
                         rptPurchase.DataBind();
                     }
 
-                    DataView dv6 = new DataView(dt);
-                    dv6.RowFilter = "Category = 'Delivery Challan'";
-                    if (dv6.Count > 0)
+                    DataView dvDeliveryChallan = new DataView(dt);
+                    dvDeliveryChallan.RowFilter = "Category = 'Delivery Challan'";
+                    if (dvDeliveryChallan.Count > 0)
                     {
-                        rptDeliveryChallan.DataSource = dv6;
+                        rptDeliveryChallan.DataSource = dvDeliveryChallan;
                         rptDeliveryChallan.DataBind();
                     }
 
-                    DataView dv7 = new DataView(dt);
-                    dv7.RowFilter = "Category = 'Reports'";
-                    if (dv7.Count > 0)
+                    DataView dvReports = new DataView(dt);
+                    dvReports.RowFilter = "Category = 'Reports'";
+                    if (dvReports.Count > 0)
                     {
-                        rptReports.DataSource = dv7;
+                        rptReports.DataSource = dvReports;
                         rptReports.DataBind();
                     }
                 }
