@@ -127,7 +127,7 @@ namespace AssetMobileApplication.UserControls
             UpdateStyleClass(liLast, lnkLast.Enabled);
 
             lblPageStatus.Text = string.Format(pageTextLabelFormat, currentPageIndex + 1, totalPages);
-            var myCollection = new List<ListItem>();
+            var pageItems = new List<ListItem>();
             int totalFrames = totalPages / maxPagesPerFrame;
             totalFrames = (totalPages % maxPagesPerFrame) > 0 ? totalFrames + 1 : totalFrames;
             for (int i = 1; i <= totalFrames; i++)
@@ -136,13 +136,13 @@ namespace AssetMobileApplication.UserControls
                 {
                     for (int j = (i - 1) * maxPagesPerFrame; j < i * maxPagesPerFrame && j < totalPages; j++)
                     {
-                        myCollection.Add(new ListItem((j + 1).ToString(), j.ToString(), j != currentPageIndex));
+                        pageItems.Add(new ListItem((j + 1).ToString(), j.ToString(), j != currentPageIndex));
                     }
                     break;
                 }
             }
 
-            rptrPagination.DataSource = myCollection;
+            rptrPagination.DataSource = pageItems;
             rptrPagination.DataBind();
         }
 
