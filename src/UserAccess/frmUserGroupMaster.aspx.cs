@@ -32,7 +32,6 @@ namespace AssetMobileApplication.UserAccess
 
         public void LoadInitialData()
         {
-            DataSet DS = new DataSet();
             DataTable dtTemp = new DataTable();
             try
             {
