@@ -338,7 +338,7 @@ namespace AssetMobileApplication.Asset_Master
                 try
                 {
 
-                    ds = BLL.Master.clsAssetDetails.fncLoadInitialDataforCubicalMaster("Edit", hdBrandId.Value.Trim(), 0, 0);
+                    ds = BLL.Master.clsAssetDetails.fncLoadInitialDataforCubicalMaster("Edit", hdEditKey.Value.Trim(), 0, 0);
                     if (ds.Tables.Count > 0)
                     {
                         txtCubicalName.Text = ds.Tables[0].Rows[0]["CubicalName"].ToString().Trim();
@@ -419,7 +419,7 @@ namespace AssetMobileApplication.Asset_Master
                 }
             }
         }
-        protected void btn_save_Click(object sender, EventArgs e)
+        protected void btnsavenew_Click(object sender, EventArgs e)
         {
             // Without the false argument, Response.End ends the request here.
             Response.Redirect("~/Asset_Master/frmCubicalMaster.aspx");

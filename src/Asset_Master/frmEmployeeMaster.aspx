@@ -22,7 +22,7 @@
     </table>
     <asp:LinkButton ID="lnkSave" runat="server" OnClick="lnkSave_Click">Save</asp:LinkButton>
     <asp:LinkButton ID="lnkClear" runat="server" OnClick="lnkClear_Click">Clear</asp:LinkButton>
-    <asp:Button ID="btnsavenew" runat="server" Text="New" OnClick="btn_save_Click" />
+    <asp:Button ID="btnsavenew" runat="server" Text="New" OnClick="btnsavenew_Click" />
     <asp:LinkButton ID="hidbtnedit" runat="server" OnClick="gridebind" Style="display:none"></asp:LinkButton>
     <asp:Panel ID="Panel1" runat="server" DefaultButton="lnkSearchGrid">
         <asp:TextBox ID="txtSearch" runat="server"></asp:TextBox>
@@ -47,7 +47,7 @@
     <uc:Pager ID="EmployeeMasterPagination" runat="server" OnPaginationButtonClick="Employee_PaginationButtonClick" />
     <asp:UpdatePanel ID="UpdatePanel1" runat="server"><ContentTemplate>
         <asp:HiddenField ID="hdEmployeeCode" runat="server" />
-        <asp:HiddenField ID="hdBrandId" runat="server" />
+        <asp:HiddenField ID="hdEditKey" runat="server" />
     </ContentTemplate></asp:UpdatePanel>
     <asp:UpdatePanel ID="upDialog_Confirm" runat="server">
         <Triggers><asp:PostBackTrigger ControlID="lnkbtnYes" /></Triggers>
@@ -55,7 +55,7 @@
             <div id="divConfirm" style="display:none">
                 <asp:Label ID="lblDialog_Confirm" runat="server" Text="Do you want to delete this entry?"></asp:Label>
                 <asp:LinkButton ID="lnkbtnYes" runat="server" OnClick="lnkDelete_Click">Yes</asp:LinkButton>
-                <asp:LinkButton ID="lnlbtnNo" runat="server" OnClientClick="document.getElementById('divConfirm').style.display = 'none'; return false;">No</asp:LinkButton>
+                <asp:LinkButton ID="lnkbtnNo" runat="server" OnClientClick="document.getElementById('divConfirm').style.display = 'none'; return false;">No</asp:LinkButton>
             </div>
         </ContentTemplate>
     </asp:UpdatePanel>
@@ -69,7 +69,7 @@
             return false;
         }
         function fncEditRow(a) {
-            fncSet('<%= hdBrandId.ClientID %>', fncCell(a, 1));
+            fncSet('<%= hdEditKey.ClientID %>', fncCell(a, 1));
             __doPostBack('<%= hidbtnedit.UniqueID %>', '');
 
             return false;

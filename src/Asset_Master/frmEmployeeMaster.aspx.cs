@@ -51,13 +51,13 @@ namespace AssetMobileApplication.Asset_Master
                 if (ds.Tables.Count > 0)
                 {
                     dt = new DataTable();
-                    dt = ds.Tables[Convert.ToInt32(0)];
+                    dt = ds.Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         totalCount = Convert.ToInt32(dt.Rows[0]["totcount"]);
 
                     }
-                    gvEmployee.DataSource = ds.Tables[(Convert.ToInt32(0))];
+                    gvEmployee.DataSource = ds.Tables[0];
                     gvEmployee.DataBind();
                 }
                 // Each dropdown gets a leading item with an empty value, so nothing real is
@@ -156,7 +156,7 @@ namespace AssetMobileApplication.Asset_Master
                 ds = new DataSet();
 
                 ds = clsAssetDetails.fncLoadInitialDataforEmployeeMaster("1", sSearch, pagenum, pagesize);
-                gvEmployee.DataSource = ds.Tables[(Convert.ToInt32(0))];
+                gvEmployee.DataSource = ds.Tables[0];
                 gvEmployee.DataBind();
 
                 this.LoadInitialData();
@@ -410,7 +410,7 @@ namespace AssetMobileApplication.Asset_Master
             txtContactNo.Attributes.Add("onkeydown", "return controlEnter('" + txtContactNo.ClientID + "', event)");
         }
         /// <summary>
-        /// Fills the form for the record whose key is in hdBrandId. The code box becomes read-only
+        /// Fills the form for the record whose key is in hdEditKey. The code box becomes read-only
         /// so the key cannot change during an edit. The levels are handled strictly in order,
         /// because each loader reads SelectedItem.Text of the level above it.
         /// </summary>
@@ -420,7 +420,7 @@ namespace AssetMobileApplication.Asset_Master
             try
             {
                 // Page arguments are 0, 0 because this call asks for a single record, not a page.
-                ds = clsAssetDetails.fncLoadInitialDataforEmployeeMaster("Edit", hdBrandId.Value.Trim(), 0, 0);
+                ds = clsAssetDetails.fncLoadInitialDataforEmployeeMaster("Edit", hdEditKey.Value.Trim(), 0, 0);
 
                 if (ds.Tables.Count > 0)
                 {
@@ -451,8 +451,7 @@ namespace AssetMobileApplication.Asset_Master
         }
         protected void lnkSave_Click(object sender, EventArgs e)
         {
-            FileUpload img = fuimage;
-            Byte[] img1 = null;
+            Byte[] imgBytes = null;
             string Designation = "";
             try
             {
@@ -460,17 +459,17 @@ namespace AssetMobileApplication.Asset_Master
 
 
                 // The photo is read only when the designation is exactly "Driver", with case and
-                // spacing after Trim mattering. For anyone else img1 stays null.
+                // spacing after Trim mattering. For anyone else imgBytes stays null.
                 if (Designation != "0" && Designation == "Driver")
                 {
-                    if (img.HasFile && img.PostedFile != null)
+                    if (fuimage.HasFile && fuimage.PostedFile != null)
                     {
-                        HttpPostedFile File = fuimage.PostedFile;
+                        HttpPostedFile postedFile = fuimage.PostedFile;
 
                         // The buffer is sized from ContentLength. A single Read call fills it from
                         // the upload stream.
-                        img1 = new Byte[File.ContentLength];
-                        File.InputStream.Read(img1, 0, File.ContentLength);
+                        imgBytes = new Byte[postedFile.ContentLength];
+                        postedFile.InputStream.Read(imgBytes, 0, postedFile.ContentLength);
                     }
                 }
 
@@ -480,7 +479,7 @@ namespace AssetMobileApplication.Asset_Master
                     txtLastName.Text.Trim(), ddlDepartment.SelectedValue.Trim(), Designation,
                     txtMailId.Text.Trim(), txtContactNo.Text.Trim(), ddlLocation.SelectedValue.Trim(),
                     ddlBlock.SelectedValue.Trim(), ddlFloor.SelectedValue.Trim(),
-                    ddlRoom.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), Session["UserName"].ToString(), img1, txtLicenseNo.Text.Trim()))
+                    ddlRoom.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), Session["UserName"].ToString(), imgBytes, txtLicenseNo.Text.Trim()))
                 {
                     LoadInitialData();
                     System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "Popup", "ShowPopupMessageBox1('Employee Details Saved Successfully');", true);
@@ -492,16 +491,16 @@ namespace AssetMobileApplication.Asset_Master
                 clsErrorLog.ErrIns.WriteLog(sFormName, MethodBase.GetCurrentMethod().Name, ex);
             }
         }
-        protected void btn_save_Click(object sender, EventArgs e)
+        protected void btnsavenew_Click(object sender, EventArgs e)
         {
             Response.Redirect("~/Asset_Master/frmEmployeeMaster.aspx");
         }
         protected void lnkDelete_Click(object sender, EventArgs e)
         {
-            string Edit = "Delete";
+            string sOperation = "Delete";
             try
             {
-                if (clsMasters.fncDeleteEmployeeMaster(Edit, hdEmployeeCode.Value))
+                if (clsMasters.fncDeleteEmployeeMaster(sOperation, hdEmployeeCode.Value))
                 {
                     LoadInitialData();
                     System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "fncPopupMessageBox('Employee Details Deleted Successfully');", true);

@@ -52,7 +52,7 @@ namespace AssetMobileApplication.Asset_Master
                 if (ds.Tables.Count > 0)
                 {
                     dt = new DataTable();
-                    dt = ds.Tables[Convert.ToInt32(0)];
+                    dt = ds.Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         // The overall match count is read from "totcount" on the first row. On an
@@ -60,7 +60,7 @@ namespace AssetMobileApplication.Asset_Master
                         // fresh request.
                         totalCount = Convert.ToInt32(dt.Rows[0]["totcount"]);
                     }
-                    gvRoom.DataSource = ds.Tables[Convert.ToInt32(0)];
+                    gvRoom.DataSource = ds.Tables[0];
                     gvRoom.DataBind();
                 }
                 // The second table feeds the location list. The blank-valued first entry marks
@@ -269,9 +269,9 @@ namespace AssetMobileApplication.Asset_Master
             DataSet ds = null;
             try
             {
-                // "Edit" mode with the code from hdBrandId returns the record being edited. The
+                // "Edit" mode with the code from hdEditKey returns the record being edited. The
                 // paging arguments are zero here because only its first row is read.
-                ds = clsAssetDetails.fncLoadInitialDataforRoomMaster("Edit", hdBrandId.Value.Trim(), 0,0);
+                ds = clsAssetDetails.fncLoadInitialDataforRoomMaster("Edit", hdEditKey.Value.Trim(), 0,0);
                 if (ds.Tables.Count > 0)
                 {
                     txtRoomCode.Text = ds.Tables[0].Rows[0]["RoomCode"].ToString().Trim();
@@ -327,7 +327,7 @@ namespace AssetMobileApplication.Asset_Master
                 sSearch = txtSearch.Text;
                 ds = new DataSet();
                 ds = clsAssetDetails.fncLoadInitialDataforRoomMaster("1", sSearch,pagenum,pagesize);
-                gvRoom.DataSource = ds.Tables[Convert.ToInt32(0)];
+                gvRoom.DataSource = ds.Tables[0];
                 gvRoom.DataBind();
                 // The grid is bound above and then bound again by LoadInitialData with the same
                 // search text. That second load also refreshes totalCount before the pager is
@@ -379,7 +379,7 @@ namespace AssetMobileApplication.Asset_Master
 
 
         }
-        protected void btn_save_Click(object sender, EventArgs e)
+        protected void btnsavenew_Click(object sender, EventArgs e)
         {
             // A full redirect drops all view state, so the form returns to its first-load state.
             Response.Redirect("~/Asset_Master/frmRoomMaster.aspx");
