@@ -1,4 +1,4 @@
-<%@ Page Title="Asset Audit" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="frmAssetAudit.aspx.cs.cs" Inherits="AssetMobileApplication.AssetManagement.frmAssetAudit" %>
+<%@ Page Title="Asset Audit" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="frmAssetAudit.aspx.cs" Inherits="AssetMobileApplication.AssetManagement.frmAssetAudit" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server"></asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h3>Asset Audit</h3>

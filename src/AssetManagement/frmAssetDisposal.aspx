@@ -1,4 +1,4 @@
-<%@ Page Title="Asset Disposal" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="frmAssetDisposal.aspx.cs.cs" Inherits="AssetMobileApplication.AssetManagement.frmAssetDisposal" %>
+<%@ Page Title="Asset Disposal" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="frmAssetDisposal.aspx.cs" Inherits="AssetMobileApplication.AssetManagement.frmAssetDisposal" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
     <script type="text/javascript">
         // Asset codes while typing, from the page method SearchAssetCodeForAssetDisposal ("code|code").

@@ -1,4 +1,4 @@
-<%@ Page Title="Asset Disposal Approval" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="frmAssetDisposalAprovalList.aspx.cs.cs" Inherits="AssetMobileApplication.AssetManagement.frmAssetDisposalAprovalList" %>
+<%@ Page Title="Asset Disposal Approval" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="frmAssetDisposalAprovalList.aspx.cs" Inherits="AssetMobileApplication.AssetManagement.frmAssetDisposalAprovalList" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server"></asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h3>Asset Disposal Approval</h3>
