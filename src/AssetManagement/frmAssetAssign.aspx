@@ -38,7 +38,7 @@
         <tr><td><asp:Label ID="Label10" runat="server" Text="Vendor"></asp:Label></td><td><asp:TextBox ID="txtVendor" runat="server"></asp:TextBox></td>
             <td><asp:Label ID="Label11" runat="server" Text="Model"></asp:Label></td><td><asp:TextBox ID="txtModel" runat="server"></asp:TextBox></td></tr>
         <tr><td><asp:Label ID="Label12" runat="server" Text="Serial No"></asp:Label></td><td><asp:TextBox ID="txtSerial" runat="server"></asp:TextBox></td>
-            <td><asp:Label ID="Label13" runat="server" Text="Date Acquired"></asp:Label></td><td><asp:TextBox ID="txtDateAcqired" runat="server"></asp:TextBox></td></tr>
+            <td><asp:Label ID="Label13" runat="server" Text="Date Acquired"></asp:Label></td><td><asp:TextBox ID="txtDateAcquired" runat="server"></asp:TextBox></td></tr>
     </table>
     <asp:Label ID="lblAssetAssigningDetails" runat="server" Text="Asset Assigning Details" Font-Bold="true"></asp:Label>
     <div id="divlblAssetAssignment" runat="server" visible="false">

@@ -154,7 +154,7 @@ namespace AssetMobileApplication.AssetManagement
                     txtVendor.Text = dt1.Rows[0]["Vendor"].ToString();
                     txtSubCategory.Text = dt1.Rows[0]["SubCategory"].ToString();
                     txtClass.Text = dt1.Rows[0]["Class"].ToString();
-                    txtDateAcqired.Text = dt1.Rows[0]["DateAcquired"].ToString();
+                    txtDateAcquired.Text = dt1.Rows[0]["DateAcquired"].ToString();
                     txtStatus.Text = dt1.Rows[0]["StatusName"].ToString();
 
                     // Locks the detail boxes so the fetched values are shown but not edited.
@@ -404,7 +404,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Text = sClear;
             txtSubCategory.Text = sClear;
             txtClass.Text = sClear;
-            txtDateAcqired.Text = sClear;
+            txtDateAcquired.Text = sClear;
             txtStatus.Text = sClear;
             txtComments.Text = sClear;
 
@@ -432,7 +432,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Attributes.Remove("readonly");
             txtSubCategory.Attributes.Remove("readonly");
             txtClass.Attributes.Remove("readonly");
-            txtDateAcqired.Attributes.Remove("readonly");
+            txtDateAcquired.Attributes.Remove("readonly");
             txtStatus.Attributes.Remove("readonly");
             ddlBlockName.Attributes.Remove("readonly");
         }
@@ -450,7 +450,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Attributes.Add("readonly", "readonly");
             txtSubCategory.Attributes.Add("readonly", "readonly");
             txtClass.Attributes.Add("readonly", "readonly");
-            txtDateAcqired.Attributes.Add("readonly", "readonly");
+            txtDateAcquired.Attributes.Add("readonly", "readonly");
             txtStatus.Attributes.Add("readonly", "readonly");
         }
 

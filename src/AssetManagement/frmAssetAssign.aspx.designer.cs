@@ -30,7 +30,7 @@ namespace AssetMobileApplication.AssetManagement
         protected global::System.Web.UI.WebControls.Label Label12;
         protected global::System.Web.UI.WebControls.TextBox txtSerial;
         protected global::System.Web.UI.WebControls.Label Label13;
-        protected global::System.Web.UI.WebControls.TextBox txtDateAcqired;
+        protected global::System.Web.UI.WebControls.TextBox txtDateAcquired;
         protected global::System.Web.UI.WebControls.Label lblAssetAssigningDetails;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl divlblAssetAssignment;
         protected global::System.Web.UI.WebControls.Label lblAssetAssignment;

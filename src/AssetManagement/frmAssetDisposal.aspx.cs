@@ -87,7 +87,7 @@ namespace AssetMobileApplication.AssetManagement
                         txtVendor.Text = dt.Rows[0]["VendorName"].ToString();
                         txtSubCategory.Text = dt.Rows[0]["SubCategory"].ToString();
                         txtClass.Text = dt.Rows[0]["Class"].ToString();
-                        txtDateAcqired.Text = dt.Rows[0]["DateAcquired"].ToString();
+                        txtDateAcquired.Text = dt.Rows[0]["DateAcquired"].ToString();
                         txtStatus.Text = dt.Rows[0]["AssetStatus"].ToString();
                         // The fetched fields, including the asset code, are made read-only, so the
                         // code that is saved matches the details shown. fncClearAllTextBox removes
@@ -368,7 +368,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Text = sTrim;
             txtSubCategory.Text = sTrim;
             txtClass.Text = sTrim;
-            txtDateAcqired.Text = sTrim;
+            txtDateAcquired.Text = sTrim;
             txtStatus.Text = sTrim;
             txtRemarks.Text = sTrim;
             fncRemoveReadonlyProperty();
@@ -389,7 +389,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Attributes.Remove("readonly");
             txtSubCategory.Attributes.Remove("readonly");
             txtClass.Attributes.Remove("readonly");
-            txtDateAcqired.Attributes.Remove("readonly");
+            txtDateAcquired.Attributes.Remove("readonly");
             txtStatus.Attributes.Remove("readonly");
         }
 
@@ -409,7 +409,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Attributes.Add("readonly", "readonly");
             txtSubCategory.Attributes.Add("readonly", "readonly");
             txtClass.Attributes.Add("readonly", "readonly");
-            txtDateAcqired.Attributes.Add("readonly", "readonly");
+            txtDateAcquired.Attributes.Add("readonly", "readonly");
             txtStatus.Attributes.Add("readonly", "readonly");
         }
         #endregion
