@@ -253,13 +253,13 @@ namespace AssetMobileApplication.AssetManagement
         public static string[] GetAssetCodeForAssetAssigning(string prefix)  // for AutoComplete TextBox
         {
             DataTable dt = new DataTable();
-            List<string> customers = new List<string>();
+            List<string> assetCodes = new List<string>();
             try
             {
                 dt = clsAssetDetails.fncSearchAssetCodeForAssetAssigning("SearchAssetCode", prefix);                
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                    customers.Add(string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()));
+                    assetCodes.Add(string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()));
                 }
             }
             catch (Exception er)
@@ -274,7 +274,7 @@ namespace AssetMobileApplication.AssetManagement
                     dt.Dispose();
                 }
             }
-            return customers.ToArray();
+            return assetCodes.ToArray();
         }
 
         /// <summary>
