@@ -136,15 +136,15 @@ namespace AssetMobileApplication.AssetManagement
                 // The method is locked once data is loaded, so the audit saved later uses the same
                 // method as the grid. It is unlocked again only when no valid method was picked.
                 ddlMethod.Enabled = false;
-                //Assigned Assert
+                //Assigned Asset
                 if (ddlMethod.SelectedValue.Trim() == "Assigned")
                 {
                     fncGetDataforAssetAudit();
                 }
-                //UnAssigned Assert
+                //UnAssigned Asset
                 else if (ddlMethod.SelectedValue.Trim() == "UnAssigned")
                 {
-                    fncGetDataforUnAssingedAssetAudit();
+                    fncGetDataforUnAssignedAssetAudit();
                 }
                 else
                 {
@@ -177,8 +177,7 @@ namespace AssetMobileApplication.AssetManagement
                 dt.Columns.Add("Scan", typeof(string));
                 for(int i=0;i<dt.Rows.Count;i++)
                 {
-                    string val = "N";
-                    dt.Rows[i]["Scan"] = val;
+                    dt.Rows[i]["Scan"] = "N";
                 }
                 gvAssetDetails.DataSource = dt;
                 gvAssetDetails.DataBind();
@@ -194,7 +193,7 @@ namespace AssetMobileApplication.AssetManagement
         /// <summary>
         /// This Event Integrate Method For Pull The Data
         /// </summary>
-        private void fncGetDataforUnAssingedAssetAudit()
+        private void fncGetDataforUnAssignedAssetAudit()
         {
             DataTable dt = new DataTable();
             // This is the same flow as fncGetDataforAssetAudit, but for assets without an
@@ -205,8 +204,7 @@ namespace AssetMobileApplication.AssetManagement
                 dt.Columns.Add("Scan", typeof(string));
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    string val = "N";
-                    dt.Rows[i]["Scan"] = val;
+                    dt.Rows[i]["Scan"] = "N";
                 }
                 gvAssetDetails.DataSource = dt;
                 gvAssetDetails.DataBind();
@@ -226,17 +224,17 @@ namespace AssetMobileApplication.AssetManagement
         public static string[] GetAssetCodeForAssetAudit(string prefix)
         {
             DataTable dt = new DataTable();
-            List<string> CompnyNames = new List<string>();
+            List<string> assetCodes = new List<string>();
             try
             {
                 dt = AssetMobileApplication.BLL.Master.clsAssetDetails.fncSearchAssetCodeForAssetAudit("SearchAssetCode", prefix);
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                    CompnyNames.Add(string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()));
+                    assetCodes.Add(string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()));
                 }
                 // On an error, the list built so far is returned by the final return, so the
                 // caller gets a partial or empty array rather than an exception.
-                return CompnyNames.ToArray();
+                return assetCodes.ToArray();
             }
             catch (Exception ex)
             {
@@ -250,7 +248,7 @@ namespace AssetMobileApplication.AssetManagement
                     dt.Dispose();
                 }
             }
-            return CompnyNames.ToArray();
+            return assetCodes.ToArray();
         }
 
         /// <summary>
@@ -301,7 +299,7 @@ namespace AssetMobileApplication.AssetManagement
                     xmlstrg = xmlstrg.Replace('&', ' ');
                     // When the hidden field is empty, dt stays an empty table with no columns, and
                     // the save is still called with it.
-                    dt = stam(xmlstrg);
+                    dt = fncXmlToDataTable(xmlstrg);
                 }
                 // This throws if the session has expired. The catch then shows the message and
                 // nothing is saved.
@@ -329,7 +327,7 @@ namespace AssetMobileApplication.AssetManagement
         /// </summary>
         /// <param name="xmlData"></param>
         /// <returns></returns>
-        public DataTable stam(string xmlData)
+        public DataTable fncXmlToDataTable(string xmlData)
         {
             System.IO.StringReader theReader = new System.IO.StringReader(xmlData);
 
