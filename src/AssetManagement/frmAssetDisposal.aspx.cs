@@ -151,7 +151,6 @@ namespace AssetMobileApplication.AssetManagement
         /// <param name="e"></param>
         protected void lnkSave_Click(object sender, EventArgs e)
         {
-            FileUpload fileup = FileUpload1;
             String Attachments = System.String.Empty;
             bStatus = false;
             try
@@ -165,7 +164,7 @@ namespace AssetMobileApplication.AssetManagement
                 
                 String locationPath = System.Configuration.ConfigurationManager.AppSettings["DisposalPath"];
                 
-                if (fileup.HasFile)
+                if (FileUpload1.HasFile)
                 {
                     if (sfileext != ".pdf" && sfileext != ".xlsx")
                     {
@@ -282,9 +281,8 @@ namespace AssetMobileApplication.AssetManagement
                         ms.Close();
                         using (System.Net.Mail.MailMessage mm = new System.Net.Mail.MailMessage(MailFrom, MailTo))
                         {
-                            int port = Convert.ToInt32(iPort);
-                            DateTime Date5 = DateTime.Today.AddDays(0);
-                            mm.Subject = sSubject + "(" + Date5.ToString("dd-MM-yyyy") + ")";
+                            DateTime today = DateTime.Today;
+                            mm.Subject = sSubject + "(" + today.ToString("dd-MM-yyyy") + ")";
                             mm.Body = Body;
 
                             mm.IsBodyHtml = true;
@@ -296,7 +294,7 @@ namespace AssetMobileApplication.AssetManagement
                             NetworkCred.Password = sPassword;
                             smtp.UseDefaultCredentials = false;
                             smtp.Credentials = NetworkCred;
-                            smtp.Port = port;
+                            smtp.Port = iPort;
                             smtp.Send(mm);
                             mm.DeliveryNotificationOptions = System.Net.Mail.DeliveryNotificationOptions.OnSuccess;
                             // After a send, the email status is set to 'Y'. This statement has no
@@ -322,7 +320,7 @@ namespace AssetMobileApplication.AssetManagement
         public static string[] SearchAssetCodeForAssetDisposal(string prefix)
         {
             DataTable dt = new DataTable();
-            List<string> CompnyNames = new List<string>();
+            List<string> assetCodes = new List<string>();
             try
             {
                 dt = AssetMobileApplication.BAL.clsAssetManagement.fncSearchAssetCodeForAssetDisposal("SearchAssetCode", prefix);
@@ -330,9 +328,9 @@ namespace AssetMobileApplication.AssetManagement
                 // matching asset.
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                     CompnyNames.Add(string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()));
+                     assetCodes.Add(string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()));
                 }
-                return CompnyNames.ToArray();
+                return assetCodes.ToArray();
             }
             catch (Exception ex)
             {
@@ -346,7 +344,7 @@ namespace AssetMobileApplication.AssetManagement
                     dt.Dispose();
                 }
             }
-            return CompnyNames.ToArray();
+            return assetCodes.ToArray();
         }
 
         /// <summary>
@@ -356,21 +354,21 @@ namespace AssetMobileApplication.AssetManagement
         {
             // The disposal date, price and the disposed-by choice are not reset here. Only the
             // text boxes listed are cleared.
-            string sTrim = "";
-            txtAssetCode.Text = sTrim;
-            txtAssetName.Text = sTrim;
-            txtBrand.Text = sTrim;
-            txtCategory.Text = sTrim;
-            txtDepartment.Text = sTrim;
-            txtEmployee.Text = sTrim;
-            txtModel.Text = sTrim;
-            txtSerial.Text = sTrim;
-            txtVendor.Text = sTrim;
-            txtSubCategory.Text = sTrim;
-            txtClass.Text = sTrim;
-            txtDateAcquired.Text = sTrim;
-            txtStatus.Text = sTrim;
-            txtRemarks.Text = sTrim;
+            string sClear = "";
+            txtAssetCode.Text = sClear;
+            txtAssetName.Text = sClear;
+            txtBrand.Text = sClear;
+            txtCategory.Text = sClear;
+            txtDepartment.Text = sClear;
+            txtEmployee.Text = sClear;
+            txtModel.Text = sClear;
+            txtSerial.Text = sClear;
+            txtVendor.Text = sClear;
+            txtSubCategory.Text = sClear;
+            txtClass.Text = sClear;
+            txtDateAcquired.Text = sClear;
+            txtStatus.Text = sClear;
+            txtRemarks.Text = sClear;
             fncRemoveReadonlyProperty();
         }
         /// <summary>
