@@ -56,7 +56,7 @@ namespace AssetMobileApplication.AssetManagement
             string xmlstrg = "";
             string Action = "";
             string UserName = "";
-            int iBayDispose = 0;
+            int iDispose = 0;
             int iCount = 0;
             try
             {
@@ -71,7 +71,7 @@ namespace AssetMobileApplication.AssetManagement
                     if (chkDispose != null && chkDispose.Checked == true)
                     {
                         iCount = iCount + 1;
-                        iBayDispose = 1;
+                        iDispose = 1;
                         // The values come from the rendered cell text, which is HTML-encoded, so
                         // an '&' arrives as "&amp;"; an empty cell holds "&nbsp;", which XML does
                         // not define, so it is dropped. Cells 0 to 2 must stay asset code, asset
@@ -80,7 +80,7 @@ namespace AssetMobileApplication.AssetManagement
                             "<AssetCode>" + row.Cells[0].Text.Replace("&nbsp;", "").Trim() + "</AssetCode>" +
                             "<AssetName>" + row.Cells[1].Text.Replace("&nbsp;", "").Trim() + "</AssetName>" +
                             "<DisposedBy>" + row.Cells[2].Text.Replace("&nbsp;", "").Trim() + "</DisposedBy>" +
-                            "<Dispose>" + iBayDispose.ToString() + "</Dispose>" +
+                            "<Dispose>" + iDispose.ToString() + "</Dispose>" +
                             "</Table>";
                     }
                 }
