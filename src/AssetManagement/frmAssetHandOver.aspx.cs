@@ -135,11 +135,10 @@ namespace AssetMobileApplication.AssetManagement
         {
             string Status = "0";
             string xmlDocument = "";
-            int rowExec = 0;
+            int iReturned = 0;
             int rowCount = 0;
             bStatus = false;
             string sFilePath = string.Empty;
-            FileUpload FileUpload1 = this.FileUpload1;
 
             try
             {
@@ -160,20 +159,20 @@ namespace AssetMobileApplication.AssetManagement
                     CheckBox chkBox = row.FindControl("IsReturned") as CheckBox;
                     DropDownList ddlStatus = row.FindControl("ddlStatus") as DropDownList;
 
-                    rowExec = 0;
+                    iReturned = 0;
                     if (chkBox != null && chkBox.Checked)
                     {
                         rowCount++;
-                        rowExec = 1;
-                        string id = row.Cells[0].Text.Trim();
-                        assetCodeList.Add(id);
+                        iReturned = 1;
+                        string sAssetCode = row.Cells[0].Text.Trim();
+                        assetCodeList.Add(sAssetCode);
                     }
                     if(ddlStatus!=null && ddlStatus.SelectedValue!=sSelect)
                     {
                         Status = ddlStatus.SelectedValue.Trim();
                     }
                     xmlDocument +=  "<Table><AssetCode>" + row.Cells[0].Text.Trim()+"</AssetCode>" +
-                                    "<isReturned>" + rowExec.ToString() + "</isReturned>" +
+                                    "<isReturned>" + iReturned.ToString() + "</isReturned>" +
                                     "<Status>" + Status + "</Status></Table>";
                 }
                 if (FileUpload1.HasFile)
@@ -211,25 +210,25 @@ namespace AssetMobileApplication.AssetManagement
         }
         public static bool assetCodeTransfer(string assetCode)
         {
-            bool functionReturnValue = false;
+            bool bResult = false;
             try
             {
                 List<DataAccess.BAL.clsTransactionInfo> oTransactionInfoList = new List<DataAccess.BAL.clsTransactionInfo>();
                 {
-                    var withBlock = new DataAccess.BAL.clsTransactionInfo();
-                    withBlock.sSpName = "UpdateStatusinAssetAssigning";
-                    withBlock.spValues = new SqlParameter[] {
+                    var oTransactionInfo = new DataAccess.BAL.clsTransactionInfo();
+                    oTransactionInfo.sSpName = "UpdateStatusinAssetAssigning";
+                    oTransactionInfo.spValues = new SqlParameter[] {
                         new SqlParameter("@AssetCode", assetCode),
                     };
-                    oTransactionInfoList.Add(withBlock);
+                    oTransactionInfoList.Add(oTransactionInfo);
                 }
-                functionReturnValue = DataAccess.DAL.clsDAL.ExecuteQueryList(oTransactionInfoList);
+                bResult = DataAccess.DAL.clsDAL.ExecuteQueryList(oTransactionInfoList);
             }
             catch (Exception ex)
             {
                 throw ex;
             }
-            return functionReturnValue;
+            return bResult;
         }
         protected void gvAssetDetails_RowDataBound(object sender, GridViewRowEventArgs e)
         {
