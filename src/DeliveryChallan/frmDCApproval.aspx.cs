@@ -32,13 +32,13 @@ namespace AssetMobileApplication.DeliveryChallan
 
 
             DataTable dt = new DataTable();
-            List<string> currencies = new List<string>();
+            List<string> dispatchNos = new List<string>();
             try
             {
                 dt = AssetMobileApplication.BAL.clsDeliveryChallan.fncSearchDispatchNoForDCApproval("SearchDispatchNo", prefix);
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                    currencies.Add(string.Format("{0}", dt.Rows[i]["DispatchNo"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["DispatchNo"].ToString().Trim()));
+                    dispatchNos.Add(string.Format("{0}", dt.Rows[i]["DispatchNo"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["DispatchNo"].ToString().Trim()));
 
                 }
             }
@@ -52,7 +52,7 @@ namespace AssetMobileApplication.DeliveryChallan
                 if (dt != null)
                     dt.Dispose();
             }
-            return currencies.ToArray();
+            return dispatchNos.ToArray();
 
         }
 
@@ -129,15 +129,15 @@ namespace AssetMobileApplication.DeliveryChallan
 
         private void fncClearAllTextBox()
         {
-            string s = "";
+            string sClear = "";
 
 
-            txtDispatchNo.Text = s;
-            txtDispatchDate.Text = s;
-            txtDispatchBy.Text = s;
-            txtDCType.Text = s;
-            txtBillTo.Text = s;
-            txtDeliveryAt.Text = s;
+            txtDispatchNo.Text = sClear;
+            txtDispatchDate.Text = sClear;
+            txtDispatchBy.Text = sClear;
+            txtDCType.Text = sClear;
+            txtBillTo.Text = sClear;
+            txtDeliveryAt.Text = sClear;
 
         }
 
