@@ -36,7 +36,6 @@ namespace AssetMobileApplication.DeliveryChallan
             bStatus = false;
             DataSet dsResult = new DataSet();
 
-            FileUpload fileUploadControl = FileUpload1;
             string filePath = string.Empty;
             string sXmlData = "";
             string sReturnDate = null;
@@ -57,7 +56,7 @@ namespace AssetMobileApplication.DeliveryChallan
 
                 string serverPath = ConfigurationManager.AppSettings["DCEntryPath"];
 
-                if (fileUploadControl.HasFile)
+                if (FileUpload1.HasFile)
                 {
                     if (fileExtension.ToLowerInvariant() != ".xlsx" && fileExtension.ToLowerInvariant() != ".pdf")
                     {
@@ -115,13 +114,13 @@ namespace AssetMobileApplication.DeliveryChallan
 
 
             DataTable dt = new DataTable();
-            List<string> currencies = new List<string>();
+            List<string> assets = new List<string>();
             try
             {
                 dt = AssetMobileApplication.BAL.clsDeliveryChallan.fncSearchAssetCodeForDCEntry("SearchAsset", prefix);
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                    currencies.Add(string.Format("{0}|{1}|{2}|{3}", dt.Rows[i]["AssetCode"].ToString().Trim(), dt.Rows[i]["AssetName"].ToString().Trim(), dt.Rows[i]["VendorId"].ToString().Trim(), dt.Rows[i]["UnitPrice"].ToString().Trim()));
+                    assets.Add(string.Format("{0}|{1}|{2}|{3}", dt.Rows[i]["AssetCode"].ToString().Trim(), dt.Rows[i]["AssetName"].ToString().Trim(), dt.Rows[i]["VendorId"].ToString().Trim(), dt.Rows[i]["UnitPrice"].ToString().Trim()));
                    
                 }
             }
@@ -136,7 +135,7 @@ namespace AssetMobileApplication.DeliveryChallan
                 if (dt != null)
                     dt.Dispose();
             }
-            return currencies.ToArray();
+            return assets.ToArray();
 
         }
 
@@ -145,13 +144,13 @@ namespace AssetMobileApplication.DeliveryChallan
         {
 
             DataTable dt = new DataTable();
-            List<string> currencies = new List<string>();
+            List<string> assets = new List<string>();
             try
             {
                 dt = AssetMobileApplication.BAL.clsDeliveryChallan.fncSearchAssetNameForDCEntry("SearchAsset", prefix);
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                    currencies.Add(string.Format("{0}|{1}|{2}|{3}", dt.Rows[i]["AssetCode"].ToString().Trim(), dt.Rows[i]["AssetName"].ToString().Trim(), dt.Rows[i]["VendorId"].ToString().Trim(), dt.Rows[i]["UnitPrice"].ToString().Trim()));
+                    assets.Add(string.Format("{0}|{1}|{2}|{3}", dt.Rows[i]["AssetCode"].ToString().Trim(), dt.Rows[i]["AssetName"].ToString().Trim(), dt.Rows[i]["VendorId"].ToString().Trim(), dt.Rows[i]["UnitPrice"].ToString().Trim()));
 
                 }
             }
@@ -166,7 +165,7 @@ namespace AssetMobileApplication.DeliveryChallan
                 if (dt != null)
                     dt.Dispose();
             }
-            return currencies.ToArray();
+            return assets.ToArray();
 
         }
 
@@ -220,23 +219,23 @@ namespace AssetMobileApplication.DeliveryChallan
 
         private void fncClearAllTextBox()
         {
-            string s = "";
-            string r = "";
-            r = DateTime.Now.ToString("dd/MM/yyyy");
+            string sClear = "";
+            string sToday = "";
+            sToday = DateTime.Now.ToString("dd/MM/yyyy");
 
-            txtDispatchDate.Text = r;
-            txtDispatchBy.Text = s;
-            txtDCReturnDate.Text = r;
-            txtBillTo.Text = s;
-            txtDeliveryAt.Text = s;
-            txtTruckNo.Text = s;
-            txtBillGSTNo.Text = s;
-            txtDeliveryGSTNo.Text = s;
-            txtRemarks.Text = s;
-            txtAssetCode.Text = s;
-            txtAssetName.Text = s;
-            txtElectronicReference.Text = s;
-            txtDCRemarks.Text = s;
+            txtDispatchDate.Text = sToday;
+            txtDispatchBy.Text = sClear;
+            txtDCReturnDate.Text = sToday;
+            txtBillTo.Text = sClear;
+            txtDeliveryAt.Text = sClear;
+            txtTruckNo.Text = sClear;
+            txtBillGSTNo.Text = sClear;
+            txtDeliveryGSTNo.Text = sClear;
+            txtRemarks.Text = sClear;
+            txtAssetCode.Text = sClear;
+            txtAssetName.Text = sClear;
+            txtElectronicReference.Text = sClear;
+            txtDCRemarks.Text = sClear;
          
             ddlDepartment.ClearSelection();
             ddlDCType.ClearSelection();
@@ -274,7 +273,7 @@ namespace AssetMobileApplication.DeliveryChallan
                     strPwd = ConfigurationSettings.AppSettings["PasswordDc"];
                     strHost = ConfigurationSettings.AppSettings["HostDc"];
                     /* Configured to send the Mail */
-                    Int32 strPort = Convert.ToInt32(ConfigurationSettings.AppSettings["PortDc"].ToString());
+                    Int32 iPort = Convert.ToInt32(ConfigurationSettings.AppSettings["PortDc"].ToString());
                     strTo = ConfigurationSettings.AppSettings["ToDc"];
                     strSubject = ConfigurationSettings.AppSettings["TitleDc"];
              
@@ -291,14 +290,14 @@ namespace AssetMobileApplication.DeliveryChallan
                             strBody += "<TH style ='text-align:center;'><B>" + dtSend.Columns[j].ToString() + "</B></TH>";
                         }
                         strBody += "</tr><tr>";
-                        for (int i3 = 0; i3 < dtSend.Rows.Count; i3++)
+                        for (int iRow = 0; iRow < dtSend.Rows.Count; iRow++)
                         {
-                            string t = "";
+                            string sRow = "";
                             for (int k = 0; k < dtSend.Columns.Count; k++)
                             {
-                                t += "<TD style ='text-align:center;'> " + dtSend.Rows[i3][k].ToString() + " </TD>";
+                                sRow += "<TD style ='text-align:center;'> " + dtSend.Rows[iRow][k].ToString() + " </TD>";
                             }
-                            strBody += t + "</tr> <br><tr>";
+                            strBody += sRow + "</tr> <br><tr>";
                         }
                         strBody += "</tr></table> <br> <br> Please check the availability of this asset and take appropriate action.";
                         strHead += strBody;
@@ -309,7 +308,6 @@ namespace AssetMobileApplication.DeliveryChallan
                         memoryStream.Close();
                         using (System.Net.Mail.MailMessage mailMessage = new System.Net.Mail.MailMessage(strFrom, strTo)) // 2 PARAMETER IS AT LEAST REQUIRED ADDRESS FROM AND TO
                         {
-                            int port = Convert.ToInt32(strPort);
                             DateTime today = DateTime.Today;
 
                             mailMessage.Subject = strSubject + "(" + today.ToString("dd-MM-yyyy") + ")"; //SUB
@@ -325,7 +323,7 @@ namespace AssetMobileApplication.DeliveryChallan
                             networkCredential.Password = strPwd;
 
                             smtpClient.Credentials = networkCredential; // NET CRED ASSIGNED HERE
-                            smtpClient.Port = port;
+                            smtpClient.Port = iPort;
                             smtpClient.Send(mailMessage);
                             mailMessage.DeliveryNotificationOptions = System.Net.Mail.DeliveryNotificationOptions.OnSuccess;
                             dtSend = DataAccess.DAL.clsDAL.GetDataFromDataTable("update tblDCEntryMail set Mail='Y' where Mail='N' and Type='DC'");
