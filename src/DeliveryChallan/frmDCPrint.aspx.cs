@@ -74,13 +74,13 @@ namespace AssetMobileApplication.DeliveryChallan
 
 
             DataTable dt = new DataTable();
-            List<string> currencies = new List<string>();
+            List<string> dispatchNos = new List<string>();
             try
             {
                 dt = AssetMobileApplication.BAL.clsDeliveryChallan.fncSearchDispatchNoForDCPrint("SearchDispatchNoforDCPrint", prefix);
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                    currencies.Add(string.Format("{0}", dt.Rows[i]["DispatchNo"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["DispatchNo"].ToString().Trim()));
+                    dispatchNos.Add(string.Format("{0}", dt.Rows[i]["DispatchNo"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["DispatchNo"].ToString().Trim()));
 
                 }
             }
@@ -94,7 +94,7 @@ namespace AssetMobileApplication.DeliveryChallan
                 if (dt != null)
                     dt.Dispose();
             }
-            return currencies.ToArray();
+            return dispatchNos.ToArray();
 
         }
 
@@ -126,15 +126,15 @@ namespace AssetMobileApplication.DeliveryChallan
 
         private void fncClearAllTextBox()
         {
-            string s = "";
+            string sClear = "";
 
 
-            txtDispatchNo.Text = s;
-            txtDispatchDate.Text = s;
-            txtDispatchBy.Text = s;
-            txtDCType.Text = s;
-            txtBillTo.Text = s;
-            txtDeliveryAt.Text = s;
+            txtDispatchNo.Text = sClear;
+            txtDispatchDate.Text = sClear;
+            txtDispatchBy.Text = sClear;
+            txtDCType.Text = sClear;
+            txtBillTo.Text = sClear;
+            txtDeliveryAt.Text = sClear;
 
         }
 
@@ -220,7 +220,7 @@ namespace AssetMobileApplication.DeliveryChallan
                 TableLogOnInfos infos = new TableLogOnInfos();
                 TableLogOnInfo info = new TableLogOnInfo();
 
-                ConnectionInfo concon = new ConnectionInfo();
+                ConnectionInfo connInfo = new ConnectionInfo();
                 string ConnString = dbConn;
 
                 // convert it to SqlConnectionStringBuiler object
@@ -228,17 +228,17 @@ namespace AssetMobileApplication.DeliveryChallan
 
                 // initialize sqlConnection object with out required connection string
                 SqlConnection objConn = new SqlConnection(ConnString);
-                concon.ServerName = objConn.DataSource;
-                concon.DatabaseName = objConn.Database;
-                concon.UserID = ConnBld.UserID;
-                concon.Password = ConnBld.Password;
+                connInfo.ServerName = objConn.DataSource;
+                connInfo.DatabaseName = objConn.Database;
+                connInfo.UserID = ConnBld.UserID;
+                connInfo.Password = ConnBld.Password;
 
 
-                foreach (CrystalDecisions.CrystalReports.Engine.Table tables in rptDoc.Database.Tables)
+                foreach (CrystalDecisions.CrystalReports.Engine.Table table in rptDoc.Database.Tables)
                 {
-                    info = tables.LogOnInfo;
-                    info.ConnectionInfo = concon;
-                    tables.ApplyLogOnInfo(info);
+                    info = table.LogOnInfo;
+                    info.ConnectionInfo = connInfo;
+                    table.ApplyLogOnInfo(info);
 
                 }
 
