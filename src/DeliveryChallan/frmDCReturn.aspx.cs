@@ -100,8 +100,7 @@ namespace AssetMobileApplication.DeliveryChallan
         {
             bStatus = false;
             DataTable dt = new DataTable();
-            FileUpload FileName = FileUpload1;
-            var fileName = string.Empty;
+            var sFilePath = string.Empty;
             try
             {
                 dt = (DataTable)ViewState["ReturnDCDetails"];
@@ -112,28 +111,28 @@ namespace AssetMobileApplication.DeliveryChallan
                     string AttachmentFileExtn = Path.GetExtension(FileUpload1.PostedFile.FileName).TrimStart('.').ToLowerInvariant();
                     string strPath = ConfigurationManager.AppSettings["DCEntryPath"];
                     // Only a chosen file is checked; "PDF" or "XLSX" is accepted as well.
-                    if (FileName.HasFile && AttachmentFileExtn != "xlsx" && AttachmentFileExtn != "pdf")
+                    if (FileUpload1.HasFile && AttachmentFileExtn != "xlsx" && AttachmentFileExtn != "pdf")
                     {
                         JSAlert.Show("Xlsx,pdf Only Accepted!");
                         return;
                     }
-                    if (FileName.HasFile)
+                    if (FileUpload1.HasFile)
                     {
                         // The asset code text is put in front of the file name, so a code
                         // containing path parts could point outside the folder. The folder check
                         // below rejects that.
-                        fileName = strPath + txtAssetCode.Text + AttachmentFileName;
-                        if (!fncIsInFolder(strPath, fileName))
+                        sFilePath = strPath + txtAssetCode.Text + AttachmentFileName;
+                        if (!fncIsInFolder(strPath, sFilePath))
                         {
                             JSAlert.Show("Invalid Asset Code!");
                             return;
                         }
-                        FileUpload1.SaveAs(fileName);
+                        FileUpload1.SaveAs(sFilePath);
                     }
-                    // fileName stays empty when no file was posted, so the return is then stored
+                    // sFilePath stays empty when no file was posted, so the return is then stored
                     // without an attachment path.
                     bStatus = clsDeliveryChallan.fncSaveDCReturnDetails(txtReturnDispatchNo.Text.Trim(), txtAssetCode.Text.Trim(),
-                        txtReturnQty.Text.Trim(), fileName);
+                        txtReturnQty.Text.Trim(), sFilePath);
 
                     if (bStatus == true)
                     {
