@@ -202,7 +202,7 @@ namespace AssetMobileApplication.Purchase
             {
                 // Throws if the session has no UserName. The exception is caught and shown as an
                 // alert.
-                string sUserId = Session["UserName"].ToString().Trim();
+                string sUserName = Session["UserName"].ToString().Trim();
 
                 decimal Rate = 0;
                 // An empty price stays 0. Non-numeric text makes Convert.ToDecimal throw, which is
@@ -212,7 +212,7 @@ namespace AssetMobileApplication.Purchase
                     Rate = Convert.ToDecimal(this.txtPrice.Text);
 
                 }
-                bStatus = BLL.Master.clsAssetDetails.fncAddAssetDetailsToGRN(txtGRNNo.Text.Trim(), txtRequestId.Text.Trim(), txtAssetName.Text.Trim(), ddlAssetBrand.SelectedValue.Trim(), ddlVendor.SelectedValue.Trim(), txtQty.Text.Trim(), Rate, txtPurchaseDate.Text.Trim(), sUserId, "", "", "", "", "", "", "", "", "");
+                bStatus = BLL.Master.clsAssetDetails.fncAddAssetDetailsToGRN(txtGRNNo.Text.Trim(), txtRequestId.Text.Trim(), txtAssetName.Text.Trim(), ddlAssetBrand.SelectedValue.Trim(), ddlVendor.SelectedValue.Trim(), txtQty.Text.Trim(), Rate, txtPurchaseDate.Text.Trim(), sUserName, "", "", "", "", "", "", "", "", "");
 
                 if (bStatus == true)
                 {
@@ -234,14 +234,14 @@ namespace AssetMobileApplication.Purchase
         public static string[] GetRequesIdForGRN(string prefix)
         {
             DataTable dt = new DataTable();
-            List<string> customers = new List<string>();
+            List<string> requestIds = new List<string>();
             try
             {
                 dt = BLL.Master.clsAssetDetails.fncSearchRequestIdForGRN("SearchRequestId", prefix);
 
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                    customers.Add(string.Format("{0}", dt.Rows[i]["RequestId"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["RequestId"].ToString().Trim()));
+                    requestIds.Add(string.Format("{0}", dt.Rows[i]["RequestId"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["RequestId"].ToString().Trim()));
                 }
             }
 
@@ -253,12 +253,12 @@ namespace AssetMobileApplication.Purchase
             }
             finally
             {
-                if ((dt != null))
+                if (dt != null)
                 {
                     dt.Dispose();
                 }
             }
-            return customers.ToArray();
+            return requestIds.ToArray();
         }
 
         /// <summary>
