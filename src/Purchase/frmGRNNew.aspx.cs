@@ -330,7 +330,7 @@ namespace AssetMobileApplication.Purchase
         public static string[] GetRequesIdForGRN(string prefix)
         {
             System.Data.DataTable dt = new System.Data.DataTable();
-            List<string> GetRequesIdForGRN = new List<string>();
+            List<string> requestIds = new List<string>();
 
             try
             {
@@ -341,7 +341,7 @@ namespace AssetMobileApplication.Purchase
 
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    GetRequesIdForGRN.Add(string.Format("{0}",
+                    requestIds.Add(string.Format("{0}",
                         dt.Rows[i]["RequestId"].ToString().Trim()) + "|" +
                         string.Format("{0}", dt.Rows[i]["RequestId"].ToString().Trim()));
                 }
@@ -359,7 +359,7 @@ namespace AssetMobileApplication.Purchase
                 }
             }
 
-            return GetRequesIdForGRN.ToArray();
+            return requestIds.ToArray();
         }
 
 
