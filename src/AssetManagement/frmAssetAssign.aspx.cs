@@ -301,18 +301,18 @@ namespace AssetMobileApplication.AssetManagement
                 if (response != null && response.Tables[0].Rows.Count>0)
                 {
                     // Process the response to get department and location
-                    DataRow myRow1 = response.Tables[0].Rows[0];
+                    DataRow drEmployee = response.Tables[0].Rows[0];
 
 
-                    string departmentId = myRow1["DepartmentId"].ToString();
+                    string departmentId = drEmployee["DepartmentId"].ToString();
 
 
-                    string departmentName = myRow1["DepartmentName"].ToString();
-                    string LocationName = myRow1["LocationName"].ToString();
-                    string BlockName = myRow1["BlockName"].ToString();
-                    string FloorName = myRow1["FloorName"].ToString();
-                    string RoomName = myRow1["RoomName"].ToString();
-                    string cubicalName = myRow1["cubicalName"].ToString();
+                    string departmentName = drEmployee["DepartmentName"].ToString();
+                    string LocationName = drEmployee["LocationName"].ToString();
+                    string BlockName = drEmployee["BlockName"].ToString();
+                    string FloorName = drEmployee["FloorName"].ToString();
+                    string RoomName = drEmployee["RoomName"].ToString();
+                    string cubicalName = drEmployee["cubicalName"].ToString();
 
                      hiddepartmentIds.Value = response.Tables[0].Rows[0]["DepartmentId"].ToString().Trim();
                      hidlocationId.Value = response.Tables[0].Rows[0]["LocationId"].ToString().Trim();
