@@ -154,7 +154,7 @@ namespace AssetMobileApplication.AssetManagement
                     txtVendor.Text = dt1.Rows[0]["Vendor"].ToString();
                     txtSubCategory.Text = dt1.Rows[0]["SubCategory"].ToString();
                     txtClass.Text = dt1.Rows[0]["Class"].ToString();
-                    txtDateAcqired.Text = dt1.Rows[0]["DateAcquired"].ToString();
+                    txtDateAcquired.Text = dt1.Rows[0]["DateAcquired"].ToString();
                     txtStatus.Text = dt1.Rows[0]["StatusName"].ToString();
 
                     // Locks the detail boxes so the fetched values are shown but not edited.
@@ -253,13 +253,13 @@ namespace AssetMobileApplication.AssetManagement
         public static string[] GetAssetCodeForAssetAssigning(string prefix)  // for AutoComplete TextBox
         {
             DataTable dt = new DataTable();
-            List<string> customers = new List<string>();
+            List<string> assetCodes = new List<string>();
             try
             {
                 dt = clsAssetDetails.fncSearchAssetCodeForAssetAssigning("SearchAssetCode", prefix);                
                 for (int i = 0; i <= dt.Rows.Count - 1; i++)
                 {
-                    customers.Add(string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()));
+                    assetCodes.Add(string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()) + "|" + string.Format("{0}", dt.Rows[i]["AssetCode"].ToString().Trim()));
                 }
             }
             catch (Exception er)
@@ -274,7 +274,7 @@ namespace AssetMobileApplication.AssetManagement
                     dt.Dispose();
                 }
             }
-            return customers.ToArray();
+            return assetCodes.ToArray();
         }
 
         /// <summary>
@@ -301,18 +301,18 @@ namespace AssetMobileApplication.AssetManagement
                 if (response != null && response.Tables[0].Rows.Count>0)
                 {
                     // Process the response to get department and location
-                    DataRow myRow1 = response.Tables[0].Rows[0];
+                    DataRow drEmployee = response.Tables[0].Rows[0];
 
 
-                    string departmentId = myRow1["DepartmentId"].ToString();
+                    string departmentId = drEmployee["DepartmentId"].ToString();
 
 
-                    string departmentName = myRow1["DepartmentName"].ToString();
-                    string LocationName = myRow1["LocationName"].ToString();
-                    string BlockName = myRow1["BlockName"].ToString();
-                    string FloorName = myRow1["FloorName"].ToString();
-                    string RoomName = myRow1["RoomName"].ToString();
-                    string cubicalName = myRow1["cubicalName"].ToString();
+                    string departmentName = drEmployee["DepartmentName"].ToString();
+                    string LocationName = drEmployee["LocationName"].ToString();
+                    string BlockName = drEmployee["BlockName"].ToString();
+                    string FloorName = drEmployee["FloorName"].ToString();
+                    string RoomName = drEmployee["RoomName"].ToString();
+                    string cubicalName = drEmployee["cubicalName"].ToString();
 
                      hiddepartmentIds.Value = response.Tables[0].Rows[0]["DepartmentId"].ToString().Trim();
                      hidlocationId.Value = response.Tables[0].Rows[0]["LocationId"].ToString().Trim();
@@ -404,7 +404,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Text = sClear;
             txtSubCategory.Text = sClear;
             txtClass.Text = sClear;
-            txtDateAcqired.Text = sClear;
+            txtDateAcquired.Text = sClear;
             txtStatus.Text = sClear;
             txtComments.Text = sClear;
 
@@ -432,7 +432,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Attributes.Remove("readonly");
             txtSubCategory.Attributes.Remove("readonly");
             txtClass.Attributes.Remove("readonly");
-            txtDateAcqired.Attributes.Remove("readonly");
+            txtDateAcquired.Attributes.Remove("readonly");
             txtStatus.Attributes.Remove("readonly");
             ddlBlockName.Attributes.Remove("readonly");
         }
@@ -450,7 +450,7 @@ namespace AssetMobileApplication.AssetManagement
             txtVendor.Attributes.Add("readonly", "readonly");
             txtSubCategory.Attributes.Add("readonly", "readonly");
             txtClass.Attributes.Add("readonly", "readonly");
-            txtDateAcqired.Attributes.Add("readonly", "readonly");
+            txtDateAcquired.Attributes.Add("readonly", "readonly");
             txtStatus.Attributes.Add("readonly", "readonly");
         }
 
