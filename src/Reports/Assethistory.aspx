@@ -7,7 +7,7 @@
             <table>
                 <tr>
                     <td><asp:Label ID="Label2" runat="server" Text="Asset Code"></asp:Label></td>
-                    <td><asp:DropDownList ID="ddlAssetCode" runat="server" AutoPostBack="true" OnSelectedIndexChanged="LoadLocationInBlock"></asp:DropDownList></td>
+                    <td><asp:DropDownList ID="ddlAssetCode" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlAssetCode_SelectedIndexChanged"></asp:DropDownList></td>
                     <td><asp:Label ID="Label3" runat="server" Text="Asset Name"></asp:Label></td>
                     <td><asp:DropDownList ID="ddlAssetName" runat="server"></asp:DropDownList></td>
                 </tr>

@@ -46,14 +46,14 @@ namespace AssetMobileApplication.Reports
             }
         }
 
-        protected void LoadLocationInBlock(object sender, EventArgs e)
+        protected void ddlAssetCode_SelectedIndexChanged(object sender, EventArgs e)
         {
             try
             {
-                DataSet ds1 = BLL.Master.clsAssetDetails.fncLoadInitialDataforAssetDetails("LoadAsset", ddlAssetCode.SelectedItem.Text.Trim());
-                if (ds1.Tables[0].Rows.Count > 0)
+                DataSet dsAsset = BLL.Master.clsAssetDetails.fncLoadInitialDataforAssetDetails("LoadAsset", ddlAssetCode.SelectedItem.Text.Trim());
+                if (dsAsset.Tables[0].Rows.Count > 0)
                 {
-                    ddlAssetName.DataSource = ds1.Tables[0];
+                    ddlAssetName.DataSource = dsAsset.Tables[0];
                     ddlAssetName.DataValueField = "Id";
                     ddlAssetName.DataTextField = "Name";
                     ddlAssetName.DataBind();
