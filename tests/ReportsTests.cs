@@ -117,7 +117,7 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("Handed Over", Grid(c));
             Assert.DoesNotContain("Disposed", Grid(c));
 
-            c.Click("imgbtnPdfExport");
+            c.Click("imgbtnExcelExport");
             string sheet = Xlsx(c);
             Assert.Contains(a, sheet);
             Assert.Contains("Handed Over", sheet);

@@ -34,7 +34,7 @@
     <p>
         <asp:LinkButton ID="lnkLoad" runat="server" OnClick="lnkLoad_Click">Load</asp:LinkButton>
         <asp:LinkButton ID="lnkCancel" runat="server" OnClick="lnkCancel_Click">Cancel</asp:LinkButton>
-        <asp:ImageButton ID="imgbtnPdfExport" runat="server" ImageUrl="~/images/excel.png" AlternateText="Export to Excel" OnClick="imgbtnPdfExport_Click" />
+        <asp:ImageButton ID="imgbtnExcelExport" runat="server" ImageUrl="~/images/excel.png" AlternateText="Export to Excel" OnClick="imgbtnExcelExport_Click" />
     </p>
     <asp:GridView ID="gvAssetDetails" runat="server" AutoGenerateColumns="true"></asp:GridView>
 </asp:Content>

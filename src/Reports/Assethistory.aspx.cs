@@ -84,7 +84,7 @@ namespace AssetMobileApplication.Reports
             }
         }
 
-        protected void imgbtnPdfExport_Click(object sender, ImageClickEventArgs e)
+        protected void imgbtnExcelExport_Click(object sender, ImageClickEventArgs e)
         {
             DataTable dt = new DataTable();
             string fileName = "";
