@@ -16,7 +16,7 @@ namespace AssetMobileApplication.Tests
             int dept = Master("tbl_M_Department", "DepartmentName", Db.Unique("RDEP"));
             string a1 = Asset("DepartmentId=" + dept + ", StatusId=1"), a2 = Asset("DepartmentId=" + dept + ", StatusId=3"), other = Asset("StatusId=1");
             SiteClient c = Page("Reports/frmAssetStatusRpt.aspx");
-            c.Set("ddlDepartment", dept.ToString()).Set("ddlstatus", "1").Click("lnkLoad");
+            c.Set("ddlDepartment", dept.ToString()).Set("ddlStatus", "1").Click("lnkLoad");
             Assert.Contains(a1, Grid(c));
             Assert.DoesNotContain(a2, Grid(c));
             Assert.DoesNotContain(other, Grid(c));

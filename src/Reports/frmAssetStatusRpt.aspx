@@ -29,7 +29,7 @@
         </tr>
         <tr>
             <td><asp:Label ID="Label3" runat="server" Text="Status"></asp:Label></td>
-            <td><asp:DropDownList ID="ddlstatus" runat="server">
+            <td><asp:DropDownList ID="ddlStatus" runat="server">
                 <asp:ListItem Value="">--Select--</asp:ListItem>
                 <asp:ListItem Value="1">In Use</asp:ListItem>
                 <asp:ListItem Value="2">In Stock</asp:ListItem>

@@ -206,7 +206,7 @@ namespace AssetMobileApplication.Reports
             // as a trimmed string, with "" or "0" meaning no filter (see the list placeholders).
             dtts = clsReports.fncLoadDataforAssetStatusReport("Load", ddlDepartment.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(),
                                                                ddlBrand.SelectedValue.Trim(), ddlCategory.SelectedValue.Trim(), ddlSubCategory.SelectedValue.Trim(),
-                                                               ddlVendor.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlstatus.SelectedValue.Trim(),ddlRoom.SelectedValue.Trim());
+                                                               ddlVendor.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlStatus.SelectedValue.Trim(),ddlRoom.SelectedValue.Trim());
 
             if (dtts != null && dtts.Rows.Count > 0)
             {

@@ -19,7 +19,7 @@ namespace AssetMobileApplication.Reports
         protected global::System.Web.UI.WebControls.Label Label2;
         protected global::System.Web.UI.WebControls.DropDownList ddlRoom;
         protected global::System.Web.UI.WebControls.Label Label3;
-        protected global::System.Web.UI.WebControls.DropDownList ddlstatus;
+        protected global::System.Web.UI.WebControls.DropDownList ddlStatus;
         protected global::System.Web.UI.WebControls.LinkButton lnkLoad;
         protected global::System.Web.UI.WebControls.LinkButton lnkCancel;
         protected global::System.Web.UI.WebControls.ImageButton btnExcelExport;
