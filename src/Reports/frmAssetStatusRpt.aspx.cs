@@ -198,28 +198,28 @@ namespace AssetMobileApplication.Reports
         /// </summary>
         private void fncGetDataforAssetStatus()
         {
-            DataTable dtts = new DataTable();
+            DataTable dt = new DataTable();
 
-            ViewState["rptData"] = dtts;
+            ViewState["rptData"] = dt;
 
             // Argument order must match the report method's parameter order; every value is passed
             // as a trimmed string, with "" or "0" meaning no filter (see the list placeholders).
-            dtts = clsReports.fncLoadDataforAssetStatusReport("Load", ddlDepartment.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(),
+            dt = clsReports.fncLoadDataforAssetStatusReport("Load", ddlDepartment.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(),
                                                                ddlBrand.SelectedValue.Trim(), ddlCategory.SelectedValue.Trim(), ddlSubCategory.SelectedValue.Trim(),
                                                                ddlVendor.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlStatus.SelectedValue.Trim(),ddlRoom.SelectedValue.Trim());
 
-            if (dtts != null && dtts.Rows.Count > 0)
+            if (dt != null && dt.Rows.Count > 0)
             {
-                gvAssetDetails.DataSource = dtts;
+                gvAssetDetails.DataSource = dt;
                 gvAssetDetails.DataBind();
                 // Stored only when rows exist; otherwise the empty table set above stays in view
                 // state and export reports "No Records to Export".
-                ViewState["rptData"] = dtts;
+                ViewState["rptData"] = dt;
             }
             else
             {
                 JSAlert.Show("There is no Asset in this location for Status Report");
-                gvAssetDetails.DataSource = dtts;
+                gvAssetDetails.DataSource = dt;
                 gvAssetDetails.DataBind();
             }
         }

@@ -193,28 +193,28 @@ namespace AssetMobileApplication.Reports
         {
             // The reset to an empty table means a failed query cannot leave an earlier result
             // available for export.
-            DataTable dtts = new DataTable();
+            DataTable dt = new DataTable();
 
-            ViewState["rptData"] = dtts;
+            ViewState["rptData"] = dt;
 
             // Date text boxes are passed as raw trimmed text; parsing and format rules are left to
             // the report method, and an empty box is passed as "".
-            dtts = clsReports.fncLoadDataforAssetTrackingReport("Load", ddlDepartment.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(),
+            dt = clsReports.fncLoadDataforAssetTrackingReport("Load", ddlDepartment.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(),
                                                                ddlBlockName.SelectedValue.Trim(), ddlFloorName.SelectedValue.Trim(), ddlRoom.SelectedValue.Trim(),
                                                                ddlCubical.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlAssetCode.SelectedValue.Trim(),
                                                                txtFromDate.Text.Trim(), txtToDate.Text.Trim());
 
-            if (dtts != null && dtts.Rows.Count > 0)
+            if (dt != null && dt.Rows.Count > 0)
             {
-                gvAssetDetails.DataSource = dtts;
+                gvAssetDetails.DataSource = dt;
                 gvAssetDetails.DataBind();
                 // Saved only when rows came back, keeping export consistent with the grid.
-                ViewState["rptData"] = dtts;
+                ViewState["rptData"] = dt;
             }
             else
             {
                 JSAlert.Show("There is no Asset in this location for Tracking Report");
-                gvAssetDetails.DataSource = dtts;
+                gvAssetDetails.DataSource = dt;
                 gvAssetDetails.DataBind();
             }
         }

@@ -200,32 +200,32 @@ namespace AssetMobileApplication.Reports
         /// </summary>
         private void fncGetDataforAssetWarranty()
         {
-            DataTable dtts = new DataTable();
+            DataTable dt = new DataTable();
 
-            ViewState["rptData"] = dtts;
+            ViewState["rptData"] = dt;
 
             // The parameter order differs from the status report (location first here); it must
             // match the report method exactly. rdoWarranty.SelectedValue is "" when no option is
             // chosen.
-            dtts = clsReports.fncLoadDataforAssetWarrantyReport("Load", ddlLocation.SelectedValue.Trim(), ddlBlockName.SelectedValue.Trim(),
+            dt = clsReports.fncLoadDataforAssetWarrantyReport("Load", ddlLocation.SelectedValue.Trim(), ddlBlockName.SelectedValue.Trim(),
                                                                ddlFloorName.SelectedValue.Trim(), ddlRoom.SelectedValue.Trim(), ddlDepartment.SelectedValue.Trim(),
                                                                ddlCubical.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlBrand.SelectedValue.Trim(),
                                                                ddlCategory.SelectedValue.Trim(), ddlSubCategory.SelectedValue.Trim(), ddlVendor.SelectedValue.Trim(),
                                                                rdoWarranty.SelectedValue.Trim());
 
 
-            if (dtts != null && dtts.Rows.Count > 0)
+            if (dt != null && dt.Rows.Count > 0)
             {
-                gvAssetDetails.DataSource = dtts;
+                gvAssetDetails.DataSource = dt;
                 gvAssetDetails.DataBind();
                 // Stored only when rows exist; an empty result keeps the empty table and blocks
                 // export.
-                ViewState["rptData"] = dtts;
+                ViewState["rptData"] = dt;
             }
             else
             {
                 JSAlert.Show("There is no Asset in this location for Warranty Report");
-                gvAssetDetails.DataSource = dtts;
+                gvAssetDetails.DataSource = dt;
                 gvAssetDetails.DataBind();
             }
         }
