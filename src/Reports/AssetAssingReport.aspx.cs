@@ -74,16 +74,16 @@ namespace AssetMobileApplication.Reports
         protected void lnkLoad_Click(object sender, EventArgs e)
         {
             string assetCode = ddlAssetCode.SelectedValue;
-            string employeeName = ddlEmployees.SelectedValue;
-            string assignedBy = ddlAssignedBy.SelectedValue;
+            string employeeId = ddlEmployees.SelectedValue;
+            string assignedById = ddlAssignedBy.SelectedValue;
             string selectedDate = txtFromDate.Text;
 
             if (!string.IsNullOrEmpty(selectedDate))
             {
                 // Check if date is provided along with other selections
-                if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeName) && !string.IsNullOrEmpty(assignedBy))
+                if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeId) && !string.IsNullOrEmpty(assignedById))
                 {
-                    BindAssetDetails(assetCode, employeeName, assignedBy, selectedDate);  // Call with all parameters including the date
+                    BindAssetDetails(assetCode, employeeId, assignedById, selectedDate);  // Call with all parameters including the date
                 }
                 else 
                 {
@@ -94,27 +94,27 @@ namespace AssetMobileApplication.Reports
             else
             {
                 // Call the method without the date if no date is provided
-                if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeName) && !string.IsNullOrEmpty(assignedBy))
+                if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeId) && !string.IsNullOrEmpty(assignedById))
                 {
-                    BindAssetDetails(assetCode, employeeName, assignedBy);
+                    BindAssetDetails(assetCode, employeeId, assignedById);
                 }
-                else if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeName))
+                else if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeId))
                 {
-                    BindAssetDetails(assetCode, employeeName, null);
+                    BindAssetDetails(assetCode, employeeId, null);
                 }
                 else if (!string.IsNullOrEmpty(assetCode))
                 {
                     BindAssetDetails(assetCode, null, null);
                 }
-                else if (!string.IsNullOrEmpty(employeeName))
+                else if (!string.IsNullOrEmpty(employeeId))
                 {
-                    BindAssetDetails(null, employeeName, null);
+                    BindAssetDetails(null, employeeId, null);
                 }
-                else if (!string.IsNullOrEmpty(assignedBy))
+                else if (!string.IsNullOrEmpty(assignedById))
                 {
                     // When nothing is selected and there is no date, no branch runs and the grid
                     // keeps its previous contents.
-                    BindAssetDetails(null, null, assignedBy);
+                    BindAssetDetails(null, null, assignedById);
                 }
             }
         }
@@ -174,7 +174,7 @@ namespace AssetMobileApplication.Reports
         /// three, asset with employee, asset, employee, assigner. Any filter pattern outside this
         /// list returns without querying.
         /// </summary>
-        private void BindAssetDetails(string assetCode, string employeeName, string assignedById, string selectedDate = null)
+        private void BindAssetDetails(string assetCode, string employeeId, string assignedById, string selectedDate = null)
         {
             try
             {
@@ -197,7 +197,7 @@ namespace AssetMobileApplication.Reports
                     if (DateTime.TryParseExact(selectedDate, "dd/MM/yyyy", null, System.Globalization.DateTimeStyles.None, out dateToFilter))
                     {
                         // Handle combinations of the date with other parameters
-                        if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeName) && !string.IsNullOrEmpty(assignedById))
+                        if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeId) && !string.IsNullOrEmpty(assignedById))
                         {
                             // The date is passed as a yyyy-MM-dd string rather than a DateTime.
                             // The example date becomes "2024-03-05", which does not depend on the
@@ -205,7 +205,7 @@ namespace AssetMobileApplication.Reports
                             sqlParams = new SqlParameter[]
                             {
                         new SqlParameter("@AssetCode", assetCode),
-                        new SqlParameter("@EmployeeId", employeeName),
+                        new SqlParameter("@EmployeeId", employeeId),
                         new SqlParameter("@AssignedById", assignedById),
                         new SqlParameter("@SelectedDate", dateToFilter.ToString("yyyy-MM-dd"))
                             };
@@ -231,22 +231,22 @@ namespace AssetMobileApplication.Reports
                 else
                 {
                     // Handle combinations without the date
-                    if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeName) && !string.IsNullOrEmpty(assignedById))
+                    if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeId) && !string.IsNullOrEmpty(assignedById))
                     {
                         sqlParams = new SqlParameter[]
                         {
                     new SqlParameter("@AssetCode", assetCode),
-                    new SqlParameter("@EmployeeId", employeeName),
+                    new SqlParameter("@EmployeeId", employeeId),
                     new SqlParameter("@AssignedById", assignedById)
                         };
                         spName = "spGetAssetAssignmentDetailsByCodeEmployeeAndAssignedBy";
                     }
-                    else if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeName))
+                    else if (!string.IsNullOrEmpty(assetCode) && !string.IsNullOrEmpty(employeeId))
                     {
                         sqlParams = new SqlParameter[]
                         {
                     new SqlParameter("@AssetCode", assetCode),
-                    new SqlParameter("@EmployeeId", employeeName)
+                    new SqlParameter("@EmployeeId", employeeId)
                         };
                         spName = "spGetAssetAssignmentDetailsByCodeAndEmployeeName";
                     }
@@ -258,11 +258,11 @@ namespace AssetMobileApplication.Reports
                         };
                         spName = "spGetAssetAssignmentDetailsByCode";
                     }
-                    else if (!string.IsNullOrEmpty(employeeName))
+                    else if (!string.IsNullOrEmpty(employeeId))
                     {
                         sqlParams = new SqlParameter[]
                         {
-                    new SqlParameter("@EmployeeId", employeeName)
+                    new SqlParameter("@EmployeeId", employeeId)
                         };
                         spName = "spGetAssetAssignmentDetailsByEmployeeName";
                     }
