@@ -16,7 +16,7 @@ namespace AssetMobileApplication.Tests
             int dept = Master("tbl_M_Department", "DepartmentName", Db.Unique("RDEP"));
             string a1 = Asset("DepartmentId=" + dept + ", StatusId=1"), a2 = Asset("DepartmentId=" + dept + ", StatusId=3"), other = Asset("StatusId=1");
             SiteClient c = Page("Reports/frmAssetStatusRpt.aspx");
-            c.Set("ddlDepartment", dept.ToString()).Set("ddlstatus", "1").Click("lnkLoad");
+            c.Set("ddlDepartment", dept.ToString()).Set("ddlStatus", "1").Click("lnkLoad");
             Assert.Contains(a1, Grid(c));
             Assert.DoesNotContain(a2, Grid(c));
             Assert.DoesNotContain(other, Grid(c));
@@ -117,7 +117,7 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("Handed Over", Grid(c));
             Assert.DoesNotContain("Disposed", Grid(c));
 
-            c.Click("imgbtnPdfExport");
+            c.Click("imgbtnExcelExport");
             string sheet = Xlsx(c);
             Assert.Contains(a, sheet);
             Assert.Contains("Handed Over", sheet);
