@@ -13,7 +13,7 @@ namespace AssetMobileApplication.Tests
             Assert.Contains("frmUserMaster.aspx", c.Html);
             Assert.Contains("frmAssetWarrantyRpt.aspx", c.Html);
             Assert.Equal(Db.Count("select count(*) from tbl_M_Location where IsActive=1").ToString(), c.Text("lblTotalLocations"));
-            Assert.Equal(Db.Count("select count(*) from tbl_M_Asset where IsActive=1").ToString(), c.Text("lblTotalAssetst"));
+            Assert.Equal(Db.Count("select count(*) from tbl_M_Asset where IsActive=1").ToString(), c.Text("lblTotalAssets"));
         }
 
         [Fact]

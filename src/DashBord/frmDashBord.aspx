@@ -3,7 +3,7 @@
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h3>Dashboard</h3>
     <table>
-        <tr><td>Total Assets</td><td><asp:Label ID="lblTotalAssetst" runat="server" Text="0"></asp:Label></td></tr>
+        <tr><td>Total Assets</td><td><asp:Label ID="lblTotalAssets" runat="server" Text="0"></asp:Label></td></tr>
         <tr><td>Assigned Assets</td><td><asp:Label ID="lblAssignedAssets" runat="server" Text="0"></asp:Label></td></tr>
         <tr><td>Unassigned Assets</td><td><asp:Label ID="lblUnassignedAssets" runat="server" Text="0"></asp:Label></td></tr>
         <tr><td>Total Asset Cost</td><td><asp:Label ID="lblTotalAssetCosts" runat="server" Text="0"></asp:Label></td></tr>

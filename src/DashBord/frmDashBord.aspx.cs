@@ -37,7 +37,7 @@ namespace AssetMobileApplication.DashBord
                 // and the labels keep their markup values.
                 if (dsCount.Tables.Count > 0)
                 {
-                    lblTotalAssetst.Text = dsCount.Tables[0].Rows[0]["TotalAssets"].ToString().Trim();
+                    lblTotalAssets.Text = dsCount.Tables[0].Rows[0]["TotalAssets"].ToString().Trim();
                     lblAssignedAssets.Text = dsCount.Tables[1].Rows[0]["AssignedAssets"].ToString().Trim();
                     lblUnassignedAssets.Text = dsCount.Tables[2].Rows[0]["UnassignedAssets"].ToString().Trim();
                     lblTotalAssetCosts.Text = dsCount.Tables[3].Rows[0]["TotalAssetCosts"].ToString().Trim();

@@ -3,7 +3,7 @@ namespace AssetMobileApplication.DashBord
 
     public partial class frmDashBord
     {
-        protected global::System.Web.UI.WebControls.Label lblTotalAssetst;
+        protected global::System.Web.UI.WebControls.Label lblTotalAssets;
         protected global::System.Web.UI.WebControls.Label lblAssignedAssets;
         protected global::System.Web.UI.WebControls.Label lblUnassignedAssets;
         protected global::System.Web.UI.WebControls.Label lblTotalAssetCosts;
