@@ -12,5 +12,5 @@
         <tr><td>Locations</td><td><asp:Label ID="lblTotalLocations" runat="server" Text="0"></asp:Label></td></tr>
     </table>
     <h4>Assets by sub-category</h4>
-    <asp:GridView ID="gvDepartment" runat="server" AutoGenerateColumns="true"></asp:GridView>
+    <asp:GridView ID="gvSubcategories" runat="server" AutoGenerateColumns="true"></asp:GridView>
 </asp:Content>

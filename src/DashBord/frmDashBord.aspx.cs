@@ -64,10 +64,10 @@ namespace AssetMobileApplication.DashBord
         /// </summary>
         private void BindGridView()
         {
-            DataTable dtDepartments = new DataTable();
-            dtDepartments.Columns.Add("SNO");
-            dtDepartments.Columns.Add("Subcategory");
-            dtDepartments.Columns.Add("TotalAsset");
+            DataTable dtSubcategories = new DataTable();
+            dtSubcategories.Columns.Add("SNO");
+            dtSubcategories.Columns.Add("Subcategory");
+            dtSubcategories.Columns.Add("TotalAsset");
 
 
             // Takes no parameters; the result depends only on the procedure.
@@ -84,13 +84,13 @@ namespace AssetMobileApplication.DashBord
                     string TotalAsset = dr["TotalAsset"].ToString();
 
 
-                    // Add the department data to the DataTable
-                    dtDepartments.Rows.Add(SNO, Subcategory, TotalAsset);
+                    // Add the subcategory data to the DataTable
+                    dtSubcategories.Rows.Add(SNO, Subcategory, TotalAsset);
                 }
             }
 
-            gvDepartment.DataSource = dtDepartments;
-            gvDepartment.DataBind();
+            gvSubcategories.DataSource = dtSubcategories;
+            gvSubcategories.DataBind();
         }
     }
 }

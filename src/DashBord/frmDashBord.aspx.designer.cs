@@ -10,6 +10,6 @@ namespace AssetMobileApplication.DashBord
         protected global::System.Web.UI.WebControls.Label lblTotalVendors;
         protected global::System.Web.UI.WebControls.Label lblTotalEmployee;
         protected global::System.Web.UI.WebControls.Label lblTotalLocations;
-        protected global::System.Web.UI.WebControls.GridView gvDepartment;
+        protected global::System.Web.UI.WebControls.GridView gvSubcategories;
     }
 }
