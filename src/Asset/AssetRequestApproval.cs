@@ -67,25 +67,25 @@ namespace AssetMobileApplication.Asset
         /// </summary>
         private void LoadInitialData()
         {
-            DataTable dtAssetType = new DataTable();
+            DataTable dtRequestDetails = new DataTable();
             try
             {
                  txtRequestId.Attributes.Remove("readonly");
-                gvRequestDetails.DataSource = dtAssetType;
+                gvRequestDetails.DataSource = dtRequestDetails;
                 gvRequestDetails.DataBind();
-                ViewState["RequestDetails"] = dtAssetType;
+                ViewState["RequestDetails"] = dtRequestDetails;
 
                 txtRequestId.Attributes.Remove("readonly");
-                gvRequestDetails.DataSource = dtAssetType;
+                gvRequestDetails.DataSource = dtRequestDetails;
                 gvRequestDetails.DataBind();
-                ViewState["RequestAllDetails"] = dtAssetType;
+                ViewState["RequestAllDetails"] = dtRequestDetails;
 
                 // After Accept or Reject the text box has been cleared, so this reload is asked
                 // for all request details.
-                dtAssetType = BLL.Master.clsAssetDetails.fncGetRequestDetails("GetAllRequestDetails", txtRequestId.Text.Trim());
-                gvRequestDetails.DataSource = dtAssetType;
+                dtRequestDetails = BLL.Master.clsAssetDetails.fncGetRequestDetails("GetAllRequestDetails", txtRequestId.Text.Trim());
+                gvRequestDetails.DataSource = dtRequestDetails;
                 gvRequestDetails.DataBind();
-                ViewState["RequestDetails"] = dtAssetType;
+                ViewState["RequestDetails"] = dtRequestDetails;
             }
 
             catch (Exception Ex)
@@ -125,14 +125,14 @@ namespace AssetMobileApplication.Asset
         [WebMethod]
         public static string[] GetRequesId(string prefix)
         {
-            DataTable dtAssetType = new DataTable();
+            DataTable dtRequestIds = new DataTable();
             List<string> sdata = new List<string>();
             try
             {
-                dtAssetType = BLL.Master.clsAssetDetails.fncSearchRequestId("SearchRequestId", prefix);
-                for (int i = 0; i <= dtAssetType.Rows.Count - 1; i++)
+                dtRequestIds = BLL.Master.clsAssetDetails.fncSearchRequestId("SearchRequestId", prefix);
+                for (int i = 0; i <= dtRequestIds.Rows.Count - 1; i++)
                 {
-                    sdata.Add(string.Format("{0}", dtAssetType.Rows[i]["RequestId"].ToString().Trim()) + "|" + string.Format("{0}", dtAssetType.Rows[i]["RequestId"].ToString().Trim()));
+                    sdata.Add(string.Format("{0}", dtRequestIds.Rows[i]["RequestId"].ToString().Trim()) + "|" + string.Format("{0}", dtRequestIds.Rows[i]["RequestId"].ToString().Trim()));
                 }
                 return sdata.ToArray();
             }
@@ -144,9 +144,9 @@ namespace AssetMobileApplication.Asset
             }
             finally
             {
-                if (dtAssetType != null)
+                if (dtRequestIds != null)
                 {
-                    dtAssetType.Dispose();
+                    dtRequestIds.Dispose();
                 }
             }
             // If the lookup fails, whatever entries were collected before the error are returned.
@@ -162,11 +162,11 @@ namespace AssetMobileApplication.Asset
         protected void lnkAccept_Click(object sender, EventArgs e)
         {
             bStatus = false;
-            DataTable dtAddIndent = new DataTable();
+            DataTable dtRequestDetails = new DataTable();
             try
             {
-                dtAddIndent = (DataTable)ViewState["RequestDetails"];
-                if (dtAddIndent != null && dtAddIndent.Rows.Count > 0)
+                dtRequestDetails = (DataTable)ViewState["RequestDetails"];
+                if (dtRequestDetails != null && dtRequestDetails.Rows.Count > 0)
                 {
                     bStatus = BLL.Master.clsAssetDetails.fncSaveAssetRequestApproval("Approval", txtRequestId.Text.Trim(), "Accepted");
                     if (bStatus == true)
@@ -201,11 +201,11 @@ namespace AssetMobileApplication.Asset
         protected void lnkReject_Click(object sender, EventArgs e)
         {
             bStatus = false;
-            DataTable dtAddIndent = new DataTable();
+            DataTable dtRequestDetails = new DataTable();
             try
             {
-                dtAddIndent = (DataTable)ViewState["RequestDetails"];
-                if (dtAddIndent != null && dtAddIndent.Rows.Count > 0)
+                dtRequestDetails = (DataTable)ViewState["RequestDetails"];
+                if (dtRequestDetails != null && dtRequestDetails.Rows.Count > 0)
                 {
                     bStatus = BLL.Master.clsAssetDetails.fncSaveAssetRequestApproval("Approval", txtRequestId.Text.Trim(), "Rejected");
                     if (bStatus == true)
