@@ -265,7 +265,7 @@ namespace AssetMobileApplication.Asset
                     string ToA = "";
                     string PasswordA = "";
                     string HostA = "";
-                    string Text = "";
+                    string TitleA = "";
                     fromA = ConfigurationSettings.AppSettings["FromA"];
                     PasswordA = ConfigurationSettings.AppSettings["PasswordA"];
                     HostA = ConfigurationSettings.AppSettings["HostA"];
@@ -273,7 +273,7 @@ namespace AssetMobileApplication.Asset
                     // shows the message, and no mail is sent.
                     int PortA = Convert.ToInt32(ConfigurationSettings.AppSettings["PortA"].ToString());
                     ToA = ConfigurationSettings.AppSettings["ToA"];
-                    Text = ConfigurationSettings.AppSettings["TitleA"];
+                    TitleA = ConfigurationSettings.AppSettings["TitleA"];
 
                     string sBody = "Your Requested Asset is Approved!  <br> <br> <br> ";
                     string sCellsBody = "<B>" + sBody + "</B> <br>";
@@ -315,13 +315,9 @@ namespace AssetMobileApplication.Asset
                         Ms.Close();
                         using (MailMessage mm = new MailMessage(fromA, ToA))
                         {
-                            int Port = Convert.ToInt32(PortA);
-
-                            DateTime d = DateTime.Today;
-                            DateTime d1 = d.AddDays(0);
                             // The subject is the configured title followed by today's date in
                             // dd-MM-yyyy form, in brackets.
-                            mm.Subject = Text + "(" + d1.ToString("dd-MM-yyyy") + ")";
+                            mm.Subject = TitleA + "(" + DateTime.Today.ToString("dd-MM-yyyy") + ")";
                             mm.Body = sCellsBody;
                             mm.IsBodyHtml = true;
 
@@ -330,7 +326,7 @@ namespace AssetMobileApplication.Asset
                             // SSL is always on, so the configured host and port must accept an
                             // encrypted connection.
                             smtp.EnableSsl = true;
-                            smtp.Port = Port;
+                            smtp.Port = PortA;
                             NetworkCredential NetworkCred = new NetworkCredential();
                             NetworkCred.UserName = fromA;
                             NetworkCred.Password = PasswordA;
