@@ -112,7 +112,7 @@ namespace AssetMobileApplication.Asset
                     string Password = "";
                     string Host = "";
                     string Title = "";
-                    string Subject = "";
+                    string Heading = "";
                     FromMail = System.Configuration.ConfigurationSettings.AppSettings["From"];
                   
                     Password = System.Configuration.ConfigurationSettings.AppSettings["Password"];
@@ -120,9 +120,9 @@ namespace AssetMobileApplication.Asset
                     int Port =  Convert.ToInt32(ConfigurationSettings.AppSettings["Port"].ToString());
                     ToMail = System.Configuration.ConfigurationSettings.AppSettings["To"];
                     Title = System.Configuration.ConfigurationSettings.AppSettings["Title"];
-                    Subject = "A user has requested the following asset:  <br> <br> <br> ";
+                    Heading = "A user has requested the following asset:  <br> <br> <br> ";
                  
-                    string sAllRecords = "<B>" + Subject + "</B> <br>";
+                    string sAllRecords = "<B>" + Heading + "</B> <br>";
                     string sTableRow = "";
                     for (int j = 0; j < dt.Rows.Count; j++)
                     {
@@ -161,13 +161,11 @@ namespace AssetMobileApplication.Asset
                         //sending email using credentials
                         using (System.Net.Mail.MailMessage mail = new System.Net.Mail.MailMessage(FromMail, ToMail))
                         {
-                            int IntPort = Convert.ToInt32(Port);
-                            DateTime DateToAdd = DateTime.Today.AddDays(0);
-                            mail.Subject = Title + "(" + DateToAdd.ToString("dd-MM-yyyy") + ")";
+                            mail.Subject = Title + "(" + DateTime.Today.ToString("dd-MM-yyyy") + ")";
 
                             mail.Body = sAllRecords;
                             mail.IsBodyHtml = true;
-                            SmtpClient Client = new SmtpClient { Host = Host, Port = IntPort,EnableSsl= true };
+                            SmtpClient Client = new SmtpClient { Host = Host, Port = Port,EnableSsl= true };
                             System.Net.NetworkCredential ntwd = new System.Net.NetworkCredential();
                             ntwd.UserName = FromMail;
                             ntwd.Password = Password;
