@@ -196,13 +196,7 @@ namespace AssetMobileApplication.Asset
 
         protected void lnkSave_Click(object sender, EventArgs e)
         {
-            FileUpload fuimages = fuimage;
             byte[] buffer = null;
-            FileUpload pdfpreview_1 = FileUpload1;
-            FileUpload pdfpreview_2 = FileUpload2;
-            FileUpload pdfpreview_3 = FileUpload3;
-            FileUpload pdfpreview_4 = FileUpload4;
-            FileUpload pdfpreview_5 = FileUpload5;
             string MaintanaceWaranty = "0", AMCwithoutWarranty = "0", WarrantyExpire = "0", lblAMC = "0";
             int AmcClound = 0, CurrentCost = 0, UsefulLife = 0, SalvageAmt = 0, UnitPrice = 0, PurchasePrice = 0;
             decimal DepreciRate;
@@ -224,7 +218,7 @@ namespace AssetMobileApplication.Asset
                 dt.Columns.Add("AssetCode");
                 dt.Columns.Add("DocumentName");
                 dt.Columns.Add("FileContent");
-                if (fuimages.HasFile && fuimages.PostedFile != null)
+                if (fuimage.HasFile && fuimage.PostedFile != null)
                 {
                     HttpPostedFile postedFile = fuimage.PostedFile;
                     buffer = new byte[postedFile.ContentLength];
@@ -237,7 +231,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload1.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload1.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_1.HasFile)
+                    if (FileUpload1.HasFile)
                     {
                         PDF1 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload1.SaveAs(PDF1);
@@ -253,7 +247,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload2.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload2.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_2.HasFile)
+                    if (FileUpload2.HasFile)
                     {
                         PDF2 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload2.SaveAs(PDF2);
@@ -269,7 +263,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload3.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload3.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_3.HasFile)
+                    if (FileUpload3.HasFile)
                     {
                         PDF3 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload3.SaveAs(PDF3);
@@ -285,7 +279,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload4.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload4.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_4.HasFile)
+                    if (FileUpload4.HasFile)
                     {
                         PDF4 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload4.SaveAs(PDF4);
@@ -301,7 +295,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload5.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload5.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_5.HasFile)
+                    if (FileUpload5.HasFile)
                     {
                         PDF5 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload5.SaveAs(PDF5);
