@@ -197,8 +197,8 @@ namespace AssetMobileApplication.Asset
         protected void lnkSave_Click(object sender, EventArgs e)
         {
             byte[] buffer = null;
-            string MaintanaceWaranty = "0", AMCwithoutWarranty = "0", WarrantyExpire = "0", lblAMC = "0";
-            int AmcClound = 0, CurrentCost = 0, UsefulLife = 0, SalvageAmt = 0, UnitPrice = 0, PurchasePrice = 0;
+            string MaintenanceWarranty = "0", AMCwithoutWarranty = "0", WarrantyExpire = "0", ComprehensiveAMC = "0";
+            int AmcAmount = 0, CurrentCost = 0, UsefulLife = 0, SalvageAmt = 0, UnitPrice = 0, PurchasePrice = 0;
             decimal DepreciRate;
             DepreciRate = 0;
             string Unit = string.Empty;
@@ -305,13 +305,13 @@ namespace AssetMobileApplication.Asset
                     }
                 }
 
-                if (rbtMaintancePlan.SelectedValue.Trim() == "Warranty") { MaintanaceWaranty = "1"; } else { }
+                if (rbtMaintancePlan.SelectedValue.Trim() == "Warranty") { MaintenanceWarranty = "1"; } else { }
 
                 if (ddlSelectAMClevel.SelectedValue == "AMC") { AMCwithoutWarranty = "1"; } else { }
 
                 if (rbtWarrantyExpire.SelectedValue.Trim() == "Yes") { WarrantyExpire = "1"; } else { }
 
-                if (txtAMCamount.Text.Trim() != "") { AmcClound = System.Int32.Parse(txtAMCamount.Text.Trim()); } else { }
+                if (txtAMCamount.Text.Trim() != "") { AmcAmount = System.Int32.Parse(txtAMCamount.Text.Trim()); } else { }
 
                 if (txtTotalCost.Text.Trim() != "") { CurrentCost = System.Int32.Parse(txtTotalCost.Text.Trim()); } else { }
 
@@ -329,9 +329,9 @@ namespace AssetMobileApplication.Asset
 
                 if (txtPurchasePrice.Text.Trim() != "") { PurchasePrice = System.Int32.Parse(txtPurchasePrice.Text.Trim()); } else { }
 
-                if (rbtAMClevel.SelectedValue.Trim() == "Comprehensive AMC") { lblAMC = "1"; } else { }
+                if (rbtAMClevel.SelectedValue.Trim() == "Comprehensive AMC") { ComprehensiveAMC = "1"; } else { }
 
-                if (MaintanaceWaranty == "1")
+                if (MaintenanceWarranty == "1")
                 {
                     WarrantyStart = txtStatrtDate.Text.Trim();
                     WarrantyEnd = txtEndDate.Text.Trim();
@@ -342,7 +342,7 @@ namespace AssetMobileApplication.Asset
                     AmcEnd = txtEndDate.Text.Trim();
                 }
 
-                if (BLL.Master.clsAssetDetails.fncSaveAssetDetails(txtAssetCode.Text.Trim(), txtAssetName.Text.Trim(), ddlClass.SelectedValue.Trim(), ddlCategory.SelectedValue.ToString().Trim(), ddlSubCategory.SelectedValue.Trim(), ddlDepartment.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(), ddlBrand.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), txtModel.Text.Trim(), txtSerial.Text.Trim(), ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), MaintanaceWaranty, WarrantyStart, WarrantyEnd, WarrantyExpire, AMCwithoutWarranty, ddlAMCvendor.SelectedValue.Trim(), AmcStart, AmcEnd, AmcClound, lblAMC, ddlMethod.SelectedItem.Text.Trim(), CurrentCost, UsefulLife, SalvageAmt, DepreciRate, buffer, Session["UserName"].ToString(), Unit, UnitPrice, PurchasePrice,ddlBlockName.SelectedValue.Trim(), ddlFloorName.SelectedValue.Trim(), ddlRoomNo.SelectedValue.Trim(), dt))
+                if (BLL.Master.clsAssetDetails.fncSaveAssetDetails(txtAssetCode.Text.Trim(), txtAssetName.Text.Trim(), ddlClass.SelectedValue.Trim(), ddlCategory.SelectedValue.Trim(), ddlSubCategory.SelectedValue.Trim(), ddlDepartment.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(), ddlBrand.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), txtModel.Text.Trim(), txtSerial.Text.Trim(), ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), MaintenanceWarranty, WarrantyStart, WarrantyEnd, WarrantyExpire, AMCwithoutWarranty, ddlAMCvendor.SelectedValue.Trim(), AmcStart, AmcEnd, AmcAmount, ComprehensiveAMC, ddlMethod.SelectedItem.Text.Trim(), CurrentCost, UsefulLife, SalvageAmt, DepreciRate, buffer, Session["UserName"].ToString(), Unit, UnitPrice, PurchasePrice,ddlBlockName.SelectedValue.Trim(), ddlFloorName.SelectedValue.Trim(), ddlRoomNo.SelectedValue.Trim(), dt))
                 {
                     DataAccess.BAL.JSAlert.Show("Asset Saved Successfully");
                 }
