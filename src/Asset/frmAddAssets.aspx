@@ -49,7 +49,7 @@
             </asp:DropDownList></td></tr>
         <tr><td><asp:Label ID="Label18" runat="server" Text="AMC Vendor"></asp:Label></td><td><asp:DropDownList ID="ddlAMCvendor" runat="server"></asp:DropDownList></td></tr>
         <tr><td><asp:Label ID="Label19" runat="server" Text="AMC Amount"></asp:Label></td><td><asp:TextBox ID="txtAMCamount" runat="server"></asp:TextBox></td></tr>
-        <tr><td><asp:Label ID="Label20" runat="server" Text="Start Date (dd/MM/yyyy)"></asp:Label></td><td><asp:TextBox ID="txtStatrtDate" runat="server"></asp:TextBox></td></tr>
+        <tr><td><asp:Label ID="Label20" runat="server" Text="Start Date (dd/MM/yyyy)"></asp:Label></td><td><asp:TextBox ID="txtStartDate" runat="server"></asp:TextBox></td></tr>
         <tr><td><asp:Label ID="Label21" runat="server" Text="End Date (dd/MM/yyyy)"></asp:Label></td><td><asp:TextBox ID="txtEndDate" runat="server"></asp:TextBox></td></tr>
         <tr><td><asp:Label ID="Label35" runat="server" Text="Caution while warranty expires"></asp:Label></td><td>
             <asp:RadioButtonList ID="rbtWarrantyExpire" runat="server" RepeatDirection="Horizontal">

@@ -333,12 +333,12 @@ namespace AssetMobileApplication.Asset
 
                 if (MaintenanceWarranty == "1")
                 {
-                    WarrantyStart = txtStatrtDate.Text.Trim();
+                    WarrantyStart = txtStartDate.Text.Trim();
                     WarrantyEnd = txtEndDate.Text.Trim();
                 }
                 else
                 {
-                    AmcStart = txtStatrtDate.Text.Trim();
+                    AmcStart = txtStartDate.Text.Trim();
                     AmcEnd = txtEndDate.Text.Trim();
                 }
 

@@ -63,7 +63,7 @@ namespace AssetMobileApplication.Asset
         protected global::System.Web.UI.WebControls.Label Label19;
         protected global::System.Web.UI.WebControls.TextBox txtAMCamount;
         protected global::System.Web.UI.WebControls.Label Label20;
-        protected global::System.Web.UI.WebControls.TextBox txtStatrtDate;
+        protected global::System.Web.UI.WebControls.TextBox txtStartDate;
         protected global::System.Web.UI.WebControls.Label Label21;
         protected global::System.Web.UI.WebControls.TextBox txtEndDate;
         protected global::System.Web.UI.WebControls.Label Label35;
