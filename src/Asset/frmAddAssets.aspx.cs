@@ -305,7 +305,7 @@ namespace AssetMobileApplication.Asset
                     }
                 }
 
-                if (rbtMaintancePlan.SelectedValue.Trim() == "Warranty") { MaintenanceWarranty = "1"; } else { }
+                if (rbtMaintenancePlan.SelectedValue.Trim() == "Warranty") { MaintenanceWarranty = "1"; } else { }
 
                 if (ddlSelectAMClevel.SelectedValue == "AMC") { AMCwithoutWarranty = "1"; } else { }
 

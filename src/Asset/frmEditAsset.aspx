@@ -41,7 +41,7 @@
     <h4>Maintenance</h4>
     <table>
         <tr><td><asp:Label ID="Label33" runat="server" Text="Maintenance Plan"></asp:Label></td><td>
-            <asp:RadioButtonList ID="rbtMaintancePlan" runat="server" RepeatDirection="Horizontal">
+            <asp:RadioButtonList ID="rbtMaintenancePlan" runat="server" RepeatDirection="Horizontal">
                 <asp:ListItem Text="Warranty" Value="Warranty" Selected="True"></asp:ListItem>
                 <asp:ListItem Text="Out of Warranty" Value="Out of Warranty"></asp:ListItem>
             </asp:RadioButtonList></td></tr>

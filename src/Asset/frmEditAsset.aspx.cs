@@ -181,7 +181,7 @@ namespace AssetMobileApplication.Asset
         {
             FileUpload imageUpload = fuimage;
             byte[] fileContent = null;
-            string sMaintancePlan = "0";
+            string sMaintenancePlan = "0";
             string sselectAMClevel = "0";
             string swarrantyexpire = "0";
             string clevel = "0";
@@ -331,9 +331,9 @@ namespace AssetMobileApplication.Asset
                 }
 
 
-                   if (rbtMaintancePlan.SelectedValue.Trim() == "Warranty")
+                   if (rbtMaintenancePlan.SelectedValue.Trim() == "Warranty")
                    {
-                       sMaintancePlan = "1";
+                       sMaintenancePlan = "1";
                    }
                    if (ddlSelectAMClevel.SelectedValue == "AMC")
                    {
@@ -381,7 +381,7 @@ namespace AssetMobileApplication.Asset
                    {
                        clevel = "1";
                    }
-                   if (sMaintancePlan == "1")
+                   if (sMaintenancePlan == "1")
                    {
                        swarrantystrtdate = txtStartDate.Text.Trim();
                        swarrantyenddate = txtEndDate.Text.Trim();
@@ -397,7 +397,7 @@ namespace AssetMobileApplication.Asset
                        ddlClass.SelectedValue.Trim(), ddlCategory.SelectedValue.Trim(), ddlSubCategory.SelectedValue.Trim(),
                        ddlDepartment.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(),
                        ddlBrand.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), txtModel.Text.Trim(), txtSerial.Text.Trim(),
-                       ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), sMaintancePlan,
+                       ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), sMaintenancePlan,
                         swarrantystrtdate, swarrantyenddate,
                        swarrantyexpire, sselectAMClevel, ddlAMCvendor.SelectedValue.Trim(), AMCStrtDate, AMCEndDate, AMCamount,
                        clevel, ddlMethod.SelectedItem.Text.Trim(), TotalCost, usefullife, salvagevalue, rate,
@@ -1216,13 +1216,13 @@ namespace AssetMobileApplication.Asset
 
                     if (dt.Rows[0]["Warranty"].ToString().Trim() == "True")
                     {
-                        rbtMaintancePlan.SelectedValue = "Warranty";
+                        rbtMaintenancePlan.SelectedValue = "Warranty";
                         txtStartDate.Text = dt.Rows[0]["WarrantyStartDate"].ToString().Trim();
                         txtEndDate.Text = dt.Rows[0]["WarrantyEndDate"].ToString().Trim();
                     }
                     else
                     {
-                        rbtMaintancePlan.SelectedValue = "Out of Warranty";
+                        rbtMaintenancePlan.SelectedValue = "Out of Warranty";
                         txtStartDate.Text = dt.Rows[0]["AMCStartDate"].ToString().Trim();
                         txtEndDate.Text = dt.Rows[0]["AMCEndDate"].ToString().Trim();
                     }

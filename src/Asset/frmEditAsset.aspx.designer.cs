@@ -55,7 +55,7 @@ namespace AssetMobileApplication.Asset
         protected global::System.Web.UI.UpdatePanel UpdatePanel2;
         protected global::System.Web.UI.WebControls.FileUpload fuimage;
         protected global::System.Web.UI.WebControls.Label Label33;
-        protected global::System.Web.UI.WebControls.RadioButtonList rbtMaintancePlan;
+        protected global::System.Web.UI.WebControls.RadioButtonList rbtMaintenancePlan;
         protected global::System.Web.UI.WebControls.Label Label34;
         protected global::System.Web.UI.WebControls.DropDownList ddlSelectAMClevel;
         protected global::System.Web.UI.WebControls.Label Label18;
