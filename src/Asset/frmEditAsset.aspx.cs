@@ -120,9 +120,9 @@ namespace AssetMobileApplication.Asset
                     ddlCubical.Items.Insert(0, new ListItem(sSelect, "0"));
                 }
             }
-            catch (Exception EditFlot)
+            catch (Exception ex)
             {
-                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, EditFlot);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         protected void ddlCategory_SelectedIndexChanged(object sender, EventArgs e)
@@ -166,10 +166,10 @@ namespace AssetMobileApplication.Asset
                     ddlCategory.SelectedIndex = 1;
                 }
             }
-            catch(Exception EditFlot)
+            catch(Exception ex)
             {
-                JSAlert.Show(EditFlot.Message);
-                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, EditFlot);
+                JSAlert.Show(ex.Message);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         private static bool IsDocumentFile(string fileName)
@@ -1270,9 +1270,9 @@ namespace AssetMobileApplication.Asset
                     ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "fncPopupMessageBox('Invalid Asset Code..!');", true);
                 }
             }
-            catch (Exception EditFlot)
+            catch (Exception ex)
             {
-                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, EditFlot);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
     }
