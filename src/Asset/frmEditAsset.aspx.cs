@@ -184,7 +184,7 @@ namespace AssetMobileApplication.Asset
             string sMaintenancePlan = "0";
             string sselectAMClevel = "0";
             string swarrantyexpire = "0";
-            string clevel = "0";
+            string sComprehensiveAMC = "0";
             int AMCamount = 0; int TotalCost = 0;
             int usefullife = 0; int salvagevalue = 0;
             int unitprice = 0; int purchaseprice = 0;
@@ -379,7 +379,7 @@ namespace AssetMobileApplication.Asset
                    }
                    if (rbtAMClevel.SelectedValue.Trim() == "Comprehensive AMC")
                    {
-                       clevel = "1";
+                       sComprehensiveAMC = "1";
                    }
                    if (sMaintenancePlan == "1")
                    {
@@ -400,7 +400,7 @@ namespace AssetMobileApplication.Asset
                        ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), sMaintenancePlan,
                         swarrantystrtdate, swarrantyenddate,
                        swarrantyexpire, sselectAMClevel, ddlAMCvendor.SelectedValue.Trim(), AMCStrtDate, AMCEndDate, AMCamount,
-                       clevel, ddlMethod.SelectedItem.Text.Trim(), TotalCost, usefullife, salvagevalue, rate,
+                       sComprehensiveAMC, ddlMethod.SelectedItem.Text.Trim(), TotalCost, usefullife, salvagevalue, rate,
                        fileContent, Session["UserName"].ToString(), unit,unitprice, purchaseprice, ddlBlockName.SelectedValue.Trim(), ddlFloorName.SelectedValue.Trim(), ddlRoomNo.SelectedValue.Trim(),
                        dtdoc);
                 if (bRet == true)
