@@ -427,11 +427,11 @@ namespace AssetMobileApplication.Asset
 
         protected void lnkDownload_Click1(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument1.Text.Trim() != "")
             {
-                string filepath = dt2.Rows[0]["FileContent"].ToString().Trim();
+                string filepath = dtAssetDetails.Rows[0]["FileContent"].ToString().Trim();
                 try
                 {
                     string fileName = Path.GetFileName(filepath);
@@ -545,15 +545,15 @@ namespace AssetMobileApplication.Asset
 
         protected void lnkDownload_Click2(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument2.Text.Trim() != "")
             {
                 try
                 {
                     // The row is found by the name in the box: after a document is deleted the
                     // rows no longer follow the boxes.
-                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument2.Text.Trim())["FileContent"].ToString().Trim();
+                    string filepath = dtAssetDetails.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument2.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
                     if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
@@ -668,13 +668,13 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkDownload_Click3(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim()); 
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim()); 
             if (txtDocument3.Text.Trim() != "")
             {
                 try
                 {
-                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument3.Text.Trim())["FileContent"].ToString().Trim();
+                    string filepath = dtAssetDetails.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument3.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
                     if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
@@ -788,13 +788,13 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkDownload_Click4(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument4.Text.Trim() != "")
             {
                 try
                 {
-                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument4.Text.Trim())["FileContent"].ToString().Trim();
+                    string filepath = dtAssetDetails.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument4.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
                     if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
@@ -907,13 +907,13 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkDownload_Click5(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument5.Text.Trim() != "")
             {
                 try
                 {
-                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument5.Text.Trim())["FileContent"].ToString().Trim();
+                    string filepath = dtAssetDetails.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument5.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
                     if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
