@@ -1182,36 +1182,31 @@ namespace AssetMobileApplication.Asset
                     string pdfp = ConfigurationManager.AppSettings["FilePath"] + fileName;
                     if (!string.IsNullOrEmpty(pdfp))
                     {
-                        string filename = pdfp;
-                        ViewState["PDF"] = filename;
+                        ViewState["PDF"] = pdfp;
                     }
                     var fileName1 = Path.GetFileName(Doc2);
                     string pdfp1 = ConfigurationManager.AppSettings["FilePath"] + fileName1;
                     if (!string.IsNullOrEmpty(pdfp1))
                     {
-                        string filename = pdfp1;
-                        ViewState["PDF1"] = filename;
+                        ViewState["PDF1"] = pdfp1;
                     }
                     var fileName2 = Path.GetFileName(Doc3);
                     string pdfp2 = ConfigurationManager.AppSettings["FilePath"] + fileName2;
                     if (!string.IsNullOrEmpty(pdfp2))
                     {
-                        string filename = pdfp2;
-                        ViewState["PDF2"] = filename;
+                        ViewState["PDF2"] = pdfp2;
                     }
                     var fileName3 = Path.GetFileName(Doc4);
                     string pdfp3 = ConfigurationManager.AppSettings["FilePath"] + fileName3;
                     if (!string.IsNullOrEmpty(pdfp3))
                     {
-                        string filename = pdfp3;
-                        ViewState["PDF3"] = filename;
+                        ViewState["PDF3"] = pdfp3;
                     }
                     var fileName4 = Path.GetFileName(Doc5);
                     string pdfp4 = ConfigurationManager.AppSettings["FilePath"] + fileName4;
                     if (!string.IsNullOrEmpty(pdfp4))
                     {
-                        string filename = pdfp4;
-                        ViewState["PDF4"] = filename;
+                        ViewState["PDF4"] = pdfp4;
                     }
 
                     if (dt.Rows[0]["Warranty"].ToString().Trim() == "True")
