@@ -179,7 +179,6 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkSave_Click(object sender, EventArgs e)
         {
-            FileUpload imageUpload = fuimage;
             byte[] fileContent = null;
             string sMaintenancePlan = "0";
             string sselectAMClevel = "0";
@@ -195,11 +194,6 @@ namespace AssetMobileApplication.Asset
             string AMCStrtDate = string.Empty;
             string AMCEndDate = string.Empty;
 
-            FileUpload fileupload1 = FileUpload1;
-            FileUpload fileupload2 = FileUpload2;
-            FileUpload fileupload3 = FileUpload3;
-            FileUpload fileupload4 = FileUpload4;
-            FileUpload fileupload5 = FileUpload5;
             string pdfp = string.Empty;
             string pdfp1 = string.Empty;
             string pdfp2 = string.Empty;
@@ -220,7 +214,7 @@ namespace AssetMobileApplication.Asset
                 dtdoc.Columns.Add("DocumentName");
                 dtdoc.Columns.Add("FileContent");
 
-                if (imageUpload.HasFile && imageUpload.PostedFile != null)
+                if (fuimage.HasFile && fuimage.PostedFile != null)
                 {
                     HttpPostedFile documentfile = fuimage.PostedFile;
                     fileContent = new byte[documentfile.ContentLength];
@@ -228,11 +222,11 @@ namespace AssetMobileApplication.Asset
                 }
 
 
-                if ((fileupload1.HasFile && !IsDocumentFile(fileupload1.PostedFile.FileName)) ||
-                    (fileupload2.HasFile && !IsDocumentFile(fileupload2.PostedFile.FileName)) ||
-                    (fileupload3.HasFile && !IsDocumentFile(fileupload3.PostedFile.FileName)) ||
-                    (fileupload4.HasFile && !IsDocumentFile(fileupload4.PostedFile.FileName)) ||
-                    (fileupload5.HasFile && !IsDocumentFile(fileupload5.PostedFile.FileName)))
+                if ((FileUpload1.HasFile && !IsDocumentFile(FileUpload1.PostedFile.FileName)) ||
+                    (FileUpload2.HasFile && !IsDocumentFile(FileUpload2.PostedFile.FileName)) ||
+                    (FileUpload3.HasFile && !IsDocumentFile(FileUpload3.PostedFile.FileName)) ||
+                    (FileUpload4.HasFile && !IsDocumentFile(FileUpload4.PostedFile.FileName)) ||
+                    (FileUpload5.HasFile && !IsDocumentFile(FileUpload5.PostedFile.FileName)))
                 {
                     JSAlert.Show("Only PDF or Excel documents can be uploaded.");
                     return;
@@ -243,7 +237,7 @@ namespace AssetMobileApplication.Asset
                 string fileName = Path.GetFileName(FileUpload1.PostedFile.FileName);
                 string fileExtension = Path.GetExtension(FileUpload1.PostedFile.FileName);
                 string filePath = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload1.HasFile)
+                if (FileUpload1.HasFile)
                 {
                     pdfp = filePath + ddlAssetCode.Text + fileName;
                     FileUpload1.SaveAs(pdfp);
@@ -263,7 +257,7 @@ namespace AssetMobileApplication.Asset
                 string fileName1 = Path.GetFileName(FileUpload2.PostedFile.FileName);       
                 string fileExtension1 = Path.GetExtension(FileUpload2.PostedFile.FileName);
                 string filePath1 = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload2.HasFile)
+                if (FileUpload2.HasFile)
                 {
                     pdfp1 = filePath1 + ddlAssetCode.Text + fileName1;
                     FileUpload2.SaveAs(pdfp1);
@@ -281,7 +275,7 @@ namespace AssetMobileApplication.Asset
                 string fileName2 = Path.GetFileName(FileUpload3.PostedFile.FileName); 
                 string fileExtension2 = Path.GetExtension(FileUpload3.PostedFile.FileName);
                 string filePath2 = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload3.HasFile)
+                if (FileUpload3.HasFile)
                 {
                     pdfp2 = filePath2 + ddlAssetCode.Text + fileName2;
                     FileUpload3.SaveAs(pdfp2);
@@ -299,7 +293,7 @@ namespace AssetMobileApplication.Asset
                 string fileName3 = Path.GetFileName(FileUpload4.PostedFile.FileName);        
                 string fileExtension3 = Path.GetExtension(FileUpload4.PostedFile.FileName);
                 string filePath3 = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload4.HasFile)
+                if (FileUpload4.HasFile)
                 {
                     pdfp3 = filePath3 + ddlAssetCode.Text + fileName3;
                     FileUpload4.SaveAs(pdfp3);
@@ -318,7 +312,7 @@ namespace AssetMobileApplication.Asset
                 string fileName4 = Path.GetFileName(FileUpload5.PostedFile.FileName);
                 string fileExtension4 = Path.GetExtension(FileUpload5.PostedFile.FileName);
                 string filePath4 = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload5.HasFile)
+                if (FileUpload5.HasFile)
                 {
                     pdfp4 = filePath4 + ddlAssetCode.Text + fileName4;
                     FileUpload5.SaveAs(pdfp4);
