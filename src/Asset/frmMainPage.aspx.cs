@@ -222,17 +222,17 @@ namespace AssetMobileApplication.Asset
                 // The label template file named by PRNPath1 holds placeholders that are replaced
                 // by plain text. The asset code goes in as typed, while the other values are
                 // HTML-decoded back from the labels where they were encoded for display.
-                string Location = File.ReadAllText(ConfigurationManager.AppSettings["PRNPath1"]);
-                Location = Location.Replace("@AssetCode", txtAssetCodeScan.Text);
-                Location = Location.Replace("@AssetName", HttpUtility.HtmlDecode(lblAssetName.Text));
+                string content = File.ReadAllText(ConfigurationManager.AppSettings["PRNPath1"]);
+                content = content.Replace("@AssetCode", txtAssetCodeScan.Text);
+                content = content.Replace("@AssetName", HttpUtility.HtmlDecode(lblAssetName.Text));
                 // The placeholder "@Serial Number" contains a space, so the template must use that
                 // exact token.
-                Location = Location.Replace("@Serial Number", HttpUtility.HtmlDecode(lblSerial.Text));
-                Location = Location.Replace("@Location", HttpUtility.HtmlDecode(lblLocation.Text));
+                content = content.Replace("@Serial Number", HttpUtility.HtmlDecode(lblSerial.Text));
+                content = content.Replace("@Location", HttpUtility.HtmlDecode(lblLocation.Text));
 
                 // A false return from fncSavePrint shows nothing to the user. Only true shows the
                 // success alert. The dropdown value "0" is the --Select-- entry.
-                if (clsAssetDetails.fncSavePrint(Location,ddlPrinterName.SelectedValue.Trim()))
+                if (clsAssetDetails.fncSavePrint(content,ddlPrinterName.SelectedValue.Trim()))
                 { 
                       JSAlert.Show("Printed Successfully");
                 }
