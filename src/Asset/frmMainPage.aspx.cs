@@ -194,7 +194,7 @@ namespace AssetMobileApplication.Asset
         {
             DataTable dtAssetDetails = new DataTable();
             string imageUrl = string.Empty;
-            List<string> constr = new List<string>();
+            List<string> lstImages = new List<string>();
             try
             {
                 dtAssetDetails = clsAssetDetails.fncGetAssetDetails("GetData", AssetCode);
@@ -202,7 +202,7 @@ namespace AssetMobileApplication.Asset
                 // logged, and returns an empty list, so the client has to handle having no entry.
                 Byte[] imageData = (Byte[])dtAssetDetails.Rows[0]["AssetImage"];
                 imageUrl = Convert.ToBase64String(imageData, 0, imageData.Length);
-                constr.Add(imageUrl);
+                lstImages.Add(imageUrl);
             }
             catch (Exception ex)
             {
@@ -213,7 +213,7 @@ namespace AssetMobileApplication.Asset
                 if (dtAssetDetails != null)
                     dtAssetDetails.Dispose();
             }
-            return constr;
+            return lstImages;
         }
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
