@@ -383,7 +383,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -405,7 +405,7 @@ namespace AssetMobileApplication.Asset
                                         // Every header cell becomes a column name. DataTable
                                         // rejects duplicate names, so two equal header cells throw
                                         // and the error is only logged.
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -413,7 +413,7 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     // Each data row is read only up to colCount, the width of the
                                     // header row. Cells to the right of the last header cell are
                                     // dropped, and blank cells inside that width still fill their
@@ -426,19 +426,19 @@ namespace AssetMobileApplication.Asset
                                             // is overwritten with a running number starting at 1,
                                             // so data rows 2, 3 and 4 of the sheet get 1, 2 and 3
                                             // whatever the sheet held there.
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -520,7 +520,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -534,7 +534,7 @@ namespace AssetMobileApplication.Asset
                                 {
                                     foreach (IXLCell cell in row.Cells())
                                     {
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -542,24 +542,24 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     foreach (IXLCell cell in row.Cells(1, colCount))
                                     {
                                         if (j == 0)
                                         {
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -638,7 +638,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -652,7 +652,7 @@ namespace AssetMobileApplication.Asset
                                 {
                                     foreach (IXLCell cell in row.Cells())
                                     {
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -660,24 +660,24 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     foreach (IXLCell cell in row.Cells(1, colCount))
                                     {
                                         if (j == 0)
                                         {
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -759,7 +759,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -773,7 +773,7 @@ namespace AssetMobileApplication.Asset
                                 {
                                     foreach (IXLCell cell in row.Cells())
                                     {
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -781,24 +781,24 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     foreach (IXLCell cell in row.Cells(1, colCount))
                                     {
                                         if (j == 0)
                                         {
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -878,7 +878,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -892,7 +892,7 @@ namespace AssetMobileApplication.Asset
                                 {
                                     foreach (IXLCell cell in row.Cells())
                                     {
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -900,24 +900,24 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     foreach (IXLCell cell in row.Cells(1, colCount))
                                     {
                                         if (j == 0)
                                         {
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
