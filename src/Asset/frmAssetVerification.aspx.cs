@@ -78,7 +78,7 @@ namespace AssetMobileApplication.Asset
                 {
                     dtTemp = (DataTable)ViewState["ScanData"];
                 }
-                dtVerification = clsDAL.GetDataFromDataTable("select AssetCode,locationid,Task,Description from tbl_M_Asset where AssetVerification='N' and AssetCode='" + fncQuote(txtAssetCode.Text.ToString().Trim()) + "'");
+                dtVerification = clsDAL.GetDataFromDataTable("select AssetCode,locationid,Task,Description from tbl_M_Asset where AssetVerification='N' and AssetCode='" + fncQuote(txtAssetCode.Text.Trim()) + "'");
                 if (dtVerification.Rows.Count > 0)
                 {
                     if (dtVerification.Rows[0]["locationid"].ToString()==iLocationId.ToString())
@@ -87,7 +87,7 @@ namespace AssetMobileApplication.Asset
                         {
                             if (dtTemp.Rows.Count > 0)
                             {
-                                foreach(DataRow row in dtTemp.Select("AssetCode ='" + fncQuote(txtAssetCode.Text.ToString().Trim()) + "'"))
+                                foreach(DataRow row in dtTemp.Select("AssetCode ='" + fncQuote(txtAssetCode.Text.Trim()) + "'"))
                                 {
                                     count =count+ 1;
                                 }
@@ -217,7 +217,7 @@ namespace AssetMobileApplication.Asset
         {
             try
             {
-                if(clsDAL.ExecuteQuery("update tbl_M_Asset set LocationId ="+iLocationId +",task = '"+fncQuote(sTask)+"'Where AssetCode='"+ fncQuote(txtAssetCode.Text.ToString().Trim()) + "'"))
+                if(clsDAL.ExecuteQuery("update tbl_M_Asset set LocationId ="+iLocationId +",task = '"+fncQuote(sTask)+"'Where AssetCode='"+ fncQuote(txtAssetCode.Text.Trim()) + "'"))
                 {
                     JSAlert.Show("Asset Successfully Moved This Location");
                 }
