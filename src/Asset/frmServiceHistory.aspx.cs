@@ -142,7 +142,7 @@ namespace AssetMobileApplication.Asset
                     for (int intUpload = 0; intUpload < dssheet.Tables["SERVICEHISTORY"].Rows.Count; intUpload++)
                     {
                         string strMachineName = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["Machine Name"].ToString().Trim();
-                        string intMachineNo = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["Machine No"].ToString().Trim();
+                        string strMachineNo = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["Machine No"].ToString().Trim();
                         string strCategory = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["CATEGORY"].ToString().Trim();
                         string strBreakDownDate = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["DATE OF BREAKDOWN"].ToString().Trim();
                         string strBreakdownDetails = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["DETAILS OF BREAKDOWN"].ToString().Trim();
@@ -155,7 +155,7 @@ namespace AssetMobileApplication.Asset
 
                         save = BLL.Master.clsAssetDetails.fncSaveImportServicehistory(txtAssetCode.Text, txtAssetName.Text,
                         strMachineName,
-                        intMachineNo,
+                        strMachineNo,
                         strCategory,
                         strBreakDownDate,
                         strBreakdownDetails,
