@@ -56,7 +56,7 @@ namespace AssetMobileApplication.Asset
                 if (FileUploadexcel.HasFile)
                 {
                     String filename = Path.GetFileName(FileUploadexcel.PostedFile.FileName);
-                    Session["TextBoxVal"] = FileUploadexcel.PostedFile.FileName.ToString();
+                    Session["TextBoxVal"] = FileUploadexcel.PostedFile.FileName;
                     string Extension = Path.GetExtension(FileUploadexcel.PostedFile.FileName);
                     if (!string.Equals(Extension, ".xls", StringComparison.OrdinalIgnoreCase) &&
                         !string.Equals(Extension, ".xlsx", StringComparison.OrdinalIgnoreCase))
@@ -94,7 +94,7 @@ namespace AssetMobileApplication.Asset
             {
                 User = Session["UserName"].ToString().Trim();
                 string SourceCon = "";
-                string Remarks = txtremarks.Text.ToString().Trim();
+                string Remarks = txtremarks.Text.Trim();
                 switch (Extension.ToLower())
                 {
                     case ".xls": //Excel 97-03
@@ -125,7 +125,7 @@ namespace AssetMobileApplication.Asset
                     oda.SelectCommand = Ecom;
                     oda.Fill(dt);
                     OleDbDataAdapter adap = new OleDbDataAdapter(Ecom.CommandText, Econ);
-                    string tableName = sh.ToString().Trim().ToUpper();
+                    string tableName = sh.Trim().ToUpper();
                     if (tableName == "SERVICEHISTORY")
                     {
                         DataTable dtServicehistory = new DataTable("SERVICEHISTORY");
