@@ -229,39 +229,39 @@ namespace AssetMobileApplication.Asset
                 dtData.TableName = "Importdata";
                 for (int i = 0; i < dtData.Rows.Count; i++)
                 {
-                    string strval1 = dtData.Rows[i]["AssetName"].ToString().Trim();
-                    string strval2 = dtData.Rows[i]["Class"].ToString().Trim();
-                    string strval3 = dtData.Rows[i]["Category"].ToString().Trim();
-                    string strval4 = dtData.Rows[i]["SubCategory"].ToString().Trim();
-                    string strval5 = dtData.Rows[i]["Department"].ToString().Trim();
-                    string strval6 = dtData.Rows[i]["Location"].ToString().Trim();
-                    string strval7 = dtData.Rows[i]["Brand"].ToString().Trim();
-                    string strval8 = dtData.Rows[i]["Model"].ToString().Trim();
-                    string strval9 = dtData.Rows[i]["SerialNo"].ToString().Trim();
-                    string strval10 = dtData.Rows[i]["Vendor"].ToString().Trim();
-                    string strval11 = dtData.Rows[i]["DateAcquired"].ToString().Trim();
-                    string strval12 = dtData.Rows[i]["Status"].ToString().Trim();
-                    string strval13 = dtData.Rows[i]["Warranty"].ToString().Trim();
-                    string strval14 = dtData.Rows[i]["WarrantyStartDate"].ToString().Trim();
-                    string strval15 = dtData.Rows[i]["WarrantyEndDate"].ToString().Trim();
-                    string strval16 = dtData.Rows[i]["WarrantyCaution"].ToString().Trim();
-                    string strval17 = dtData.Rows[i]["AMC"].ToString().Trim();
-                    string strval18 = dtData.Rows[i]["AMCVendor"].ToString().Trim();
-                    string strval19 = dtData.Rows[i]["AMCStartDate"].ToString().Trim();
-                    string strval20 = dtData.Rows[i]["AMCEndDate"].ToString().Trim();
-                    string strval21 = dtData.Rows[i]["AMCAmount"].ToString().Trim();
-                    string strval22 = dtData.Rows[i]["ComprehensiveAMC"].ToString().Trim();
-                    string strval23 = dtData.Rows[i]["DepreciationMethod"].ToString().Trim();
-                    string strval24 = dtData.Rows[i]["TotalCost"].ToString().Trim();
-                    string strval25 = dtData.Rows[i]["UsefulLife"].ToString().Trim();
-                    string strval26 = dtData.Rows[i]["SalvageValue"].ToString().Trim();
-                    string strval27 = dtData.Rows[i]["UserId"].ToString().Trim();
-                    string strval28 = dtData.Rows[i]["Unit"].ToString().Trim();
-                    string strval29 = dtData.Rows[i]["UnitPrice"].ToString().Trim();
-                    string strval30 = dtData.Rows[i]["PurchasePrice"].ToString().Trim();
+                    string sAssetName = dtData.Rows[i]["AssetName"].ToString().Trim();
+                    string sClass = dtData.Rows[i]["Class"].ToString().Trim();
+                    string sCategory = dtData.Rows[i]["Category"].ToString().Trim();
+                    string sSubCategory = dtData.Rows[i]["SubCategory"].ToString().Trim();
+                    string sDepartment = dtData.Rows[i]["Department"].ToString().Trim();
+                    string sLocation = dtData.Rows[i]["Location"].ToString().Trim();
+                    string sBrand = dtData.Rows[i]["Brand"].ToString().Trim();
+                    string sModel = dtData.Rows[i]["Model"].ToString().Trim();
+                    string sSerialNo = dtData.Rows[i]["SerialNo"].ToString().Trim();
+                    string sVendor = dtData.Rows[i]["Vendor"].ToString().Trim();
+                    string sDateAcquired = dtData.Rows[i]["DateAcquired"].ToString().Trim();
+                    string sStatus = dtData.Rows[i]["Status"].ToString().Trim();
+                    string sWarranty = dtData.Rows[i]["Warranty"].ToString().Trim();
+                    string sWarrantyStartDate = dtData.Rows[i]["WarrantyStartDate"].ToString().Trim();
+                    string sWarrantyEndDate = dtData.Rows[i]["WarrantyEndDate"].ToString().Trim();
+                    string sWarrantyCaution = dtData.Rows[i]["WarrantyCaution"].ToString().Trim();
+                    string sAMC = dtData.Rows[i]["AMC"].ToString().Trim();
+                    string sAMCVendor = dtData.Rows[i]["AMCVendor"].ToString().Trim();
+                    string sAMCStartDate = dtData.Rows[i]["AMCStartDate"].ToString().Trim();
+                    string sAMCEndDate = dtData.Rows[i]["AMCEndDate"].ToString().Trim();
+                    string sAMCAmount = dtData.Rows[i]["AMCAmount"].ToString().Trim();
+                    string sComprehensiveAMC = dtData.Rows[i]["ComprehensiveAMC"].ToString().Trim();
+                    string sDepreciationMethod = dtData.Rows[i]["DepreciationMethod"].ToString().Trim();
+                    string sTotalCost = dtData.Rows[i]["TotalCost"].ToString().Trim();
+                    string sUsefulLife = dtData.Rows[i]["UsefulLife"].ToString().Trim();
+                    string sSalvageValue = dtData.Rows[i]["SalvageValue"].ToString().Trim();
+                    string sUserId = dtData.Rows[i]["UserId"].ToString().Trim();
+                    string sUnit = dtData.Rows[i]["Unit"].ToString().Trim();
+                    string sUnitPrice = dtData.Rows[i]["UnitPrice"].ToString().Trim();
+                    string sPurchasePrice = dtData.Rows[i]["PurchasePrice"].ToString().Trim();
 
                     
-                    save= BLL.Master.clsAssetDetails.fncSaveAssetImportDetails(strval1, strval2, strval3, strval4, strval5, strval6, strval7, strval8, strval9, strval10, strval11, strval12, strval13, strval14, strval15, strval16, strval17, strval18, strval19, strval20, strval21, strval22, strval23, strval24, strval25, strval26, strval27 , strval28 , strval29 , strval30);
+                    save= BLL.Master.clsAssetDetails.fncSaveAssetImportDetails(sAssetName, sClass, sCategory, sSubCategory, sDepartment, sLocation, sBrand, sModel, sSerialNo, sVendor, sDateAcquired, sStatus, sWarranty, sWarrantyStartDate, sWarrantyEndDate, sWarrantyCaution, sAMC, sAMCVendor, sAMCStartDate, sAMCEndDate, sAMCAmount, sComprehensiveAMC, sDepreciationMethod, sTotalCost, sUsefulLife, sSalvageValue, sUserId , sUnit , sUnitPrice , sPurchasePrice);
 
                 }
                 if (save)
