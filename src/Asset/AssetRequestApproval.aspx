@@ -1,4 +1,4 @@
-<%@ Page Title="Asset Request Approval" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="AssetRequestApproval.cs" Inherits="AssetMobileApplication.Asset.AssetRequestApproval" %>
+<%@ Page Title="Asset Request Approval" Language="C#" MasterPageFile="~/MainMaster.Master" AutoEventWireup="true" CodeBehind="AssetRequestApproval.aspx.cs" Inherits="AssetMobileApplication.Asset.AssetRequestApproval" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
     <script type="text/javascript">
         function fncLoadRequestIds(box) {
