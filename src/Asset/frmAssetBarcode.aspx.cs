@@ -62,32 +62,32 @@ namespace AssetMobileApplication.Asset
         // Check all the rows
         protected void chkSelectAll_CheckedChanged(object sender, EventArgs e)
         {
-            int sChildRow = 0;
-            CheckBox chkItem = (CheckBox)gvAssetDetails.HeaderRow.FindControl("chkSelectAll");
+            int iChildRow = 0;
+            CheckBox chkSelectAll = (CheckBox)gvAssetDetails.HeaderRow.FindControl("chkSelectAll");
             foreach (GridViewRow row in gvAssetDetails.Rows)
             {
-                sChildRow++;
-                CheckBox chkSku = (CheckBox)row.FindControl("chkSelect");
-                if (chkItem.Checked)
+                iChildRow++;
+                CheckBox chkSelect = (CheckBox)row.FindControl("chkSelect");
+                if (chkSelectAll.Checked)
                 {
-                    chkSku.Checked = true;
+                    chkSelect.Checked = true;
                 }
                 else
                 {
-                    chkSku.Checked = false;
+                    chkSelect.Checked = false;
                 }
             }
         }
         protected void chkSelect_CheckedChanged(object sender, EventArgs e)
         {
-            int sChildRow = 0;
-            CheckBox chkItem = (CheckBox)gvAssetDetails.HeaderRow.FindControl("chkSelectAll");
+            int iChildRow = 0;
+            CheckBox chkSelectAll = (CheckBox)gvAssetDetails.HeaderRow.FindControl("chkSelectAll");
             foreach (GridViewRow row in gvAssetDetails.Rows)
             {
-                CheckBox chkSku = (CheckBox)row.FindControl("chkSelect");
-                if (chkSku.Checked)
+                CheckBox chkSelect = (CheckBox)row.FindControl("chkSelect");
+                if (chkSelect.Checked)
                 {
-                    sChildRow++;
+                    iChildRow++;
                 }
             }
         }
@@ -108,8 +108,8 @@ namespace AssetMobileApplication.Asset
                 {
                     if (row.RowType == DataControlRowType.DataRow)
                     {
-                        CheckBox chkSku = row.Cells[0].Controls.OfType<CheckBox>().FirstOrDefault();
-                        if (chkSku != null && chkSku.Checked)
+                        CheckBox chkSelect = row.Cells[0].Controls.OfType<CheckBox>().FirstOrDefault();
+                        if (chkSelect != null && chkSelect.Checked)
                         {
                             string sAssetCode = row.Cells[1].Text;
                             string sAssetName = row.Cells[2].Text;
