@@ -78,7 +78,7 @@ namespace AssetMobileApplication.Asset
             }
             catch (Exception ex)
             {
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         protected void lnkAssetCodeScan_Click(object sender, EventArgs e)
@@ -182,7 +182,7 @@ namespace AssetMobileApplication.Asset
             }
             catch (Exception ex)
             {
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         /// <summary>
@@ -206,7 +206,7 @@ namespace AssetMobileApplication.Asset
             }
             catch (Exception ex)
             {
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
             finally
             {
@@ -240,7 +240,7 @@ namespace AssetMobileApplication.Asset
             catch (Exception ex)
             {
                 JSAlert.Show(ex.Message);
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         void CreatePdfWithImageAndData(string imagePath, string Assetcode, string AssetName, string Location, string Employee)
@@ -325,7 +325,7 @@ namespace AssetMobileApplication.Asset
             catch (Exception ex)
             {
                 JSAlert.Show(ex.Message);
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
 
@@ -473,7 +473,7 @@ namespace AssetMobileApplication.Asset
                 }
                 catch (Exception ex)
                 {
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
@@ -591,7 +591,7 @@ namespace AssetMobileApplication.Asset
                 }
                 catch (Exception ex)
                 {
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
@@ -712,7 +712,7 @@ namespace AssetMobileApplication.Asset
                     // Handlers 3 to 5 also show the exception message to the user, while handlers
                     // 1 and 2 only log it.
                     DataAccess.BAL.JSAlert.Show(ex.Message);
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
@@ -831,7 +831,7 @@ namespace AssetMobileApplication.Asset
                 catch (Exception ex)
                 {
                     DataAccess.BAL.JSAlert.Show(ex.Message);
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
@@ -950,7 +950,7 @@ namespace AssetMobileApplication.Asset
                 catch (Exception ex)
                 {
                     DataAccess.BAL.JSAlert.Show(ex.Message);
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
