@@ -98,7 +98,7 @@ namespace AssetMobileApplication.Asset
         protected void lnkAssetCodeScan_Click(object sender, EventArgs e)
         {
             //check whether valid asset name
-            fncAssetTransferValidation();
+            fncAssetNameValidation();
         }
         private void fncSendmail()
         {
@@ -187,7 +187,7 @@ namespace AssetMobileApplication.Asset
             }
         }
         // Validation 
-        protected bool fncAssetTransferValidation()
+        protected bool fncAssetNameValidation()
         {
             bool bStatus = true;
             DataSet dsData = new DataSet();
