@@ -64,9 +64,9 @@ namespace AssetMobileApplication.Asset
                         JSAlert.Show("Please Select an Excel Sheet");
                         return;
                     }
-                    string FolderPath = ConfigurationManager.AppSettings["FilePath"] + filename;
-                    FileUploadexcel.SaveAs(FolderPath);
-                    Import_To_Grid(FolderPath, Extension, "Yes", filename);
+                    string FilePath = ConfigurationManager.AppSettings["FilePath"] + filename;
+                    FileUploadexcel.SaveAs(FilePath);
+                    Import_To_Grid(FilePath, Extension, "Yes", filename);
                 }
                 else
                 {

@@ -60,13 +60,13 @@ namespace AssetMobileApplication.Asset
                         JSAlert.Show("Please Select Excel File");
                         return;
                     }
-                    string FolderPath = Server.MapPath(Filename);
-                    FolderPath = configFilePath + Filename;
-                    FileUpload1.SaveAs(FolderPath);
+                    string FilePath = Server.MapPath(Filename);
+                    FilePath = configFilePath + Filename;
+                    FileUpload1.SaveAs(FilePath);
                     Label1.Text = FileUpload1.FileName + "'s Data showing into the GridView";
 
                     // Load data from excel to grid
-                    ImportExcel(FolderPath);
+                    ImportExcel(FilePath);
                 }
                 else
                 {
