@@ -196,15 +196,9 @@ namespace AssetMobileApplication.Asset
 
         protected void lnkSave_Click(object sender, EventArgs e)
         {
-            FileUpload fuimages = fuimage;
             byte[] buffer = null;
-            FileUpload pdfpreview_1 = FileUpload1;
-            FileUpload pdfpreview_2 = FileUpload2;
-            FileUpload pdfpreview_3 = FileUpload3;
-            FileUpload pdfpreview_4 = FileUpload4;
-            FileUpload pdfpreview_5 = FileUpload5;
-            string MaintanaceWaranty = "0", AMCwithoutWarranty = "0", WarrantyExpire = "0", lblAMC = "0";
-            int AmcClound = 0, CurrentCost = 0, UsefulLife = 0, SalvageAmt = 0, UnitPrice = 0, PurchasePrice = 0;
+            string MaintenanceWarranty = "0", AMCwithoutWarranty = "0", WarrantyExpire = "0", ComprehensiveAMC = "0";
+            int AmcAmount = 0, CurrentCost = 0, UsefulLife = 0, SalvageAmt = 0, UnitPrice = 0, PurchasePrice = 0;
             decimal DepreciRate;
             DepreciRate = 0;
             string Unit = string.Empty;
@@ -224,7 +218,7 @@ namespace AssetMobileApplication.Asset
                 dt.Columns.Add("AssetCode");
                 dt.Columns.Add("DocumentName");
                 dt.Columns.Add("FileContent");
-                if (fuimages.HasFile && fuimages.PostedFile != null)
+                if (fuimage.HasFile && fuimage.PostedFile != null)
                 {
                     HttpPostedFile postedFile = fuimage.PostedFile;
                     buffer = new byte[postedFile.ContentLength];
@@ -237,7 +231,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload1.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload1.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_1.HasFile)
+                    if (FileUpload1.HasFile)
                     {
                         PDF1 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload1.SaveAs(PDF1);
@@ -253,7 +247,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload2.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload2.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_2.HasFile)
+                    if (FileUpload2.HasFile)
                     {
                         PDF2 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload2.SaveAs(PDF2);
@@ -269,7 +263,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload3.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload3.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_3.HasFile)
+                    if (FileUpload3.HasFile)
                     {
                         PDF3 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload3.SaveAs(PDF3);
@@ -285,7 +279,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload4.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload4.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_4.HasFile)
+                    if (FileUpload4.HasFile)
                     {
                         PDF4 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload4.SaveAs(PDF4);
@@ -301,7 +295,7 @@ namespace AssetMobileApplication.Asset
                     string fileName = Path.GetFileName(FileUpload5.PostedFile.FileName);
                     string fileExtension = Path.GetExtension(FileUpload5.PostedFile.FileName);
                     string defaultFilepath = ConfigurationManager.AppSettings["FilePath"];
-                    if (pdfpreview_5.HasFile)
+                    if (FileUpload5.HasFile)
                     {
                         PDF5 = BuildDocumentPath(defaultFilepath, txtAssetCode.Text, fileName);
                         FileUpload5.SaveAs(PDF5);
@@ -311,13 +305,13 @@ namespace AssetMobileApplication.Asset
                     }
                 }
 
-                if (rbtMaintancePlan.SelectedValue.Trim() == "Warranty") { MaintanaceWaranty = "1"; } else { }
+                if (rbtMaintenancePlan.SelectedValue.Trim() == "Warranty") { MaintenanceWarranty = "1"; } else { }
 
                 if (ddlSelectAMClevel.SelectedValue == "AMC") { AMCwithoutWarranty = "1"; } else { }
 
                 if (rbtWarrantyExpire.SelectedValue.Trim() == "Yes") { WarrantyExpire = "1"; } else { }
 
-                if (txtAMCamount.Text.Trim() != "") { AmcClound = System.Int32.Parse(txtAMCamount.Text.Trim()); } else { }
+                if (txtAMCamount.Text.Trim() != "") { AmcAmount = System.Int32.Parse(txtAMCamount.Text.Trim()); } else { }
 
                 if (txtTotalCost.Text.Trim() != "") { CurrentCost = System.Int32.Parse(txtTotalCost.Text.Trim()); } else { }
 
@@ -335,20 +329,20 @@ namespace AssetMobileApplication.Asset
 
                 if (txtPurchasePrice.Text.Trim() != "") { PurchasePrice = System.Int32.Parse(txtPurchasePrice.Text.Trim()); } else { }
 
-                if (rbtAMClevel.SelectedValue.Trim() == "Comprehensive AMC") { lblAMC = "1"; } else { }
+                if (rbtAMClevel.SelectedValue.Trim() == "Comprehensive AMC") { ComprehensiveAMC = "1"; } else { }
 
-                if (MaintanaceWaranty == "1")
+                if (MaintenanceWarranty == "1")
                 {
-                    WarrantyStart = txtStatrtDate.Text.Trim();
+                    WarrantyStart = txtStartDate.Text.Trim();
                     WarrantyEnd = txtEndDate.Text.Trim();
                 }
                 else
                 {
-                    AmcStart = txtStatrtDate.Text.Trim();
+                    AmcStart = txtStartDate.Text.Trim();
                     AmcEnd = txtEndDate.Text.Trim();
                 }
 
-                if (BLL.Master.clsAssetDetails.fncSaveAssetDetails(txtAssetCode.Text.Trim(), txtAssetName.Text.Trim(), ddlClass.SelectedValue.Trim(), ddlCategory.SelectedValue.ToString().Trim(), ddlSubCategory.SelectedValue.Trim(), ddlDepartment.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(), ddlBrand.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), txtModel.Text.Trim(), txtSerial.Text.Trim(), ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), MaintanaceWaranty, WarrantyStart, WarrantyEnd, WarrantyExpire, AMCwithoutWarranty, ddlAMCvendor.SelectedValue.Trim(), AmcStart, AmcEnd, AmcClound, lblAMC, ddlMethod.SelectedItem.Text.Trim(), CurrentCost, UsefulLife, SalvageAmt, DepreciRate, buffer, Session["UserName"].ToString(), Unit, UnitPrice, PurchasePrice,ddlBlockName.SelectedValue.Trim(), ddlFloorName.SelectedValue.Trim(), ddlRoomNo.SelectedValue.Trim(), dt))
+                if (BLL.Master.clsAssetDetails.fncSaveAssetDetails(txtAssetCode.Text.Trim(), txtAssetName.Text.Trim(), ddlClass.SelectedValue.Trim(), ddlCategory.SelectedValue.Trim(), ddlSubCategory.SelectedValue.Trim(), ddlDepartment.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(), ddlBrand.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), txtModel.Text.Trim(), txtSerial.Text.Trim(), ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), MaintenanceWarranty, WarrantyStart, WarrantyEnd, WarrantyExpire, AMCwithoutWarranty, ddlAMCvendor.SelectedValue.Trim(), AmcStart, AmcEnd, AmcAmount, ComprehensiveAMC, ddlMethod.SelectedItem.Text.Trim(), CurrentCost, UsefulLife, SalvageAmt, DepreciRate, buffer, Session["UserName"].ToString(), Unit, UnitPrice, PurchasePrice,ddlBlockName.SelectedValue.Trim(), ddlFloorName.SelectedValue.Trim(), ddlRoomNo.SelectedValue.Trim(), dt))
                 {
                     DataAccess.BAL.JSAlert.Show("Asset Saved Successfully");
                 }

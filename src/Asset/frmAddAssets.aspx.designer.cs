@@ -55,7 +55,7 @@ namespace AssetMobileApplication.Asset
         protected global::System.Web.UI.UpdatePanel UpdatePanel2;
         protected global::System.Web.UI.WebControls.FileUpload fuimage;
         protected global::System.Web.UI.WebControls.Label Label33;
-        protected global::System.Web.UI.WebControls.RadioButtonList rbtMaintancePlan;
+        protected global::System.Web.UI.WebControls.RadioButtonList rbtMaintenancePlan;
         protected global::System.Web.UI.WebControls.Label Label34;
         protected global::System.Web.UI.WebControls.DropDownList ddlSelectAMClevel;
         protected global::System.Web.UI.WebControls.Label Label18;
@@ -63,7 +63,7 @@ namespace AssetMobileApplication.Asset
         protected global::System.Web.UI.WebControls.Label Label19;
         protected global::System.Web.UI.WebControls.TextBox txtAMCamount;
         protected global::System.Web.UI.WebControls.Label Label20;
-        protected global::System.Web.UI.WebControls.TextBox txtStatrtDate;
+        protected global::System.Web.UI.WebControls.TextBox txtStartDate;
         protected global::System.Web.UI.WebControls.Label Label21;
         protected global::System.Web.UI.WebControls.TextBox txtEndDate;
         protected global::System.Web.UI.WebControls.Label Label35;

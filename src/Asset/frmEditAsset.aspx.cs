@@ -120,9 +120,9 @@ namespace AssetMobileApplication.Asset
                     ddlCubical.Items.Insert(0, new ListItem(sSelect, "0"));
                 }
             }
-            catch (Exception EditFlot)
+            catch (Exception ex)
             {
-                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, EditFlot);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         protected void ddlCategory_SelectedIndexChanged(object sender, EventArgs e)
@@ -166,10 +166,10 @@ namespace AssetMobileApplication.Asset
                     ddlCategory.SelectedIndex = 1;
                 }
             }
-            catch(Exception EditFlot)
+            catch(Exception ex)
             {
-                JSAlert.Show(EditFlot.Message);
-                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, EditFlot);
+                JSAlert.Show(ex.Message);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         private static bool IsDocumentFile(string fileName)
@@ -179,12 +179,11 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkSave_Click(object sender, EventArgs e)
         {
-            FileUpload imageUpload = fuimage;
             byte[] fileContent = null;
-            string sMaintancePlan = "0";
+            string sMaintenancePlan = "0";
             string sselectAMClevel = "0";
             string swarrantyexpire = "0";
-            string clevel = "0";
+            string sComprehensiveAMC = "0";
             int AMCamount = 0; int TotalCost = 0;
             int usefullife = 0; int salvagevalue = 0;
             int unitprice = 0; int purchaseprice = 0;
@@ -195,11 +194,6 @@ namespace AssetMobileApplication.Asset
             string AMCStrtDate = string.Empty;
             string AMCEndDate = string.Empty;
 
-            FileUpload fileupload1 = FileUpload1;
-            FileUpload fileupload2 = FileUpload2;
-            FileUpload fileupload3 = FileUpload3;
-            FileUpload fileupload4 = FileUpload4;
-            FileUpload fileupload5 = FileUpload5;
             string pdfp = string.Empty;
             string pdfp1 = string.Empty;
             string pdfp2 = string.Empty;
@@ -220,7 +214,7 @@ namespace AssetMobileApplication.Asset
                 dtdoc.Columns.Add("DocumentName");
                 dtdoc.Columns.Add("FileContent");
 
-                if (imageUpload.HasFile && imageUpload.PostedFile != null)
+                if (fuimage.HasFile && fuimage.PostedFile != null)
                 {
                     HttpPostedFile documentfile = fuimage.PostedFile;
                     fileContent = new byte[documentfile.ContentLength];
@@ -228,11 +222,11 @@ namespace AssetMobileApplication.Asset
                 }
 
 
-                if ((fileupload1.HasFile && !IsDocumentFile(fileupload1.PostedFile.FileName)) ||
-                    (fileupload2.HasFile && !IsDocumentFile(fileupload2.PostedFile.FileName)) ||
-                    (fileupload3.HasFile && !IsDocumentFile(fileupload3.PostedFile.FileName)) ||
-                    (fileupload4.HasFile && !IsDocumentFile(fileupload4.PostedFile.FileName)) ||
-                    (fileupload5.HasFile && !IsDocumentFile(fileupload5.PostedFile.FileName)))
+                if ((FileUpload1.HasFile && !IsDocumentFile(FileUpload1.PostedFile.FileName)) ||
+                    (FileUpload2.HasFile && !IsDocumentFile(FileUpload2.PostedFile.FileName)) ||
+                    (FileUpload3.HasFile && !IsDocumentFile(FileUpload3.PostedFile.FileName)) ||
+                    (FileUpload4.HasFile && !IsDocumentFile(FileUpload4.PostedFile.FileName)) ||
+                    (FileUpload5.HasFile && !IsDocumentFile(FileUpload5.PostedFile.FileName)))
                 {
                     JSAlert.Show("Only PDF or Excel documents can be uploaded.");
                     return;
@@ -243,7 +237,7 @@ namespace AssetMobileApplication.Asset
                 string fileName = Path.GetFileName(FileUpload1.PostedFile.FileName);
                 string fileExtension = Path.GetExtension(FileUpload1.PostedFile.FileName);
                 string filePath = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload1.HasFile)
+                if (FileUpload1.HasFile)
                 {
                     pdfp = filePath + ddlAssetCode.Text + fileName;
                     FileUpload1.SaveAs(pdfp);
@@ -263,7 +257,7 @@ namespace AssetMobileApplication.Asset
                 string fileName1 = Path.GetFileName(FileUpload2.PostedFile.FileName);       
                 string fileExtension1 = Path.GetExtension(FileUpload2.PostedFile.FileName);
                 string filePath1 = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload2.HasFile)
+                if (FileUpload2.HasFile)
                 {
                     pdfp1 = filePath1 + ddlAssetCode.Text + fileName1;
                     FileUpload2.SaveAs(pdfp1);
@@ -281,7 +275,7 @@ namespace AssetMobileApplication.Asset
                 string fileName2 = Path.GetFileName(FileUpload3.PostedFile.FileName); 
                 string fileExtension2 = Path.GetExtension(FileUpload3.PostedFile.FileName);
                 string filePath2 = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload3.HasFile)
+                if (FileUpload3.HasFile)
                 {
                     pdfp2 = filePath2 + ddlAssetCode.Text + fileName2;
                     FileUpload3.SaveAs(pdfp2);
@@ -299,7 +293,7 @@ namespace AssetMobileApplication.Asset
                 string fileName3 = Path.GetFileName(FileUpload4.PostedFile.FileName);        
                 string fileExtension3 = Path.GetExtension(FileUpload4.PostedFile.FileName);
                 string filePath3 = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload4.HasFile)
+                if (FileUpload4.HasFile)
                 {
                     pdfp3 = filePath3 + ddlAssetCode.Text + fileName3;
                     FileUpload4.SaveAs(pdfp3);
@@ -318,7 +312,7 @@ namespace AssetMobileApplication.Asset
                 string fileName4 = Path.GetFileName(FileUpload5.PostedFile.FileName);
                 string fileExtension4 = Path.GetExtension(FileUpload5.PostedFile.FileName);
                 string filePath4 = System.Configuration.ConfigurationManager.AppSettings["FilePath"];
-                if (fileupload5.HasFile)
+                if (FileUpload5.HasFile)
                 {
                     pdfp4 = filePath4 + ddlAssetCode.Text + fileName4;
                     FileUpload5.SaveAs(pdfp4);
@@ -331,9 +325,9 @@ namespace AssetMobileApplication.Asset
                 }
 
 
-                   if (rbtMaintancePlan.SelectedValue.Trim() == "Warranty")
+                   if (rbtMaintenancePlan.SelectedValue.Trim() == "Warranty")
                    {
-                       sMaintancePlan = "1";
+                       sMaintenancePlan = "1";
                    }
                    if (ddlSelectAMClevel.SelectedValue == "AMC")
                    {
@@ -379,9 +373,9 @@ namespace AssetMobileApplication.Asset
                    }
                    if (rbtAMClevel.SelectedValue.Trim() == "Comprehensive AMC")
                    {
-                       clevel = "1";
+                       sComprehensiveAMC = "1";
                    }
-                   if (sMaintancePlan == "1")
+                   if (sMaintenancePlan == "1")
                    {
                        swarrantystrtdate = txtStartDate.Text.Trim();
                        swarrantyenddate = txtEndDate.Text.Trim();
@@ -397,10 +391,10 @@ namespace AssetMobileApplication.Asset
                        ddlClass.SelectedValue.Trim(), ddlCategory.SelectedValue.Trim(), ddlSubCategory.SelectedValue.Trim(),
                        ddlDepartment.SelectedValue.Trim(), ddlEmployee.SelectedValue.Trim(), ddlLocation.SelectedValue.Trim(),
                        ddlBrand.SelectedValue.Trim(), ddlCubical.SelectedValue.Trim(), txtModel.Text.Trim(), txtSerial.Text.Trim(),
-                       ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), sMaintancePlan,
+                       ddlVendor.SelectedValue.Trim(), txtDateAcquired.Text.Trim(), ddlStatus.SelectedValue.Trim(), sMaintenancePlan,
                         swarrantystrtdate, swarrantyenddate,
                        swarrantyexpire, sselectAMClevel, ddlAMCvendor.SelectedValue.Trim(), AMCStrtDate, AMCEndDate, AMCamount,
-                       clevel, ddlMethod.SelectedItem.Text.Trim(), TotalCost, usefullife, salvagevalue, rate,
+                       sComprehensiveAMC, ddlMethod.SelectedItem.Text.Trim(), TotalCost, usefullife, salvagevalue, rate,
                        fileContent, Session["UserName"].ToString(), unit,unitprice, purchaseprice, ddlBlockName.SelectedValue.Trim(), ddlFloorName.SelectedValue.Trim(), ddlRoomNo.SelectedValue.Trim(),
                        dtdoc);
                 if (bRet == true)
@@ -427,11 +421,11 @@ namespace AssetMobileApplication.Asset
 
         protected void lnkDownload_Click1(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument1.Text.Trim() != "")
             {
-                string filepath = dt2.Rows[0]["FileContent"].ToString().Trim();
+                string filepath = dtAssetDetails.Rows[0]["FileContent"].ToString().Trim();
                 try
                 {
                     string fileName = Path.GetFileName(filepath);
@@ -545,15 +539,15 @@ namespace AssetMobileApplication.Asset
 
         protected void lnkDownload_Click2(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument2.Text.Trim() != "")
             {
                 try
                 {
                     // The row is found by the name in the box: after a document is deleted the
                     // rows no longer follow the boxes.
-                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument2.Text.Trim())["FileContent"].ToString().Trim();
+                    string filepath = dtAssetDetails.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument2.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
                     if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
@@ -668,13 +662,13 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkDownload_Click3(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim()); 
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim()); 
             if (txtDocument3.Text.Trim() != "")
             {
                 try
                 {
-                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument3.Text.Trim())["FileContent"].ToString().Trim();
+                    string filepath = dtAssetDetails.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument3.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
                     if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
@@ -788,13 +782,13 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkDownload_Click4(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument4.Text.Trim() != "")
             {
                 try
                 {
-                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument4.Text.Trim())["FileContent"].ToString().Trim();
+                    string filepath = dtAssetDetails.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument4.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
                     if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
@@ -907,13 +901,13 @@ namespace AssetMobileApplication.Asset
         }
         protected void lnkDownload_Click5(object sender, EventArgs e)
         {
-            DataTable dt2 = new DataTable();
-            dt2 = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
+            DataTable dtAssetDetails = new DataTable();
+            dtAssetDetails = BLL.Master.clsAssetDetails.fncGetAssetDetails("GetData", ddlAssetCode.Text.Trim());
             if (txtDocument5.Text.Trim() != "")
             {
                 try
                 {
-                    string filepath = dt2.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument5.Text.Trim())["FileContent"].ToString().Trim();
+                    string filepath = dtAssetDetails.Rows.Cast<DataRow>().First(r => r["DocumentName"].ToString().Trim() == txtDocument5.Text.Trim())["FileContent"].ToString().Trim();
                     string fileName = Path.GetFileName(filepath);
                     if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     {
@@ -1182,47 +1176,42 @@ namespace AssetMobileApplication.Asset
                     string pdfp = ConfigurationManager.AppSettings["FilePath"] + fileName;
                     if (!string.IsNullOrEmpty(pdfp))
                     {
-                        string filename = pdfp;
-                        ViewState["PDF"] = filename;
+                        ViewState["PDF"] = pdfp;
                     }
                     var fileName1 = Path.GetFileName(Doc2);
                     string pdfp1 = ConfigurationManager.AppSettings["FilePath"] + fileName1;
                     if (!string.IsNullOrEmpty(pdfp1))
                     {
-                        string filename = pdfp1;
-                        ViewState["PDF1"] = filename;
+                        ViewState["PDF1"] = pdfp1;
                     }
                     var fileName2 = Path.GetFileName(Doc3);
                     string pdfp2 = ConfigurationManager.AppSettings["FilePath"] + fileName2;
                     if (!string.IsNullOrEmpty(pdfp2))
                     {
-                        string filename = pdfp2;
-                        ViewState["PDF2"] = filename;
+                        ViewState["PDF2"] = pdfp2;
                     }
                     var fileName3 = Path.GetFileName(Doc4);
                     string pdfp3 = ConfigurationManager.AppSettings["FilePath"] + fileName3;
                     if (!string.IsNullOrEmpty(pdfp3))
                     {
-                        string filename = pdfp3;
-                        ViewState["PDF3"] = filename;
+                        ViewState["PDF3"] = pdfp3;
                     }
                     var fileName4 = Path.GetFileName(Doc5);
                     string pdfp4 = ConfigurationManager.AppSettings["FilePath"] + fileName4;
                     if (!string.IsNullOrEmpty(pdfp4))
                     {
-                        string filename = pdfp4;
-                        ViewState["PDF4"] = filename;
+                        ViewState["PDF4"] = pdfp4;
                     }
 
                     if (dt.Rows[0]["Warranty"].ToString().Trim() == "True")
                     {
-                        rbtMaintancePlan.SelectedValue = "Warranty";
+                        rbtMaintenancePlan.SelectedValue = "Warranty";
                         txtStartDate.Text = dt.Rows[0]["WarrantyStartDate"].ToString().Trim();
                         txtEndDate.Text = dt.Rows[0]["WarrantyEndDate"].ToString().Trim();
                     }
                     else
                     {
-                        rbtMaintancePlan.SelectedValue = "Out of Warranty";
+                        rbtMaintenancePlan.SelectedValue = "Out of Warranty";
                         txtStartDate.Text = dt.Rows[0]["AMCStartDate"].ToString().Trim();
                         txtEndDate.Text = dt.Rows[0]["AMCEndDate"].ToString().Trim();
                     }
@@ -1270,9 +1259,9 @@ namespace AssetMobileApplication.Asset
                     ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "script", "fncPopupMessageBox('Invalid Asset Code..!');", true);
                 }
             }
-            catch (Exception EditFlot)
+            catch (Exception ex)
             {
-                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, EditFlot);
+                DBAccess.clsErrorLog.ErrIns.WriteLog(sFormName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
     }

@@ -78,7 +78,7 @@ namespace AssetMobileApplication.Asset
             }
             catch (Exception ex)
             {
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         protected void lnkAssetCodeScan_Click(object sender, EventArgs e)
@@ -182,7 +182,7 @@ namespace AssetMobileApplication.Asset
             }
             catch (Exception ex)
             {
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         /// <summary>
@@ -194,7 +194,7 @@ namespace AssetMobileApplication.Asset
         {
             DataTable dtAssetDetails = new DataTable();
             string imageUrl = string.Empty;
-            List<string> constr = new List<string>();
+            List<string> lstImages = new List<string>();
             try
             {
                 dtAssetDetails = clsAssetDetails.fncGetAssetDetails("GetData", AssetCode);
@@ -202,18 +202,18 @@ namespace AssetMobileApplication.Asset
                 // logged, and returns an empty list, so the client has to handle having no entry.
                 Byte[] imageData = (Byte[])dtAssetDetails.Rows[0]["AssetImage"];
                 imageUrl = Convert.ToBase64String(imageData, 0, imageData.Length);
-                constr.Add(imageUrl);
+                lstImages.Add(imageUrl);
             }
             catch (Exception ex)
             {
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
             finally
             {
                 if (dtAssetDetails != null)
                     dtAssetDetails.Dispose();
             }
-            return constr;
+            return lstImages;
         }
         protected void lnkPrint_Click(object sender, EventArgs e)
         {
@@ -222,17 +222,17 @@ namespace AssetMobileApplication.Asset
                 // The label template file named by PRNPath1 holds placeholders that are replaced
                 // by plain text. The asset code goes in as typed, while the other values are
                 // HTML-decoded back from the labels where they were encoded for display.
-                string Location = File.ReadAllText(ConfigurationManager.AppSettings["PRNPath1"]);
-                Location = Location.Replace("@AssetCode", txtAssetCodeScan.Text);
-                Location = Location.Replace("@AssetName", HttpUtility.HtmlDecode(lblAssetName.Text));
+                string content = File.ReadAllText(ConfigurationManager.AppSettings["PRNPath1"]);
+                content = content.Replace("@AssetCode", txtAssetCodeScan.Text);
+                content = content.Replace("@AssetName", HttpUtility.HtmlDecode(lblAssetName.Text));
                 // The placeholder "@Serial Number" contains a space, so the template must use that
                 // exact token.
-                Location = Location.Replace("@Serial Number", HttpUtility.HtmlDecode(lblSerial.Text));
-                Location = Location.Replace("@Location", HttpUtility.HtmlDecode(lblLocation.Text));
+                content = content.Replace("@Serial Number", HttpUtility.HtmlDecode(lblSerial.Text));
+                content = content.Replace("@Location", HttpUtility.HtmlDecode(lblLocation.Text));
 
                 // A false return from fncSavePrint shows nothing to the user. Only true shows the
                 // success alert. The dropdown value "0" is the --Select-- entry.
-                if (clsAssetDetails.fncSavePrint(Location,ddlPrinterName.SelectedValue.Trim()))
+                if (clsAssetDetails.fncSavePrint(content,ddlPrinterName.SelectedValue.Trim()))
                 { 
                       JSAlert.Show("Printed Successfully");
                 }
@@ -240,7 +240,7 @@ namespace AssetMobileApplication.Asset
             catch (Exception ex)
             {
                 JSAlert.Show(ex.Message);
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
         void CreatePdfWithImageAndData(string imagePath, string Assetcode, string AssetName, string Location, string Employee)
@@ -325,7 +325,7 @@ namespace AssetMobileApplication.Asset
             catch (Exception ex)
             {
                 JSAlert.Show(ex.Message);
-                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
         }
 
@@ -383,7 +383,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -405,7 +405,7 @@ namespace AssetMobileApplication.Asset
                                         // Every header cell becomes a column name. DataTable
                                         // rejects duplicate names, so two equal header cells throw
                                         // and the error is only logged.
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -413,7 +413,7 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     // Each data row is read only up to colCount, the width of the
                                     // header row. Cells to the right of the last header cell are
                                     // dropped, and blank cells inside that width still fill their
@@ -426,19 +426,19 @@ namespace AssetMobileApplication.Asset
                                             // is overwritten with a running number starting at 1,
                                             // so data rows 2, 3 and 4 of the sheet get 1, 2 and 3
                                             // whatever the sheet held there.
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -473,7 +473,7 @@ namespace AssetMobileApplication.Asset
                 }
                 catch (Exception ex)
                 {
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
@@ -520,7 +520,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -534,7 +534,7 @@ namespace AssetMobileApplication.Asset
                                 {
                                     foreach (IXLCell cell in row.Cells())
                                     {
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -542,24 +542,24 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     foreach (IXLCell cell in row.Cells(1, colCount))
                                     {
                                         if (j == 0)
                                         {
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -591,7 +591,7 @@ namespace AssetMobileApplication.Asset
                 }
                 catch (Exception ex)
                 {
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
@@ -638,7 +638,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -652,7 +652,7 @@ namespace AssetMobileApplication.Asset
                                 {
                                     foreach (IXLCell cell in row.Cells())
                                     {
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -660,24 +660,24 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     foreach (IXLCell cell in row.Cells(1, colCount))
                                     {
                                         if (j == 0)
                                         {
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -712,7 +712,7 @@ namespace AssetMobileApplication.Asset
                     // Handlers 3 to 5 also show the exception message to the user, while handlers
                     // 1 and 2 only log it.
                     DataAccess.BAL.JSAlert.Show(ex.Message);
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
@@ -759,7 +759,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -773,7 +773,7 @@ namespace AssetMobileApplication.Asset
                                 {
                                     foreach (IXLCell cell in row.Cells())
                                     {
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -781,24 +781,24 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     foreach (IXLCell cell in row.Cells(1, colCount))
                                     {
                                         if (j == 0)
                                         {
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -831,7 +831,7 @@ namespace AssetMobileApplication.Asset
                 catch (Exception ex)
                 {
                     DataAccess.BAL.JSAlert.Show(ex.Message);
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else
@@ -878,7 +878,7 @@ namespace AssetMobileApplication.Asset
                         using (XLWorkbook workbook = new XLWorkbook(filePath))
                         {
                             var worksheet = workbook.Worksheet(1);
-                            DataTable Customer = new DataTable();
+                            DataTable dtSheet = new DataTable();
                             DataTable DtTable = new DataTable();
                             DataTable DtTable1 = new DataTable();
                             bool FirstRow = true;
@@ -892,7 +892,7 @@ namespace AssetMobileApplication.Asset
                                 {
                                     foreach (IXLCell cell in row.Cells())
                                     {
-                                        Customer.Columns.Add(cell.Value.ToString());
+                                        dtSheet.Columns.Add(cell.Value.ToString());
                                         colCount++;
                                     }
                                     FirstRow = false;
@@ -900,24 +900,24 @@ namespace AssetMobileApplication.Asset
                                 else
                                 {
                                     int j = 0;
-                                    Customer.Rows.Add();
+                                    dtSheet.Rows.Add();
                                     foreach (IXLCell cell in row.Cells(1, colCount))
                                     {
                                         if (j == 0)
                                         {
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = icount;
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = icount;
                                             icount = icount + 1;
                                         }
                                         else
-                                            Customer.Rows[Customer.Rows.Count - 1][j] = cell.Value.ToString();
+                                            dtSheet.Rows[dtSheet.Rows.Count - 1][j] = cell.Value.ToString();
 
                                         j++;
                                     }
                                 }
                             }
-                            if (Customer.Rows.Count > 0)
+                            if (dtSheet.Rows.Count > 0)
                             {
-                                DtTable = Customer;
+                                DtTable = dtSheet;
                                 DtTable.AcceptChanges();
                             }
                             DtTable1 = DtTable;
@@ -950,7 +950,7 @@ namespace AssetMobileApplication.Asset
                 catch (Exception ex)
                 {
                     DataAccess.BAL.JSAlert.Show(ex.Message);
-                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                    clsErrorLog.ErrIns.WriteLog(sfrmName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
                 }
             }
             else

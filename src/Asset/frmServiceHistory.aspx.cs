@@ -56,7 +56,7 @@ namespace AssetMobileApplication.Asset
                 if (FileUploadexcel.HasFile)
                 {
                     String filename = Path.GetFileName(FileUploadexcel.PostedFile.FileName);
-                    Session["TextBoxVal"] = FileUploadexcel.PostedFile.FileName.ToString();
+                    Session["TextBoxVal"] = FileUploadexcel.PostedFile.FileName;
                     string Extension = Path.GetExtension(FileUploadexcel.PostedFile.FileName);
                     if (!string.Equals(Extension, ".xls", StringComparison.OrdinalIgnoreCase) &&
                         !string.Equals(Extension, ".xlsx", StringComparison.OrdinalIgnoreCase))
@@ -64,9 +64,9 @@ namespace AssetMobileApplication.Asset
                         JSAlert.Show("Please Select an Excel Sheet");
                         return;
                     }
-                    string FolderPath = ConfigurationManager.AppSettings["FilePath"] + filename;
-                    FileUploadexcel.SaveAs(FolderPath);
-                    Import_To_Grid(FolderPath, Extension, "Yes", filename);
+                    string FilePath = ConfigurationManager.AppSettings["FilePath"] + filename;
+                    FileUploadexcel.SaveAs(FilePath);
+                    Import_To_Grid(FilePath, Extension, "Yes", filename);
                 }
                 else
                 {
@@ -94,7 +94,7 @@ namespace AssetMobileApplication.Asset
             {
                 User = Session["UserName"].ToString().Trim();
                 string SourceCon = "";
-                string Remarks = txtremarks.Text.ToString().Trim();
+                string Remarks = txtremarks.Text.Trim();
                 switch (Extension.ToLower())
                 {
                     case ".xls": //Excel 97-03
@@ -125,7 +125,7 @@ namespace AssetMobileApplication.Asset
                     oda.SelectCommand = Ecom;
                     oda.Fill(dt);
                     OleDbDataAdapter adap = new OleDbDataAdapter(Ecom.CommandText, Econ);
-                    string tableName = sh.ToString().Trim().ToUpper();
+                    string tableName = sh.Trim().ToUpper();
                     if (tableName == "SERVICEHISTORY")
                     {
                         DataTable dtServicehistory = new DataTable("SERVICEHISTORY");
@@ -142,7 +142,7 @@ namespace AssetMobileApplication.Asset
                     for (int intUpload = 0; intUpload < dssheet.Tables["SERVICEHISTORY"].Rows.Count; intUpload++)
                     {
                         string strMachineName = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["Machine Name"].ToString().Trim();
-                        string intMachineNo = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["Machine No"].ToString().Trim();
+                        string strMachineNo = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["Machine No"].ToString().Trim();
                         string strCategory = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["CATEGORY"].ToString().Trim();
                         string strBreakDownDate = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["DATE OF BREAKDOWN"].ToString().Trim();
                         string strBreakdownDetails = dssheet.Tables["SERVICEHISTORY"].Rows[intUpload]["DETAILS OF BREAKDOWN"].ToString().Trim();
@@ -155,7 +155,7 @@ namespace AssetMobileApplication.Asset
 
                         save = BLL.Master.clsAssetDetails.fncSaveImportServicehistory(txtAssetCode.Text, txtAssetName.Text,
                         strMachineName,
-                        intMachineNo,
+                        strMachineNo,
                         strCategory,
                         strBreakDownDate,
                         strBreakdownDetails,

@@ -3,7 +3,7 @@
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h3>Dashboard</h3>
     <table>
-        <tr><td>Total Assets</td><td><asp:Label ID="lblTotalAssetst" runat="server" Text="0"></asp:Label></td></tr>
+        <tr><td>Total Assets</td><td><asp:Label ID="lblTotalAssets" runat="server" Text="0"></asp:Label></td></tr>
         <tr><td>Assigned Assets</td><td><asp:Label ID="lblAssignedAssets" runat="server" Text="0"></asp:Label></td></tr>
         <tr><td>Unassigned Assets</td><td><asp:Label ID="lblUnassignedAssets" runat="server" Text="0"></asp:Label></td></tr>
         <tr><td>Total Asset Cost</td><td><asp:Label ID="lblTotalAssetCosts" runat="server" Text="0"></asp:Label></td></tr>
@@ -12,5 +12,5 @@
         <tr><td>Locations</td><td><asp:Label ID="lblTotalLocations" runat="server" Text="0"></asp:Label></td></tr>
     </table>
     <h4>Assets by sub-category</h4>
-    <asp:GridView ID="gvDepartment" runat="server" AutoGenerateColumns="true"></asp:GridView>
+    <asp:GridView ID="gvSubcategories" runat="server" AutoGenerateColumns="true"></asp:GridView>
 </asp:Content>

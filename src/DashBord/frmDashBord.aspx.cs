@@ -37,7 +37,7 @@ namespace AssetMobileApplication.DashBord
                 // and the labels keep their markup values.
                 if (dsCount.Tables.Count > 0)
                 {
-                    lblTotalAssetst.Text = dsCount.Tables[0].Rows[0]["TotalAssets"].ToString().Trim();
+                    lblTotalAssets.Text = dsCount.Tables[0].Rows[0]["TotalAssets"].ToString().Trim();
                     lblAssignedAssets.Text = dsCount.Tables[1].Rows[0]["AssignedAssets"].ToString().Trim();
                     lblUnassignedAssets.Text = dsCount.Tables[2].Rows[0]["UnassignedAssets"].ToString().Trim();
                     lblTotalAssetCosts.Text = dsCount.Tables[3].Rows[0]["TotalAssetCosts"].ToString().Trim();
@@ -64,10 +64,10 @@ namespace AssetMobileApplication.DashBord
         /// </summary>
         private void BindGridView()
         {
-            DataTable dtDepartments = new DataTable();
-            dtDepartments.Columns.Add("SNO");
-            dtDepartments.Columns.Add("Subcategory");
-            dtDepartments.Columns.Add("TotalAsset");
+            DataTable dtSubcategories = new DataTable();
+            dtSubcategories.Columns.Add("SNO");
+            dtSubcategories.Columns.Add("Subcategory");
+            dtSubcategories.Columns.Add("TotalAsset");
 
 
             // Takes no parameters; the result depends only on the procedure.
@@ -84,13 +84,13 @@ namespace AssetMobileApplication.DashBord
                     string TotalAsset = dr["TotalAsset"].ToString();
 
 
-                    // Add the department data to the DataTable
-                    dtDepartments.Rows.Add(SNO, Subcategory, TotalAsset);
+                    // Add the subcategory data to the DataTable
+                    dtSubcategories.Rows.Add(SNO, Subcategory, TotalAsset);
                 }
             }
 
-            gvDepartment.DataSource = dtDepartments;
-            gvDepartment.DataBind();
+            gvSubcategories.DataSource = dtSubcategories;
+            gvSubcategories.DataBind();
         }
     }
 }
