@@ -33,7 +33,7 @@
             <div id="divUpdateLocation" style="display:none">
                 <asp:Label ID="lblUpdateLocation" runat="server" Text="This asset belongs to another location. Move it to this location?"></asp:Label>
                 <asp:LinkButton ID="lnkbtnYes" runat="server" Text="Yes" OnClick="lnkUpdateLocation_Click"></asp:LinkButton>
-                <asp:LinkButton ID="lnlbtnNo" runat="server" Text="No" OnClientClick="return fncCloseUpdateLocation();"></asp:LinkButton>
+                <asp:LinkButton ID="lnkbtnNo" runat="server" Text="No" OnClientClick="return fncCloseUpdateLocation();"></asp:LinkButton>
             </div>
         </ContentTemplate>
     </asp:UpdatePanel>

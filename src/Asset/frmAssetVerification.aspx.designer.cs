@@ -11,6 +11,6 @@ namespace AssetMobileApplication.Asset
         protected global::System.Web.UI.WebControls.Label lblUpdateLocation;
         protected global::System.Web.UI.UpdatePanel upDialog_Confirm;
         protected global::System.Web.UI.WebControls.LinkButton lnkbtnYes;
-        protected global::System.Web.UI.WebControls.LinkButton lnlbtnNo;
+        protected global::System.Web.UI.WebControls.LinkButton lnkbtnNo;
     }
 }
